@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DV_GetLayer : MonoBehaviour {
+    public Camera m_Camera;
+    public GameObject m_Obj;
+
+    // Use this for initialization
+    void Start () {
+	    // Sets the camera's culling mask from m_Obj's layer and logs the result.
+	    string layer = LayerMask.LayerToName(m_Obj.layer);
+        int mask = LayerMask.NameToLayer( layer );
+        m_Camera.cullingMask = mask;
+        Debug.Log( mask + " 카메라 레이어 : " + m_Camera.cullingMask);
+    }
+}

@@ -1,0 +1,6 @@
+public class LookChangeItem_SendObject
+{
+	public LookChangeSetData lookChangeSetData;
+
+	public CharacterList who;
+}

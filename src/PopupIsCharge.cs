@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Popup whose OK button currently does nothing.
+/// </summary>
+public class PopupIsCharge : BCLayer{
+
+	public void OnClickBtOk(){
+
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PopupReviewManager : BCLayer {
+
+	public void OnClickOk () {
+		EndLayer (PopupRespond.YES);
+	}
+}

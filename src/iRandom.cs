@@ -1,0 +1,26 @@
+using System;
+
+/// <summary>
+/// 랜덤을 구동시켜주는 구동기
+/// </summary>
+public sealed class iRandom
+{
+	/// <summary>
+	/// 랜덤한 값을 가져옴
+	/// </summary>
+	public static Random Random()
+	{
+		return new Random((int)DateTime.Now.Ticks);
+	}
+
+	/// <summary>
+	/// 랜덤 범위 설정
+	/// </summary>
+	/// <param name="start">Start.</param>
+	/// <param name="end">End.</param>
+	public static int Range(int start, int end)
+	{
+		// Each call seeds a new generator from clock ticks; end is exclusive.
+		return Random().Next(start, end);
+	}
+}
