@@ -47,6 +47,9 @@ public class BaseSingleton : Singleton<BaseSingleton>
 
     public string shareKeyLookChange;
 
+    // 시간 서버 주소: 실제 주소는 알 수 없음. 플레이어/테스트가 대역 서버로 바꾼다.
+    public string SERVER_TIMECHK_URL = "http://time.invalid/";
+
     private static bool IsTwitterAuntifivated = false;
     private static bool isCheckTwitterAuth = false;
     private TwitterType _twitterType;
@@ -238,7 +241,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
     /// <param name="_name"></param>
     /// <param name="_type"></param>
     /// <param name="mobileBgmPlay">일반 bgm재생에 추가로 mobileBgm을 재생할지에 대한 여부 (기본 false)</param>
-    public void SoundPlay(string _name, SettingSoundType _type, bool mobileBgmPlay = false)
+    public void SoundPlay(string _name, SettingSoundType _type = SettingSoundType.EFFECT, bool mobileBgmPlay = false)
     {
         // The clip must be attached before GetAudioItem and Play, because items with bundle clips
         // start empty.

@@ -8,6 +8,25 @@ public abstract class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     private static T _instance;
 
     /// <summary>
+    /// 씬에서 T 를 찾고, 없거나 파괴되었으면 T 이름의 GameObject 를 만들어 붙인다.
+    /// </summary>
+    public static T Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = (T)FindObjectOfType(typeof(T));
+                if (_instance == null)
+                {
+                    _instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                }
+            }
+            return _instance;
+        }
+    }
+
+    /// <summary>
     /// 어플리케이션 종료시 호출이네
     /// </summary>
     public virtual void OnApplicationQuit()

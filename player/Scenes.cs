@@ -1,0 +1,215 @@
+// Stand-in for the Unity scene files, which are not in the project: builds each scene's objects and
+// sets their inspector fields, as loading the scene would.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	/// <summary>GameObject fields that hold a popup or a prefab: the component the object carries.</summary>
+	public static readonly Dictionary<string, Type> objectComponents = new Dictionary<string, Type>
+	{
+		{ "popupBuyLookChangeItem", typeof(PopupIsBuyLookChangeItem) },
+		{ "popupCardGuidObj", typeof(PopupCardGuide) },
+		{ "popupCardObj", typeof(PopupCard) },
+		{ "popupChangeNameObj", typeof(PopupChangeName) },
+		{ "popupChargeObj", typeof(PopupCharge) },
+		{ "popupCuponRewardObj", typeof(PopupCuponReward) },
+		{ "popupIsBuyPartyItem", typeof(PopupRoomPartyIsBuyItem) },
+		{ "popupIsBuySpecialItemObj", typeof(PopupIsBuySpecialDateItem) },
+		{ "popupLeakMoneyObj", typeof(PopupLeakMoney) },
+		{ "popupLevelUpMembership", typeof(PopupLevelUpMembership) },
+		{ "popupPremiumCoinObj", typeof(PopupPremium) },
+		{ "popupPremiumPajamaObj", typeof(PopupPremium) },
+		{ "popupWarnObj", typeof(PopupWarn) },
+		{ "popupResourceDownloadObj", typeof(PopupResourceDownload) },
+		{ "popupAttendObj", typeof(PopupAttendManager) },
+		{ "popupReviewObj", typeof(PopupReviewManager) },
+		{ "popupSelect", typeof(PopupSelect) },
+		{ "toastMessageObj", typeof(UIPanel) },
+		{ "touchPrefab", typeof(TouchObjManager) },
+		{ "lookChangeItemPrefab", typeof(LookChangeItem) },
+	};
+
+	/// <summary>Array fields get this many elements unless a builder says otherwise.</summary>
+	public const int arrayLength = 6;
+
+	static Transform prefabs;
+
+	/// <summary>A scene root named after the scene, inactive until Activate.</summary>
+	public static T Root<T>(string name) where T : Component
+	{
+		GameObject root = new GameObject(name);
+		root.SetActive(false);
+		return Add<T>(root);
+	}
+
+	public static T Add<T>(GameObject obj) where T : Component
+	{
+		T component = obj.AddComponent<T>();
+		Wire(component, 0);
+		return component;
+	}
+
+	public static GameObject Child(Component parent, string name)
+	{
+		GameObject obj = new GameObject(name);
+		obj.transform.parent = parent.transform;
+		return obj;
+	}
+
+	/// <summary>Fills every empty public field the way the scene file would.</summary>
+	public static void Wire(Component component, int depth)
+	{
+		foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			object value = field.GetValue(component);
+			if (value is UnityEngine.Object unityObject ? unityObject != null : value != null)
+			{
+				continue;
+			}
+
+			Type type = field.FieldType;
+			if (type.IsArray && Makeable(type.GetElementType(), field.Name, depth))
+			{
+				Array array = Array.CreateInstance(type.GetElementType(), arrayLength);
+				for (int i = 0; i < arrayLength; i++)
+				{
+					array.SetValue(Make(component, type.GetElementType(), field.Name + i, field.Name, depth), i);
+				}
+				field.SetValue(component, array);
+			}
+			else if (Makeable(type, field.Name, depth))
+			{
+				field.SetValue(component, Make(component, type, field.Name, field.Name, depth));
+			}
+		}
+	}
+
+	static bool Makeable(Type type, string fieldName, int depth)
+	{
+		if (type == typeof(GameObject) || type == typeof(Transform))
+		{
+			return true;
+		}
+		if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
+		{
+			return false;
+		}
+		// Engine and NGUI parts always; the game's own parts a few levels deep.
+		return type.Assembly == typeof(GameObject).Assembly || depth < 4;
+	}
+
+	static object Make(Component holder, Type type, string name, string fieldName, int depth)
+	{
+		if (type != typeof(GameObject) && type != typeof(Transform))
+		{
+			// A reference to an enclosing part (the scene, the manager) points at it.
+			for (Transform t = holder.transform; t != null; t = t.parent)
+			{
+				Component found = t.gameObject.GetComponent(type);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+		}
+
+		Type carried;
+		GameObject obj;
+		if (type == typeof(GameObject) && objectComponents.TryGetValue(fieldName, out carried))
+		{
+			bool isPrefab = fieldName.Contains("Prefab") || fieldName == "toastMessageObj";
+			obj = new GameObject(name);
+			if (isPrefab)
+			{
+				// Prefabs live under an inactive holder, so they never run; clones do.
+				if (prefabs == null)
+				{
+					prefabs = new GameObject("Prefabs").transform;
+					prefabs.gameObject.SetActive(false);
+				}
+				obj.transform.parent = prefabs;
+			}
+			else
+			{
+				obj.transform.parent = holder.transform;
+				obj.SetActive(false);
+			}
+			Wire(obj.AddComponent(carried), depth + 1);
+			if (fieldName == "toastMessageObj")
+			{
+				Child(obj.transform, "Label").AddComponent<UILabel>();
+			}
+			return obj;
+		}
+
+		obj = Child(holder, name);
+		if (type == typeof(GameObject))
+		{
+			return obj;
+		}
+		if (type == typeof(Transform))
+		{
+			return obj.transform;
+		}
+		Component made = obj.AddComponent(type);
+		if (type.Assembly != typeof(GameObject).Assembly)
+		{
+			Wire(made, depth + 1);
+		}
+		return made;
+	}
+
+	/// <summary>Loads a scene: its objects are built inactive, wired, then activated as Unity does.</summary>
+	public static GameObject Scene<T>(string name) where T : BCScene
+	{
+		GameObject root = Root<T>(name).gameObject;
+		root.SetActive(true);
+		return root;
+	}
+
+	/// <summary>Registers a builder for every scene the game loads by name.</summary>
+	public static void RegisterAll()
+	{
+		SceneBuilders.Register("Main", () => Scene<Main>("Main"));
+		SceneBuilders.Register("Story", () => Scene<Story>("Story"));
+		SceneBuilders.Register("Choice", () => Scene<ChoiceScene>("Choice"));
+		SceneBuilders.Register("RoomNight", () => Scene<RoomNight>("RoomNight"));
+		SceneBuilders.Register("RoomDate", () => Scene<RoomDate>("RoomDate"));
+		SceneBuilders.Register("RoomParty", () => Scene<RoomParty>("RoomParty"));
+		SceneBuilders.Register("SelEnding", () => Scene<SelEnding>("SelEnding"));
+		SceneBuilders.Register("Skinship", () => Scene<Skinship>("Skinship"));
+		SceneBuilders.Register("Voice", () => Scene<Voice>("Voice"));
+		SceneBuilders.Register("Collection", () => Scene<CollectionScene>("Collection"));
+	}
+
+	/// <summary>The Base scene: Base, BaseSingleton with its popup manager, the intro and the banner.</summary>
+	public static Base BuildBase()
+	{
+		RegisterAll();
+		Base baseScript = Root<Base>("Base");
+		GameObject root = baseScript.gameObject;
+		Add<Camera>(Child(baseScript, "Camera"));
+		BaseSingleton baseSingleton = Add<BaseSingleton>(Child(baseScript, "BaseSingleton"));
+		baseSingleton.baseScript = baseScript;
+		Add<IntroManager>(Child(baseScript, "Intro"));
+		Add<BaseIllustManager>(baseScript.illustObj);
+		baseScript.illustObj.SetActive(false);
+		Add<BaseBannerManager>(Child(baseScript, "Banner"));
+		root.SetActive(true);
+
+		// The game's server settings point at the stand-in servers; nothing reaches the network.
+		StandInServers.RegisterAll(timeUrl, couponUrl, billingUrl, cdnUrl);
+		baseSingleton.SERVER_TIMECHK_URL = timeUrl;
+		Singleton<Strings>.Instance.URL_ASSETBUNDLE = cdnUrl + "v" + Singleton<SaveData>.Instance.resourceDownloadVersion_Last + "/Android/";
+		return baseScript;
+	}
+
+	public const string timeUrl = "http://time.standin.local/";
+	public const string couponUrl = "http://coupon.standin.local/";
+	/// <summary>PaymentWallManager's own billing address, answered in-process by the stand-in.</summary>
+	public const string billingUrl = "https://billing.game-shop.example/";
+	public const string cdnUrl = "http://cdn.standin.local/";
+}

@@ -1,0 +1,65 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// 메인 씬: 폰(이름, 캐릭터 선택)과 프리미엄 버튼, 출석, 리소스 다운로드, 리뷰 팝업.
+/// </summary>
+public class Main : BCScene
+{
+	public static event Action GetRewardReview;
+
+	/// <summary>메인이 한번이라도 시작되었는지</summary>
+	public static bool mMainStartFlag = false;
+
+	public Select_Phone selectPhone;
+	public PremiumManager premiumManager;
+
+	public GameObject popupResourceDownloadObj;
+	public GameObject popupAttendObj;
+	public GameObject popupReviewObj;
+
+	void Start()
+	{
+		mMainStartFlag = true;
+		Singleton<BaseSingleton>.Instance.SoundPlay("bgm_main", SettingSoundType.BGM);
+
+		PopupManager_Base popupManager = Singleton<BaseSingleton>.Instance.popupManager;
+		if (Singleton<SaveData>.Instance.resourceDownlodeVersion != Singleton<SaveData>.Instance.resourceDownloadVersion_Last)
+		{
+			popupManager.OpenPopup(popupResourceDownloadObj);
+		}
+
+		// 하루의 첫 방문: 출석 보상, 오늘 그만보기 초기화
+		if (Singleton<SaveData>.Instance.isFirstAttenToday())
+		{
+			Singleton<SaveData>.Instance.ResetIsNViewToday();
+			popupManager.OpenPopup(popupAttendObj, null, null, true);
+		}
+
+		OpenReview(popupReviewObj, GetRewardReview);
+	}
+
+	/// <summary>
+	/// 리뷰를 안 했으면 리뷰 팝업을 열고, OK 면 리뷰 링크를 열고 보상 이벤트를 보낸다.
+	/// </summary>
+	public static void OpenReview(GameObject popupObj, Action rewardEvent)
+	{
+		if (Singleton<SaveData>.Instance.isReview)
+		{
+			return;
+		}
+
+		Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(popupObj, (respond, obj) =>
+		{
+			if (respond == PopupRespond.YES)
+			{
+				Application.OpenURL(Singleton<Strings>.Instance.REVIEW_LINK);
+				Singleton<SaveData>.Instance.isReview = true;
+				if (rewardEvent != null)
+				{
+					rewardEvent();
+				}
+			}
+		}, null, true);
+	}
+}

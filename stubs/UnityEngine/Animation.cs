@@ -1,0 +1,97 @@
+// Stand-in for Unity's Animation, Animator and colliders (UnityEngine): records what was played, isPlaying for the clip's length.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum PlayMode
+    {
+        StopSameLayer = 0,
+        StopAll = 4
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length { get; set; } = 1f;
+    }
+
+    public class Animation : Behaviour
+    {
+        public AnimationClip clip;
+        public bool playAutomatically = true;
+        public string lastPlayed;
+        public List<AnimationClip> clips = new List<AnimationClip>();
+        float endTime = -1f;
+
+        public bool isPlaying => endTime >= 0f && Time.time < endTime - 1e-5f;
+
+        void OnEnable()
+        {
+            if (playAutomatically && clip is not null)
+                Play();
+        }
+
+        public bool Play() => Play(PlayMode.StopSameLayer);
+
+        public bool Play(PlayMode mode) => clip is not null && Play(clip.name, mode);
+
+        public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
+
+        public bool Play(string animation, PlayMode mode)
+        {
+            AnimationClip c = clip is not null && clip.name == animation ? clip : clips.Find(x => x.name == animation);
+            if (c is null)
+            {
+                Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found!");
+                return false;
+            }
+            lastPlayed = animation;
+            endTime = Time.time + c.length;
+            return true;
+        }
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            clip.name = newName;
+            clips.Add(clip);
+        }
+
+        public void Stop()
+        {
+            endTime = -1f;
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        public string lastState;
+        public List<string> played = new List<string>();
+        public float speed = 1f;
+
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+            lastState = stateName;
+            played.Add(stateName);
+        }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+    }
+
+    public class Collider2D : Behaviour
+    {
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 offset;
+        public Vector2 size = Vector2.one;
+    }
+}

@@ -1,0 +1,337 @@
+// Stand-in for Unity's small engine types (UnityEngine): Time, Debug, Input, Application, Screen, attributes, enums, GUI, Android bridge.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; internal set; }
+        public static float deltaTime { get; internal set; }
+        public static float unscaledTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
+        public static float realtimeSinceStartup { get; internal set; }
+        public static int frameCount { get; internal set; }
+        public static float timeScale { get; set; } = 1f;
+    }
+
+    public static class Debug
+    {
+        public static readonly List<string> lines = new List<string>();
+        public static readonly List<Exception> exceptions = new List<Exception>();
+        public static bool echo;
+
+        static void Add(string line)
+        {
+            lines.Add(line);
+            if (echo)
+                Console.WriteLine(line);
+        }
+
+        static string Text(object message) => message is null ? "Null" : message.ToString();
+
+        public static void Log(object message) => Add(Text(message));
+        public static void Log(object message, Object context) => Add(Text(message));
+        public static void LogWarning(object message) => Add("Warning: " + Text(message));
+        public static void LogWarning(object message, Object context) => Add("Warning: " + Text(message));
+        public static void LogError(object message) => Add("Error: " + Text(message));
+        public static void LogError(object message, Object context) => Add("Error: " + Text(message));
+
+        public static void LogException(Exception exception)
+        {
+            exceptions.Add(exception);
+            Add("Exception: " + exception);
+        }
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Backspace = 8,
+        Tab = 9,
+        Return = 13,
+        Escape = 27,
+        Space = 32,
+        Mouse0 = 323,
+        Mouse1 = 324,
+        Mouse2 = 325
+    }
+
+    public static class Input
+    {
+        static readonly bool[] held = new bool[3];
+        static readonly bool[] down = new bool[3];
+        static readonly bool[] up = new bool[3];
+        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+
+        public static Vector3 mousePosition { get; set; }
+        public static int touchCount => 0;
+
+        public static bool GetMouseButton(int button) => held[button];
+        public static bool GetMouseButtonDown(int button) => down[button];
+        public static bool GetMouseButtonUp(int button) => up[button];
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
+
+        // Test/player setter: a Down or Up lasts for the next Step.
+        public static void SetMouseButton(int button, bool pressed)
+        {
+            if (pressed && !held[button])
+                down[button] = true;
+            if (!pressed && held[button])
+                up[button] = true;
+            held[button] = pressed;
+        }
+
+        public static void PressKey(KeyCode key)
+        {
+            keysDown.Add(key);
+        }
+
+        internal static void EndFrame()
+        {
+            Array.Clear(down);
+            Array.Clear(up);
+            keysDown.Clear();
+        }
+
+        internal static void Clear()
+        {
+            EndFrame();
+            Array.Clear(held);
+            mousePosition = Vector3.zero;
+        }
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+        LinuxEditor = 16
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork
+    }
+
+    public enum SystemLanguage
+    {
+        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English,
+        Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian,
+        Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
+        Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified,
+        ChineseTraditional, Unknown
+    }
+
+    public enum TextAlignment
+    {
+        Left,
+        Center,
+        Right
+    }
+
+    public static class SceneBuilders
+    {
+        static readonly Dictionary<string, Func<GameObject>> builders = new Dictionary<string, Func<GameObject>>();
+
+        public static void Register(string sceneName, Func<GameObject> build) => builders[sceneName] = build;
+        public static void Clear() => builders.Clear();
+        internal static bool TryGet(string name, out Func<GameObject> build) => builders.TryGetValue(name, out build);
+    }
+
+    public static class Application
+    {
+        static string dataPath = Path.Combine(Path.GetTempPath(), "unity-standin", "persistent");
+
+        public static bool isPlaying => true;
+        public static bool isEditor => false;
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
+        public static string bundleIdentifier { get; set; } = "com.example.game";
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static bool runInBackground { get; set; }
+        public static int targetFrameRate { get; set; } = -1;
+        public static string lastOpenedUrl { get; set; }
+        public static bool quitCalled { get; set; }
+
+        public static string persistentDataPath
+        {
+            get { return dataPath; }
+            set
+            {
+                dataPath = value;
+                PlayerPrefs.DropCache();
+            }
+        }
+
+        public static void OpenURL(string url) => lastOpenedUrl = url;
+
+        public static void Quit()
+        {
+            PlayerLoop.Broadcast("OnApplicationQuit");
+            quitCalled = true;
+        }
+
+        public static void LoadLevelAdditive(string name)
+        {
+            if (!SceneBuilders.TryGet(name, out Func<GameObject> build))
+            {
+                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+                return;
+            }
+            try
+            {
+                build();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+        }
+    }
+
+    public sealed class AsyncOperation : YieldInstruction
+    {
+        public bool isDone => true;
+        public float progress => 1f;
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 720;
+        public static int height { get; set; } = 1280;
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class QualitySettings
+    {
+        public static int vSyncCount { get; set; }
+    }
+
+    public static class Caching
+    {
+        public static bool ready => true;
+    }
+
+    public struct LayerMask
+    {
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+
+        public static int NameToLayer(string name) => Array.IndexOf(names, name) is int i && i >= 0 && name != "" ? i : -1;
+        public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class RangeAttribute : Attribute
+    {
+        public readonly float min;
+        public readonly float max;
+
+        public RangeAttribute(float min, float max)
+        {
+            this.min = min;
+            this.max = max;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName)
+        {
+        }
+    }
+
+    public class GUIText : Behaviour
+    {
+        public string text;
+    }
+
+    public sealed class GUILayoutOption
+    {
+    }
+
+    public static class GUILayout
+    {
+        public static bool Button(string text, params GUILayoutOption[] options) => false;
+        public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) => value;
+        public static void Label(string text, params GUILayoutOption[] options)
+        {
+        }
+        public static void Space(float pixels)
+        {
+        }
+        public static GUILayoutOption Width(float width) => new GUILayoutOption();
+    }
+
+    public static class GUIUtility
+    {
+        public static void ScaleAroundPivot(Vector2 scale, Vector2 pivotPoint)
+        {
+        }
+    }
+
+    public class AndroidJavaObject : IDisposable
+    {
+        public static readonly List<string> calls = new List<string>();
+        readonly string className;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            this.className = className;
+        }
+
+        public void Call(string methodName, params object[] args)
+        {
+            calls.Add(className + "." + methodName + "(" + string.Join(",", args) + ")");
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+}
+
+namespace UnityEngine.UI
+{
+    // Three game files import UnityEngine.UI without using any of its types; this keeps the namespace present.
+    internal static class UINamespace
+    {
+    }
+}

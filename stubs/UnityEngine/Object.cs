@@ -1,0 +1,275 @@
+// Stand-in for Unity's Object (UnityEngine): names, Unity-style null after Destroy, Instantiate, Destroy, FindObjectOfType.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        internal string m_name = "";
+        internal bool m_destroyed;
+
+        public string name
+        {
+            get { return this is Component c ? (c.m_go is null ? "" : c.m_go.m_name) : m_name; }
+            set { if (this is Component c && c.m_go is not null) c.m_go.m_name = value; else m_name = value; }
+        }
+
+        static bool IsNull(Object o)
+        {
+            return o is null || o.m_destroyed;
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            if (an || bn)
+                return an && bn;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public static implicit operator bool(Object o)
+        {
+            return !IsNull(o);
+        }
+
+        public override bool Equals(object other)
+        {
+            if (other is null)
+                return m_destroyed;
+            return other is Object o && this == o;
+        }
+
+        public override int GetHashCode()
+        {
+            return RuntimeHelpers.GetHashCode(this);
+        }
+
+        internal object ShallowCopy()
+        {
+            return MemberwiseClone();
+        }
+
+        public int GetInstanceID()
+        {
+            return RuntimeHelpers.GetHashCode(this);
+        }
+
+        public override string ToString()
+        {
+            return name + " (" + GetType().FullName + ")";
+        }
+
+        public static void Destroy(Object obj)
+        {
+            if (obj is not null)
+                PlayerLoop.pendingDestroy.Add(obj);
+        }
+
+        public static void Destroy(Object obj, float t)
+        {
+            if (obj is not null)
+                PlayerLoop.delayedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            PlayerLoop.DestroyNow(obj);
+        }
+
+        public static void DontDestroyOnLoad(Object obj)
+        {
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Cloner.Clone(original, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)Cloner.Clone(original, parent);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            T clone = (T)Cloner.Clone(original, null);
+            Transform t = clone is GameObject g ? g.transform : (clone as Component)?.transform;
+            if (t is not null)
+            {
+                t.position = position;
+                t.rotation = rotation;
+            }
+            return clone;
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            return Cloner.Clone(original, null);
+        }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            return Instantiate<Object>(original, position, rotation);
+        }
+
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (GameObject go in PlayerLoop.objects.ToArray())
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.m_components)
+                        if (type.IsInstanceOfType(c) && (c is not Behaviour b || b.m_enabled))
+                            return c;
+            return null;
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            return (T)FindObjectOfType(typeof(T));
+        }
+
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = new List<Object>();
+            foreach (GameObject go in PlayerLoop.objects.ToArray())
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.m_components)
+                        if (type.IsInstanceOfType(c) && (c is not Behaviour b || b.m_enabled))
+                            found.Add(c);
+            return found.ToArray();
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
+        }
+    }
+
+    // Copies a GameObject tree as Unity's Instantiate does: fields Unity would serialize are copied,
+    // references into the copied tree are remapped to the copy.
+    static class Cloner
+    {
+        internal static Object Clone(Object original, Transform parent)
+        {
+            if (original is null || original.m_destroyed)
+                throw new ArgumentException("The Object you want to instantiate is null.");
+            if (original is Component comp)
+            {
+                GameObject g = (GameObject)Clone(comp.gameObject, parent);
+                return g.m_components[comp.gameObject.m_components.IndexOf(comp)];
+            }
+            if (original is not GameObject src)
+            {
+                Object copy = (Object)original.ShallowCopy();
+                copy.m_name = original.m_name + "(Clone)";
+                return copy;
+            }
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+            GameObject root = CopyTree(src, map);
+            root.m_name = src.m_name + "(Clone)";
+            foreach (KeyValuePair<Object, Object> pair in map)
+                if (pair.Key is Component sc && pair.Key is not Transform)
+                    CopyFields(sc, pair.Value, map);
+            if (parent is not null)
+                root.transform.SetParent(parent, false);
+            PlayerLoop.Register(root);
+            return root;
+        }
+
+        static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
+        {
+            GameObject go = new GameObject(src.m_name, true);
+            go.m_activeSelf = src.m_activeSelf;
+            go.layer = src.layer;
+            go.tag = src.tag;
+            map[src] = go;
+            map[src.transform] = go.transform;
+            Transform st = src.transform;
+            go.transform.m_localPosition = st.m_localPosition;
+            go.transform.m_localRotation = st.m_localRotation;
+            go.transform.m_localScale = st.m_localScale;
+            foreach (Component c in src.m_components)
+            {
+                if (c is Transform)
+                    continue;
+                Component nc = (Component)Activator.CreateInstance(c.GetType(), true);
+                nc.m_go = go;
+                if (c is Behaviour b)
+                    ((Behaviour)nc).m_enabled = b.m_enabled;
+                go.m_components.Add(nc);
+                map[c] = nc;
+            }
+            foreach (Transform child in st.m_children)
+            {
+                GameObject cc = CopyTree(child.gameObject, map);
+                cc.transform.m_parent = go.transform;
+                go.transform.m_children.Add(cc.transform);
+            }
+            return go;
+        }
+
+        static bool Serialized(FieldInfo f, bool engineType)
+        {
+            if (f.IsStatic || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly)
+                return false;
+            if (typeof(Delegate).IsAssignableFrom(f.FieldType))
+                return false;
+            return engineType || f.IsPublic || f.IsDefined(typeof(SerializeField), true);
+        }
+
+        static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
+        {
+            for (Type t = src.GetType(); t is not null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            {
+                bool engineType = t.Assembly == typeof(Object).Assembly;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (Serialized(f, engineType))
+                        f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
+            }
+        }
+
+        static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
+        {
+            if (v is null || depth > 10)
+                return v;
+            if (v is Object o)
+                return map.TryGetValue(o, out Object m) ? m : o;
+            Type t = v.GetType();
+            if (t.IsPrimitive || t.IsEnum || t.IsValueType || v is string)
+                return v;
+            if (v is Array arr)
+            {
+                Array na = Array.CreateInstance(t.GetElementType(), arr.Length);
+                for (int i = 0; i < arr.Length; i++)
+                    na.SetValue(CopyValue(arr.GetValue(i), map, depth + 1), i);
+                return na;
+            }
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList nl = (IList)Activator.CreateInstance(t);
+                foreach (object e in (IList)v)
+                    nl.Add(CopyValue(e, map, depth + 1));
+                return nl;
+            }
+            // [Serializable] classes of the game are copied by value, as Unity does
+            if (t.IsDefined(typeof(SerializableAttribute), false) && (t.Namespace == null || !t.Namespace.StartsWith("System")) && t.Assembly != typeof(object).Assembly && t.GetConstructor(Type.EmptyTypes) is not null)
+            {
+                object copy = Activator.CreateInstance(t);
+                for (Type bt = t; bt is not null && bt != typeof(object); bt = bt.BaseType)
+                    foreach (FieldInfo f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (Serialized(f, false))
+                            f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
+                return copy;
+            }
+            return v;
+        }
+    }
+}
