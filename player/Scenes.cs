@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	/// <summary>GameObject fields that hold a popup or a prefab: the component the object carries.</summary>
 	public static readonly Dictionary<string, Type> objectComponents = new Dictionary<string, Type>
@@ -165,10 +165,38 @@ public static class Scenes
 	/// <summary>Loads a scene: its objects are built inactive, wired, then activated as Unity does.</summary>
 	public static GameObject Scene<T>(string name) where T : BCScene
 	{
-		GameObject root = Root<T>(name).gameObject;
-		root.SetActive(true);
-		return root;
+		T scene = Root<T>(name);
+		Finish(scene);
+		scene.gameObject.SetActive(true);
+		return scene.gameObject;
 	}
+
+	/// <summary>What the generic wiring can't know (array sizes, enum fields, prefabs), per scene.</summary>
+	static void Finish(BCScene scene)
+	{
+		if (scene is Main) FinishMain((Main)scene);
+		if (scene is Story) FinishStory((Story)scene);
+		if (scene is ChoiceScene) FinishChoice((ChoiceScene)scene);
+		if (scene is RoomNight) FinishRoomNight((RoomNight)scene);
+		if (scene is RoomDate) FinishRoomDate((RoomDate)scene);
+		if (scene is RoomParty) FinishRoomParty((RoomParty)scene);
+		if (scene is SelEnding) FinishSelEnding((SelEnding)scene);
+		if (scene is Skinship) FinishSkinship((Skinship)scene);
+		if (scene is Voice) FinishVoice((Voice)scene);
+		if (scene is CollectionScene) FinishCollection((CollectionScene)scene);
+	}
+
+	static partial void FinishMain(Main scene);
+	static partial void FinishStory(Story scene);
+	static partial void FinishChoice(ChoiceScene scene);
+	static partial void FinishRoomNight(RoomNight scene);
+	static partial void FinishRoomDate(RoomDate scene);
+	static partial void FinishRoomParty(RoomParty scene);
+	static partial void FinishSelEnding(SelEnding scene);
+	static partial void FinishSkinship(Skinship scene);
+	static partial void FinishVoice(Voice scene);
+	static partial void FinishCollection(CollectionScene scene);
+	static partial void FinishBase(Base baseScript);
 
 	/// <summary>Registers a builder for every scene the game loads by name.</summary>
 	public static void RegisterAll()
@@ -198,6 +226,7 @@ public static class Scenes
 		Add<BaseIllustManager>(baseScript.illustObj);
 		baseScript.illustObj.SetActive(false);
 		Add<BaseBannerManager>(Child(baseScript, "Banner"));
+		FinishBase(baseScript);
 		root.SetActive(true);
 
 		// The game's server settings point at the stand-in servers; nothing reaches the network.

@@ -29,12 +29,6 @@ namespace UnityEngine
             PlayerLoop.Register(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-                AddComponent(t);
-        }
-
         // Not registered in the scene: used for clones under construction and for prefab assets.
         internal GameObject(string name, bool asset)
         {
@@ -74,11 +68,6 @@ namespace UnityEngine
                 return;
             m_activeSelf = value;
             PlayerLoop.RefreshTree(this);
-        }
-
-        public bool CompareTag(string t)
-        {
-            return tag == t;
         }
 
         public Component AddComponent(Type type)
@@ -144,18 +133,6 @@ namespace UnityEngine
                 Collect(child, includeInactive, list);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t is not null; t = t.m_parent)
-                if (t.m_go.activeInHierarchy)
-                {
-                    T c = t.m_go.GetComponent<T>();
-                    if (c is not null)
-                        return c;
-                }
-            return default;
-        }
-
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
@@ -176,12 +153,6 @@ namespace UnityEngine
                     received |= Messages.Call(c, methodName, value, true);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Transform t in GetComponentsInChildren<Transform>())
-                t.m_go.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
         }
 
         public static GameObject Find(string name)
@@ -219,17 +190,6 @@ namespace UnityEngine
             get { return m_go?.transform; }
         }
 
-        public string tag
-        {
-            get { return m_go.tag; }
-            set { m_go.tag = value; }
-        }
-
-        public bool CompareTag(string t)
-        {
-            return m_go.tag == t;
-        }
-
         public Component GetComponent(Type type)
         {
             return m_go.GetComponent(type);
@@ -255,11 +215,6 @@ namespace UnityEngine
             return m_go.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            return m_go.GetComponentInParent<T>();
-        }
-
         public void SendMessage(string methodName)
         {
             m_go.SendMessage(methodName);
@@ -275,10 +230,6 @@ namespace UnityEngine
             m_go.SendMessage(methodName, value, options);
         }
 
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            m_go.BroadcastMessage(methodName, value, options);
-        }
     }
 
     public class Behaviour : Component

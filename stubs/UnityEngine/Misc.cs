@@ -41,7 +41,7 @@ namespace UnityEngine
         public static void LogException(Exception exception)
         {
             exceptions.Add(exception);
-            Add("Exception: " + exception);
+            Add("Error: " + exception);
         }
     }
 

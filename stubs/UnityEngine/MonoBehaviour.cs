@@ -8,13 +8,6 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine is null)
@@ -30,12 +23,7 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName, object value = null)
         {
             MethodInfo m = Messages.Find(GetType(), methodName, value is null ? 0 : 1) ?? Messages.Find(GetType(), methodName, 1);
             if (m is null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))

@@ -58,11 +58,6 @@ namespace UnityEngine
             return MemberwiseClone();
         }
 
-        public int GetInstanceID()
-        {
-            return RuntimeHelpers.GetHashCode(this);
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().FullName + ")";
@@ -74,19 +69,9 @@ namespace UnityEngine
                 PlayerLoop.pendingDestroy.Add(obj);
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            if (obj is not null)
-                PlayerLoop.delayedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
-        }
-
         public static void DestroyImmediate(Object obj)
         {
             PlayerLoop.DestroyNow(obj);
-        }
-
-        public static void DontDestroyOnLoad(Object obj)
-        {
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -134,22 +119,6 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> found = new List<Object>();
-            foreach (GameObject go in PlayerLoop.objects.ToArray())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.m_components)
-                        if (type.IsInstanceOfType(c) && (c is not Behaviour b || b.m_enabled))
-                            found.Add(c);
-            return found.ToArray();
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
         }
     }
 

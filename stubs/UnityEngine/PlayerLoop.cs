@@ -21,7 +21,6 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
-        internal static readonly List<KeyValuePair<Object, float>> delayedDestroy = new List<KeyValuePair<Object, float>>();
 
         // Adds a tree built off-scene (clone or new object) to the scene and runs Awake/OnEnable.
         internal static void Register(GameObject go)
@@ -148,12 +147,6 @@ namespace UnityEngine
             Time.unscaledTime += frameTime;
             Time.realtimeSinceStartup += frameTime;
 
-            foreach (KeyValuePair<Object, float> d in delayedDestroy.ToArray())
-                if (d.Value <= Time.time + 1e-5f)
-                {
-                    delayedDestroy.Remove(d);
-                    pendingDestroy.Add(d.Key);
-                }
             Behaviour[] all = behaviours.ToArray();
             foreach (Behaviour b in all)
                 if (!b.m_started && Alive(b))
@@ -238,7 +231,6 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             pendingDestroy.Clear();
-            delayedDestroy.Clear();
             Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.unscaledTime = Time.realtimeSinceStartup = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;

@@ -22,11 +22,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public Transform root
-        {
-            get { return m_parent is null ? this : m_parent.root; }
-        }
-
         public int childCount
         {
             get { return m_children.Count; }
@@ -56,27 +51,10 @@ namespace UnityEngine
             set { m_localRotation = m_parent is null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return m_localRotation.eulerAngles; }
-            set { m_localRotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 localScale
         {
             get { return m_localScale; }
             set { m_localScale = value; }
-        }
-
-        public Vector3 lossyScale
-        {
-            get { return m_localScale; }
         }
 
         public void SetParent(Transform newParent)
@@ -107,19 +85,6 @@ namespace UnityEngine
             return m_children[index];
         }
 
-        public int GetSiblingIndex()
-        {
-            return m_parent is null ? 0 : m_parent.m_children.IndexOf(this);
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (m_parent is null)
-                return;
-            m_parent.m_children.Remove(this);
-            m_parent.m_children.Add(this);
-        }
-
         public Transform Find(string path)
         {
             Transform t = this;
@@ -137,24 +102,6 @@ namespace UnityEngine
                 t = next;
             }
             return t;
-        }
-
-        public Transform FindChild(string path)
-        {
-            return Find(path);
-        }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t is not null; t = t.m_parent)
-                if (ReferenceEquals(t, other))
-                    return true;
-            return false;
-        }
-
-        public Vector3 TransformPoint(Vector3 p)
-        {
-            return position + p;
         }
 
         public Vector3 InverseTransformPoint(Vector3 p)
