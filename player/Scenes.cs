@@ -227,11 +227,11 @@ public static partial class Scenes
 		baseScript.illustObj.SetActive(false);
 		Add<BaseBannerManager>(Child(baseScript, "Banner"));
 		FinishBase(baseScript);
-		root.SetActive(true);
 
 		// The game's server settings point at the stand-in servers; nothing reaches the network.
 		StandInServers.RegisterAll(timeUrl, couponUrl, billingUrl, cdnUrl);
 		baseSingleton.SERVER_TIMECHK_URL = timeUrl;
+		root.SetActive(true);
 		Singleton<Strings>.Instance.URL_ASSETBUNDLE = cdnUrl + "v" + Singleton<SaveData>.Instance.resourceDownloadVersion_Last + "/Android/";
 		return baseScript;
 	}

@@ -19,7 +19,6 @@ namespace UnityEngine
         public AnimationClip clip;
         public bool playAutomatically = true;
         public string lastPlayed;
-        public List<AnimationClip> clips = new List<AnimationClip>();
         float endTime = -1f;
 
         public bool isPlaying => endTime >= 0f && Time.time < endTime - 1e-5f;
@@ -38,7 +37,7 @@ namespace UnityEngine
 
         public bool Play(string animation, PlayMode mode)
         {
-            AnimationClip c = clip is not null && clip.name == animation ? clip : clips.Find(x => x.name == animation);
+            AnimationClip c = clip is not null && clip.name == animation ? clip : null;
             if (c is null)
             {
                 Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found!");
@@ -49,23 +48,13 @@ namespace UnityEngine
             return true;
         }
 
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            clip.name = newName;
-            clips.Add(clip);
-        }
-
-        public void Stop()
-        {
-            endTime = -1f;
-        }
+        public void Stop() => endTime = -1f;
     }
 
     public class Animator : Behaviour
     {
         public string lastState;
         public List<string> played = new List<string>();
-        public float speed = 1f;
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
@@ -81,7 +70,6 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
     }
 
@@ -91,7 +79,6 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 offset;
         public Vector2 size = Vector2.one;
     }
 }

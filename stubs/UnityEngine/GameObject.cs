@@ -16,7 +16,6 @@ namespace UnityEngine
         internal bool m_activeSelf = true;
         internal bool m_asset;
         public int layer;
-        public string tag = "Untagged";
 
         public Transform transform { get; }
 
@@ -39,15 +38,9 @@ namespace UnityEngine
             m_components.Add(transform);
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
+        public GameObject gameObject => this;
 
-        public bool activeSelf
-        {
-            get { return m_activeSelf; }
-        }
+        public bool activeSelf => m_activeSelf;
 
         public bool activeInHierarchy
         {
@@ -79,10 +72,7 @@ namespace UnityEngine
             return c;
         }
 
-        public T AddComponent<T>() where T : Component
-        {
-            return (T)AddComponent(typeof(T));
-        }
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public Component GetComponent(Type type)
         {
@@ -133,15 +123,9 @@ namespace UnityEngine
                 Collect(child, includeInactive, list);
         }
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
+        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
+        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -180,56 +164,25 @@ namespace UnityEngine
     {
         internal GameObject m_go;
 
-        public GameObject gameObject
-        {
-            get { return m_go; }
-        }
+        public GameObject gameObject => m_go;
 
-        public Transform transform
-        {
-            get { return m_go?.transform; }
-        }
+        public Transform transform => m_go?.transform;
 
-        public Component GetComponent(Type type)
-        {
-            return m_go.GetComponent(type);
-        }
+        public Component GetComponent(Type type) => m_go.GetComponent(type);
 
-        public T GetComponent<T>()
-        {
-            return m_go.GetComponent<T>();
-        }
+        public T GetComponent<T>() => m_go.GetComponent<T>();
 
-        public T[] GetComponents<T>()
-        {
-            return m_go.GetComponents<T>();
-        }
+        public T[] GetComponents<T>() => m_go.GetComponents<T>();
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return m_go.GetComponentInChildren<T>(includeInactive);
-        }
+        public T GetComponentInChildren<T>(bool includeInactive = false) => m_go.GetComponentInChildren<T>(includeInactive);
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return m_go.GetComponentsInChildren<T>(includeInactive);
-        }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_go.GetComponentsInChildren<T>(includeInactive);
 
-        public void SendMessage(string methodName)
-        {
-            m_go.SendMessage(methodName);
-        }
+        public void SendMessage(string methodName) => m_go.SendMessage(methodName);
 
-        public void SendMessage(string methodName, object value)
-        {
-            m_go.SendMessage(methodName, value);
-        }
+        public void SendMessage(string methodName, object value) => m_go.SendMessage(methodName, value);
 
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            m_go.SendMessage(methodName, value, options);
-        }
-
+        public void SendMessage(string methodName, object value, SendMessageOptions options) => m_go.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -251,9 +204,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled
-        {
-            get { return m_enabled && m_go is not null && m_go.activeInHierarchy; }
-        }
+        public bool isActiveAndEnabled => m_enabled && m_go is not null && m_go.activeInHierarchy;
     }
 }

@@ -32,9 +32,7 @@ namespace UnityEngine
         static string Text(object message) => message is null ? "Null" : message.ToString();
 
         public static void Log(object message) => Add(Text(message));
-        public static void Log(object message, Object context) => Add(Text(message));
         public static void LogWarning(object message) => Add("Warning: " + Text(message));
-        public static void LogWarning(object message, Object context) => Add("Warning: " + Text(message));
         public static void LogError(object message) => Add("Error: " + Text(message));
         public static void LogError(object message, Object context) => Add("Error: " + Text(message));
 
@@ -48,14 +46,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
-        Escape = 27,
-        Space = 32,
-        Mouse0 = 323,
-        Mouse1 = 324,
-        Mouse2 = 325
+        Escape = 27
     }
 
     public static class Input
@@ -66,7 +57,6 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; set; }
-        public static int touchCount => 0;
 
         public static bool GetMouseButton(int button) => held[button];
         public static bool GetMouseButtonDown(int button) => down[button];
@@ -83,10 +73,7 @@ namespace UnityEngine
             held[button] = pressed;
         }
 
-        public static void PressKey(KeyCode key)
-        {
-            keysDown.Add(key);
-        }
+        public static void PressKey(KeyCode key) => keysDown.Add(key);
 
         internal static void EndFrame()
         {
@@ -105,14 +92,10 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        LinuxPlayer = 13
     }
 
     public enum NetworkReachability
@@ -152,11 +135,9 @@ namespace UnityEngine
         static string dataPath = Path.Combine(Path.GetTempPath(), "unity-standin", "persistent");
 
         public static bool isPlaying => true;
-        public static bool isEditor => false;
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static string bundleIdentifier { get; set; } = "com.example.game";
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static string lastOpenedUrl { get; set; }
@@ -231,7 +212,7 @@ namespace UnityEngine
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 
-        public static int NameToLayer(string name) => Array.IndexOf(names, name) is int i && i >= 0 && name != "" ? i : -1;
+        public static int NameToLayer(string name) => name == "" ? -1 : Array.IndexOf(names, name);
         public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
     }
 
@@ -248,13 +229,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : Attribute
     {
-        public readonly float min;
-        public readonly float max;
-
         public RangeAttribute(float min, float max)
         {
-            this.min = min;
-            this.max = max;
         }
     }
 
@@ -284,12 +260,15 @@ namespace UnityEngine
     {
         public static bool Button(string text, params GUILayoutOption[] options) => false;
         public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) => value;
+
         public static void Label(string text, params GUILayoutOption[] options)
         {
         }
+
         public static void Space(float pixels)
         {
         }
+
         public static GUILayoutOption Width(float width) => new GUILayoutOption();
     }
 
@@ -305,15 +284,9 @@ namespace UnityEngine
         public static readonly List<string> calls = new List<string>();
         readonly string className;
 
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            this.className = className;
-        }
+        public AndroidJavaObject(string className, params object[] args) => this.className = className;
 
-        public void Call(string methodName, params object[] args)
-        {
-            calls.Add(className + "." + methodName + "(" + string.Join(",", args) + ")");
-        }
+        public void Call(string methodName, params object[] args) => calls.Add(className + "." + methodName + "(" + string.Join(",", args) + ")");
 
         public void Dispose()
         {

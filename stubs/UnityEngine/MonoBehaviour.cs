@@ -65,35 +65,17 @@ namespace UnityEngine
                     c.done = true;
         }
 
-        public void Invoke(string methodName, float time)
-        {
-            PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, method = methodName, due = Time.time + time, rate = -1f });
-        }
+        public void Invoke(string methodName, float time) => PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, method = methodName, due = Time.time + time, rate = -1f });
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
-        }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
 
-        public void CancelInvoke()
-        {
-            PlayerLoop.invokes.RemoveAll(i => i.owner == this);
-        }
+        public void CancelInvoke() => PlayerLoop.invokes.RemoveAll(i => i.owner == this);
 
-        public void CancelInvoke(string methodName)
-        {
-            PlayerLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        }
+        public void CancelInvoke(string methodName) => PlayerLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 
-        public bool IsInvoking()
-        {
-            return PlayerLoop.invokes.Exists(i => i.owner == this);
-        }
+        public bool IsInvoking() => PlayerLoop.invokes.Exists(i => i.owner == this);
 
-        public bool IsInvoking(string methodName)
-        {
-            return PlayerLoop.invokes.Exists(i => i.owner == this && i.method == methodName);
-        }
+        public bool IsInvoking(string methodName) => PlayerLoop.invokes.Exists(i => i.owner == this && i.method == methodName);
     }
 
     public class YieldInstruction
@@ -104,10 +86,7 @@ namespace UnityEngine
     {
         internal float m_seconds;
 
-        public WaitForSeconds(float seconds)
-        {
-            m_seconds = seconds;
-        }
+        public WaitForSeconds(float seconds) => m_seconds = seconds;
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction

@@ -18,10 +18,7 @@ namespace UnityEngine
             set { if (this is Component c && c.m_go is not null) c.m_go.m_name = value; else m_name = value; }
         }
 
-        static bool IsNull(Object o)
-        {
-            return o is null || o.m_destroyed;
-        }
+        static bool IsNull(Object o) => o is null || o.m_destroyed;
 
         public static bool operator ==(Object a, Object b)
         {
@@ -31,15 +28,9 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
 
-        public static bool operator !=(Object a, Object b)
-        {
-            return !(a == b);
-        }
+        public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
-        }
+        public static implicit operator bool(Object o) => !IsNull(o);
 
         public override bool Equals(object other)
         {
@@ -48,20 +39,11 @@ namespace UnityEngine
             return other is Object o && this == o;
         }
 
-        public override int GetHashCode()
-        {
-            return RuntimeHelpers.GetHashCode(this);
-        }
+        public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
 
-        internal object ShallowCopy()
-        {
-            return MemberwiseClone();
-        }
+        internal object ShallowCopy() => MemberwiseClone();
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
+        public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static void Destroy(Object obj)
         {
@@ -69,20 +51,11 @@ namespace UnityEngine
                 PlayerLoop.pendingDestroy.Add(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            PlayerLoop.DestroyNow(obj);
-        }
+        public static void DestroyImmediate(Object obj) => PlayerLoop.DestroyNow(obj);
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Cloner.Clone(original, null);
-        }
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null);
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent);
-        }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
@@ -96,34 +69,25 @@ namespace UnityEngine
             return clone;
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null);
-        }
+        public static Object Instantiate(Object original) => Cloner.Clone(original, null);
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Instantiate<Object>(original, position, rotation);
-        }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate<Object>(original, position, rotation);
 
         public static Object FindObjectOfType(Type type)
         {
             foreach (GameObject go in PlayerLoop.objects.ToArray())
                 if (go.activeInHierarchy)
                     foreach (Component c in go.m_components)
-                        if (type.IsInstanceOfType(c) && (c is not Behaviour b || b.m_enabled))
+                        if (type.IsInstanceOfType(c))
                             return c;
             return null;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
+        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
     }
 
     // Copies a GameObject tree as Unity's Instantiate does: fields Unity would serialize are copied,
-    // references into the copied tree are remapped to the copy.
+    // references into the copied tree are remapped to the copy, other references are shared.
     static class Cloner
     {
         internal static Object Clone(Object original, Transform parent)
@@ -158,7 +122,6 @@ namespace UnityEngine
             GameObject go = new GameObject(src.m_name, true);
             go.m_activeSelf = src.m_activeSelf;
             go.layer = src.layer;
-            go.tag = src.tag;
             map[src] = go;
             map[src.transform] = go.transform;
             Transform st = src.transform;
@@ -187,11 +150,32 @@ namespace UnityEngine
 
         static bool Serialized(FieldInfo f, bool engineType)
         {
-            if (f.IsStatic || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly)
+            if (f.IsStatic || f.IsLiteral || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
                 return false;
-            if (typeof(Delegate).IsAssignableFrom(f.FieldType))
-                return false;
-            return engineType || f.IsPublic || f.IsDefined(typeof(SerializeField), true);
+            // stand-ins (this assembly) keep their private state too
+            return (engineType || f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && SerializableType(f.FieldType);
+        }
+
+        // Unity serializes plain values, engine objects, [Serializable] game types, and one-level arrays / List<T> of them.
+        static bool SerializableType(Type t)
+        {
+            if (t.IsArray)
+                return t.GetArrayRank() == 1 && Leaf(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                return Leaf(t.GetGenericArguments()[0]);
+            return Leaf(t);
+        }
+
+        static bool Leaf(Type t)
+        {
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+                || (t.IsValueType && t.Namespace == "UnityEngine") || GameSerializable(t);
+        }
+
+        static bool GameSerializable(Type t)
+        {
+            return t.IsDefined(typeof(SerializableAttribute), false) && !t.IsGenericType && t.Assembly != typeof(object).Assembly
+                && (t.Namespace == null || !t.Namespace.StartsWith("System"));
         }
 
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
@@ -229,7 +213,7 @@ namespace UnityEngine
                 return nl;
             }
             // [Serializable] classes of the game are copied by value, as Unity does
-            if (t.IsDefined(typeof(SerializableAttribute), false) && (t.Namespace == null || !t.Namespace.StartsWith("System")) && t.Assembly != typeof(object).Assembly && t.GetConstructor(Type.EmptyTypes) is not null)
+            if (!t.IsValueType && GameSerializable(t) && t.GetConstructor(Type.EmptyTypes) is not null)
             {
                 object copy = Activator.CreateInstance(t);
                 for (Type bt = t; bt is not null && bt != typeof(object); bt = bt.BaseType)

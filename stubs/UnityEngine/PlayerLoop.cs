@@ -133,10 +133,7 @@ namespace UnityEngine
             c.m_destroyed = true;
         }
 
-        static bool Alive(Behaviour b)
-        {
-            return !b.m_destroyed && b.m_enabled && b.m_go.activeInHierarchy;
-        }
+        static bool Alive(Behaviour b) => !b.m_destroyed && b.m_enabled && b.m_go.activeInHierarchy;
 
         public static void Step()
         {
@@ -192,21 +189,22 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        // Game time has reached the end; while timeScale is 0, real time counts instead.
+        static bool Passed(float gameEnd, float realEnd) => Time.time >= gameEnd || (Time.timeScale <= 0f && Time.realtimeSinceStartup >= realEnd);
+
         public static void Run(float seconds)
         {
-            float end = Time.time + seconds - 1e-5f;
-            float realEnd = Time.realtimeSinceStartup + seconds * 1000f;
-            while (Time.time < end && Time.realtimeSinceStartup < realEnd)
+            float end = Time.time + seconds - 1e-5f, realEnd = Time.realtimeSinceStartup + seconds - 1e-5f;
+            while (!Passed(end, realEnd))
                 Step();
         }
 
         public static bool RunUntil(Func<bool> condition, float maxSeconds)
         {
-            float end = Time.time + maxSeconds;
-            float realEnd = Time.realtimeSinceStartup + maxSeconds * 1000f;
+            float end = Time.time + maxSeconds, realEnd = Time.realtimeSinceStartup + maxSeconds;
             while (!condition())
             {
-                if (Time.time >= end || Time.realtimeSinceStartup >= realEnd)
+                if (Passed(end, realEnd))
                     return false;
                 Step();
             }

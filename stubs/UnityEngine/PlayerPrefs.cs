@@ -35,10 +35,7 @@ namespace UnityEngine
             Save();
         }
 
-        static string Get(string key, string type)
-        {
-            return Prefs.TryGetValue(key, out string[] v) && v[0] == type ? v[1] : null;
-        }
+        static string Get(string key, string type) => Prefs.TryGetValue(key, out string[] v) && v[0] == type ? v[1] : null;
 
         public static void SetInt(string key, int value) => Set(key, "i", value.ToString(CultureInfo.InvariantCulture));
         public static void SetFloat(string key, float value) => Set(key, "f", value.ToString("R", CultureInfo.InvariantCulture));
@@ -56,10 +53,7 @@ namespace UnityEngine
             return v is null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
         }
 
-        public static string GetString(string key, string defaultValue = "")
-        {
-            return Get(key, "s") ?? defaultValue;
-        }
+        public static string GetString(string key, string defaultValue = "") => Get(key, "s") ?? defaultValue;
 
         public static bool HasKey(string key) => Prefs.ContainsKey(key);
 

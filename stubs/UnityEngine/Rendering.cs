@@ -24,11 +24,7 @@ namespace UnityEngine
         public int width => m_width;
         public int height => m_height;
 
-        internal Color[] pixels
-        {
-            get { return m_pixels ??= new Color[m_width * m_height]; }
-            set { m_pixels = value; }
-        }
+        internal Color[] pixels => m_pixels ??= new Color[m_width * m_height];
     }
 
     public class RenderTexture : Texture
@@ -41,10 +37,6 @@ namespace UnityEngine
             m_width = width;
             m_height = height;
             this.depth = depth;
-        }
-
-        public void Release()
-        {
         }
     }
 
@@ -72,8 +64,6 @@ namespace UnityEngine
         }
 
         public Color[] GetPixels() => (Color[])pixels.Clone();
-
-        public void SetPixels(Color[] colors) => pixels = (Color[])colors.Clone();
 
         public void Apply()
         {
@@ -105,12 +95,12 @@ namespace UnityEngine
                 raw[p++] = 0;
                 for (int x = 0; x < m_width; x++)
                 {
-                    Color32 c = pixels[y * m_width + x];
-                    raw[p++] = c.r;
-                    raw[p++] = c.g;
-                    raw[p++] = c.b;
+                    Color c = pixels[y * m_width + x];
+                    raw[p++] = Byte(c.r);
+                    raw[p++] = Byte(c.g);
+                    raw[p++] = Byte(c.b);
                     if (alpha)
-                        raw[p++] = c.a;
+                        raw[p++] = Byte(c.a);
                 }
             }
             MemoryStream z = new MemoryStream();
@@ -128,6 +118,8 @@ namespace UnityEngine
             Chunk(png, "IEND", new byte[0]);
             return png.ToArray();
         }
+
+        static byte Byte(float v) => (byte)Math.Round(Mathf.Clamp01(v) * 255f);
 
         static void BigEndian(byte[] b, int at, int v)
         {
@@ -161,20 +153,15 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Rect textureRect => rect;
         public Vector2 pivot { get; private set; }
-        public Vector4 border => Vector4.zero;
-        public float pixelsPerUnit { get; private set; } = 100f;
-        public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f));
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             return new Sprite
             {
                 texture = texture,
                 rect = rect,
                 pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height),
-                pixelsPerUnit = pixelsPerUnit,
                 m_name = texture is null ? "" : texture.m_name
             };
         }
@@ -186,9 +173,7 @@ namespace UnityEngine
 
         public Color backgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
         public int cullingMask = -1;
-        public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float depth;
         public RenderTexture targetTexture;
 
         public static Camera main
@@ -196,9 +181,6 @@ namespace UnityEngine
             get { return m_main ? m_main : (Camera)FindObjectOfType(typeof(Camera)); }
             set { m_main = value; }
         }
-
-        public int pixelWidth => targetTexture is null ? Screen.width : targetTexture.width;
-        public int pixelHeight => targetTexture is null ? Screen.height : targetTexture.height;
 
         public void Render()
         {

@@ -14,10 +14,7 @@ namespace UnityEngine
         {
         }
 
-        internal TextAsset(byte[] data)
-        {
-            m_bytes = data;
-        }
+        internal TextAsset(byte[] data) => m_bytes = data;
 
         public byte[] bytes => m_bytes;
 
@@ -29,16 +26,11 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
             }
         }
-
-        public override string ToString() => text;
     }
 
     public class AudioClip : Object
     {
         public float length { get; set; } = 1f;
-        public int frequency { get; set; } = 44100;
-        public int channels { get; set; } = 2;
-        public int samples => (int)(length * frequency);
 
         // Length from a WAV header (byte rate and data chunk size), else null.
         internal static float? WavLength(byte[] d)
@@ -78,15 +70,7 @@ namespace UnityEngine
 
         internal static void ClearCache() => loaded.Clear();
 
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path, typeof(T)) as T;
-        }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
         public static Object Load(string path, Type type)
         {
@@ -101,10 +85,7 @@ namespace UnityEngine
             return o;
         }
 
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            return new AsyncOperation();
-        }
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
 
         // Case-insensitive lookup of "<path>.*", preferring an extension that suits the type.
         static string FindFile(string path, Type type)
@@ -133,7 +114,7 @@ namespace UnityEngine
             matches.Sort(StringComparer.Ordinal);
             bool wantText = type == typeof(TextAsset);
             string best = matches.Find(f => Array.IndexOf(textExtensions, Path.GetExtension(f).ToLowerInvariant()) >= 0 == wantText);
-            return best ?? matches[0];
+            return best ?? (wantText ? null : matches[0]);
         }
 
         // A loaded asset of the given type: TextAsset with the file's bytes, else a blank object named after the file.

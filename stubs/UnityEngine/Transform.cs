@@ -22,10 +22,7 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public int childCount
-        {
-            get { return m_children.Count; }
-        }
+        public int childCount => m_children.Count;
 
         public Vector3 localPosition
         {
@@ -57,10 +54,7 @@ namespace UnityEngine
             set { m_localScale = value; }
         }
 
-        public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
-        }
+        public void SetParent(Transform newParent) => SetParent(newParent, true);
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
@@ -80,10 +74,7 @@ namespace UnityEngine
                 PlayerLoop.RefreshTree(m_go);
         }
 
-        public Transform GetChild(int index)
-        {
-            return m_children[index];
-        }
+        public Transform GetChild(int index) => m_children[index];
 
         public Transform Find(string path)
         {
@@ -104,14 +95,8 @@ namespace UnityEngine
             return t;
         }
 
-        public Vector3 InverseTransformPoint(Vector3 p)
-        {
-            return p - position;
-        }
+        public Vector3 InverseTransformPoint(Vector3 p) => p - position;
 
-        public IEnumerator GetEnumerator()
-        {
-            return m_children.ToArray().GetEnumerator();
-        }
+        public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
     }
 }

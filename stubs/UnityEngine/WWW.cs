@@ -15,8 +15,6 @@ namespace UnityEngine
         public void AddField(string fieldName, int i) => fields[fieldName] = i.ToString();
         public string Field(string fieldName) => fields.TryGetValue(fieldName, out string v) ? v : null;
 
-        public Dictionary<string, string> headers => new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
-
         public byte[] data
         {
             get
@@ -38,27 +36,17 @@ namespace UnityEngine
         public string url { get; }
         public WWWForm form { get; }
         public byte[] postData { get; }
-        public Dictionary<string, string> requestHeaders { get; }
         public string error { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
         public AssetBundle assetBundle { get; private set; }
         public bool isDone => true;
         public float progress => 1f;
 
-        public string text
-        {
-            get { return Encoding.UTF8.GetString(bytes); }
-        }
+        public string text => Encoding.UTF8.GetString(bytes);
 
-        public static void RegisterServer(string urlPrefix, Func<WWW, string> answer)
-        {
-            servers.Add(new KeyValuePair<string, Func<WWW, string>>(urlPrefix, answer));
-        }
+        public static void RegisterServer(string urlPrefix, Func<WWW, string> answer) => servers.Add(new KeyValuePair<string, Func<WWW, string>>(urlPrefix, answer));
 
-        public static void RegisterBundleServer(string urlPrefix, Func<WWW, AssetBundle> answer)
-        {
-            bundleServers.Add(new KeyValuePair<string, Func<WWW, AssetBundle>>(urlPrefix, answer));
-        }
+        public static void RegisterBundleServer(string urlPrefix, Func<WWW, AssetBundle> answer) => bundleServers.Add(new KeyValuePair<string, Func<WWW, AssetBundle>>(urlPrefix, answer));
 
         public static void ClearServers()
         {
@@ -66,24 +54,23 @@ namespace UnityEngine
             bundleServers.Clear();
         }
 
-        public WWW(string url) : this(url, null, null, null, false)
+        public WWW(string url) : this(url, null, null, false)
         {
         }
 
-        public WWW(string url, WWWForm form) : this(url, form, form?.data, form?.headers, false)
+        public WWW(string url, WWWForm form) : this(url, form, form?.data, false)
         {
         }
 
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, null, postData, headers, false)
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, null, postData, false)
         {
         }
 
-        WWW(string url, WWWForm form, byte[] postData, Dictionary<string, string> headers, bool bundleFirst)
+        WWW(string url, WWWForm form, byte[] postData, bool bundleFirst)
         {
             this.url = url;
             this.form = form;
             this.postData = postData;
-            requestHeaders = headers ?? new Dictionary<string, string>();
             requests.Add(url);
             try
             {
@@ -143,10 +130,7 @@ namespace UnityEngine
                 error = "Could not resolve host";
         }
 
-        public static WWW LoadFromCacheOrDownload(string url, int version)
-        {
-            return new WWW(url, null, null, null, true);
-        }
+        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url, null, null, true);
 
         public void Dispose()
         {
@@ -158,10 +142,7 @@ namespace UnityEngine
         // Assets a server put in the bundle; any other name gives a blank placeholder.
         public readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
-        public AssetBundle(string name)
-        {
-            m_name = name;
-        }
+        public AssetBundle(string name) => m_name = name;
 
         public Object LoadAsset(string name, Type type)
         {
@@ -170,12 +151,7 @@ namespace UnityEngine
             return Resources.Placeholder(type, Path.GetFileNameWithoutExtension(name), null, null);
         }
 
-        public T LoadAsset<T>(string name) where T : Object
-        {
-            return (T)LoadAsset(name, typeof(T));
-        }
-
-        public bool Contains(string name) => true;
+        public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
 
         public void Unload(bool unloadAllLoadedObjects)
         {
