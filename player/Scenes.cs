@@ -16,7 +16,7 @@ public static partial class Scenes
 		{ "popupChangeNameObj", typeof(PopupChangeName) },
 		{ "popupChargeObj", typeof(PopupCharge) },
 		{ "popupCuponRewardObj", typeof(PopupCuponReward) },
-		{ "popupIsBuyPartyItem", typeof(PopupRoomPartyIsBuyItem) },
+		{ "popupIsBuyPartyItem", typeof(PartyEnterPopup) },
 		{ "popupIsBuySpecialItemObj", typeof(PopupIsBuySpecialDateItem) },
 		{ "popupLeakMoneyObj", typeof(PopupLeakMoney) },
 		{ "popupLevelUpMembership", typeof(PopupLevelUpMembership) },
@@ -30,6 +30,8 @@ public static partial class Scenes
 		{ "toastMessageObj", typeof(UIPanel) },
 		{ "touchPrefab", typeof(TouchObjManager) },
 		{ "lookChangeItemPrefab", typeof(LookChangeItem) },
+		{ "pointPrefab", typeof(PointManager) },
+		{ "partyEnterObj", typeof(PartyEnterManager) },
 	};
 
 	/// <summary>Array fields get this many elements unless a builder says otherwise.</summary>

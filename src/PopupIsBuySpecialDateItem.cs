@@ -124,7 +124,7 @@ public class PopupIsBuySpecialDateItem : BCLayer {
 			_SendObject.lookChangeSetData = lookChangeData;
 			_SendObject.who = who;
 
-			Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(Singleton<BaseSingleton>.Instance.popupManager.popupBuyLookChangeItem, BuyItem, _SendObject, true, null);
+			Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(Singleton<BaseSingleton>.Instance.popupManager.popupBuyLookChangeItem, BuyItem, _SendObject, false, null);
 
 		}else{
 			Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(Singleton<BaseSingleton>.Instance.popupManager.popupLeakMoneyObj, null, null, false, null);

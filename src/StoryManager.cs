@@ -138,11 +138,11 @@ public class StoryManager : MonoBehaviour
 	private void SetOldData(StoreDialogueDataType _oldData)
 	{
 		fileName = _oldData.fileName;
+		isChargeFile = _oldData.isChargeFile;
 		SetFilePath(fileName);
 		storyIdx = _oldData.storyIdx;
 		SetBgImg(_oldData.bgImg);
 		SetBgm(_oldData.bgm);
-		isChargeFile = _oldData.isChargeFile;
 		isNotFirstStoryFile = true;
 	}
 

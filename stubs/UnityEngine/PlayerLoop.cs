@@ -221,9 +221,11 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray())
-                if (go.transform.m_parent is null)
-                    DestroyNow(go);
+            // Objects made while tearing down (a singleton asked for in OnDisable) go too.
+            for (int pass = 0; pass < 3 && objects.Count > 0; pass++)
+                foreach (GameObject go in objects.ToArray())
+                    if (go.transform.m_parent is null)
+                        DestroyNow(go);
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
