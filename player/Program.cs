@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string help = "commands: run <seconds> | call <object path> <method> [int|text] | key escape | click <x> <y> | stack | labels [path] | money | quit";
+	const string help = "commands: run <seconds> | call <object path> <method> [int|text] | type <input path> <text> | key escape | click <x> <y> | stack | labels [path] | money | quit";
 
 	public static void Main(string[] args)
 	{
@@ -67,6 +67,9 @@ public static class Program
 				target.SendMessage(words[2], int.TryParse(words[3], out number) ? (object)number : words[3]);
 			}
 			Run(0.5f);
+			break;
+		case "type":
+			GameObject.Find(words[1]).GetComponent<UIInput>().value = words.Length > 2 ? words[2] : "";
 			break;
 		case "key":
 			Input.PressKey(KeyCode.Escape);

@@ -474,5 +474,19 @@ public class Base : MonoBehaviour
         Invoke("waitAndReviewReward", 1.5f);
     }
 
+    /// <summary>
+    /// The review reward is paid only once; dontGetReviewReward is set when it is paid.
+    /// </summary>
+    private void waitAndReviewReward()
+    {
+        if (!Singleton<SaveData>.Instance.dontGetReviewReward)
+        {
+            Singleton<SaveData>.Instance.money += BaseSingleton.reviewReward;
+            Singleton<SaveData>.Instance.dontGetReviewReward = true;
+
+            StartCoroutine(ShowGetReward(money: BaseSingleton.reviewReward));
+        }
+    }
+
     #endregion
 }

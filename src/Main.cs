@@ -23,9 +23,11 @@ public class Main : BCScene
 		mMainStartFlag = true;
 		Singleton<BaseSingleton>.Instance.SoundPlay("bgm_main", SettingSoundType.BGM);
 
+		// 세션의 첫 메인이면 번들을 불러오고, 버전이 다르면 (다운로드가 실패했어도) 내려받는다.
 		PopupManager_Base popupManager = Singleton<BaseSingleton>.Instance.popupManager;
-		if (Singleton<SaveData>.Instance.resourceDownlodeVersion != Singleton<SaveData>.Instance.resourceDownloadVersion_Last)
+		if (Singleton<BaseSingleton>.Instance.isFirstMain || Singleton<SaveData>.Instance.resourceDownlodeVersion != Singleton<SaveData>.Instance.resourceDownloadVersion_Last)
 		{
+			Singleton<BaseSingleton>.Instance.isFirstMain = false;
 			popupManager.OpenPopup(popupResourceDownloadObj);
 		}
 

@@ -547,6 +547,7 @@ public class SaveData : Singleton<SaveData>
         Instance._attendTime = Convert.ToDateTime(SaveDataType.MD5Prefs.mGetString(key_attendTime, Singleton<TimeManager>.Instance.Now.ToString()));
 
         Instance._isReview = SaveDataType.MD5Prefs.mGetBool(key_isReview, false);
+        Instance._dontGetReviewReward = SaveDataType.MD5Prefs.mGetBool(key_DontGetReviewReward, false);
         
         Instance._soundVolume = SaveDataType.MD5Prefs.mGetList<float>(key_soundVolume, new List<float>() { 1, 0.8f, 1 });
 

@@ -1,0 +1,38 @@
+// The Main scene's phone as the scene file lays it out: three views (SELECT, LOGIN, NAME), one underline
+// per language, the character icons in the select view and the name entry in the name view.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static partial void FinishMain(Main scene)
+	{
+		Select_Phone phone = scene.selectPhone;
+		phone.popupManager.currentScene = scene;
+		phone.SelectObjs = Trim(phone.SelectObjs, 3);
+		phone.underLineObjs = Trim(phone.underLineObjs, 5);
+		phone.m_UnderLineObjs_Select = Trim(phone.m_UnderLineObjs_Select, 5);
+		for (int i = 0; i < 3; i++)
+		{
+			phone.SelectObjs[i].name = ((SelectType)i).ToString();
+			phone.SelectObjs[i].SetActive(false);
+		}
+		for (int i = 1; i <= 5; i++)
+		{
+			GameObject icon = Child(phone.SelectObjs[0].transform, ((CharacterList)i).ToString());
+			IconSelect iconSelect = i < 5 ? Add<IconSelect>(icon) : Add<IconSelect_Boy5>(icon);
+			iconSelect.who = (CharacterList)i;
+		}
+		Add<Select_Phone_Name>(Child(phone.SelectObjs[2].transform, "Join"));
+	}
+
+	static GameObject[] Trim(GameObject[] objects, int length)
+	{
+		for (int i = length; i < objects.Length; i++)
+		{
+			UnityEngine.Object.DestroyImmediate(objects[i]);
+		}
+		Array.Resize(ref objects, length);
+		return objects;
+	}
+}
