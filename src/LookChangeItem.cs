@@ -53,7 +53,7 @@ public class LookChangeItem : MonoBehaviour
 		LookChangeItem_SendObject sendObj = new LookChangeItem_SendObject();
 		sendObj.lookChangeSetData = lookChangeSetData;
 		sendObj.who = roomNight.who;
-		Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(Singleton<BaseSingleton>.Instance.popupManager.popupBuyLookChangeItem, CallbackBuy, sendObj);
+		roomNight.popupManager.OpenPopup(roomNight.popupManager.popupIsBuyLookChangeItem, CallbackBuy, sendObj);
 	}
 
 	void CallbackBuy(PopupRespond respond, object obj)
@@ -74,13 +74,9 @@ public class LookChangeItem : MonoBehaviour
 	/// </summary>
 	void Wear()
 	{
-		Singleton<SaveData>.Instance.characterdata[roomNight.who].ChangeItemData(index);
-		CharacterManager_Preview preview = roomNight.GetComponentInChildren<CharacterManager_Preview>(true);
-		if (preview != null)
-		{
-			preview.SetLookPreview(Singleton<SaveData>.Instance.characterdata[roomNight.who].wearItemData);
-		}
-		roomNight.GetComponentInChildren<LookChangeItemManager>().RefreshItemValue();
-		roomNight.RefreshCharacter();
+		CharacterType characterData = Singleton<SaveData>.Instance.characterdata[roomNight.who];
+		characterData.ChangeItemData(index);
+		roomNight.character.SetLookPreview(characterData.wearItemData);
+		roomNight.lookChangeItemManager.RefreshItemValue();
 	}
 }

@@ -9,7 +9,10 @@ public class RoomNight : BCScene
 	public CharacterList who;
 	public List<LookChangeSetData> listLookChangeSetData;
 
-	public CharacterManager character;
+	public CharacterManager_Preview character;
+	public InsomniaMessageManager insomniaMessageManager;
+	public LookChangeItemManager lookChangeItemManager;
+	public PopupManager_RoomNight popupManager;
 
 	void Awake()
 	{
@@ -21,21 +24,6 @@ public class RoomNight : BCScene
 	{
 		character.Who(who);
 		Singleton<BaseSingleton>.Instance.SoundPlay("bgm_room2", SettingSoundType.BGM);
-	}
-
-	void OnEnable()
-	{
-		LookChangeItem.Event_BuyLookChangeItem += RefreshCharacter;
-	}
-
-	void OnDisable()
-	{
-		LookChangeItem.Event_BuyLookChangeItem -= RefreshCharacter;
-	}
-
-	public void RefreshCharacter()
-	{
-		character.Who(who);
 	}
 
 	/// <summary>

@@ -23,7 +23,6 @@ public class SelEnding : BCScene
 
 	public void OnClickBtEnding(BtEndingLayout _layout)
 	{
-		Singleton<SaveData>.Instance.characterdata[who].ChangeSceneData(false, false, false, true);
 		BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_REPLACE, SceneList.Story.ToString(), Singleton<BaseSingleton>.Instance.GetStorySendData(who, 15, _layout.endingType));
 	}
 }
