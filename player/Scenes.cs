@@ -30,6 +30,8 @@ public static partial class Scenes
 		{ "toastMessageObj", typeof(UIPanel) },
 		{ "touchPrefab", typeof(TouchObjManager) },
 		{ "lookChangeItemPrefab", typeof(LookChangeItem) },
+		{ "popupIsWatchVideoObj", typeof(PopupIsWatchVideo) },
+		{ "moneyAniPrefab", typeof(MoneyAni) },
 	};
 
 	/// <summary>Array fields get this many elements unless a builder says otherwise.</summary>

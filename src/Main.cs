@@ -18,9 +18,37 @@ public class Main : BCScene
 	public GameObject popupAttendObj;
 	public GameObject popupReviewObj;
 
+	public UILabel labelMoney;
+	public GameObject moneyAniPrefab;
+
+	void OnEnable()
+	{
+		SaveData.ChangeMoney += ShowChangeMoney;
+	}
+
+	void OnDisable()
+	{
+		SaveData.ChangeMoney -= ShowChangeMoney;
+	}
+
+	// 잔액 표시와 증감 애니메이션
+	void ShowChangeMoney(long _gap)
+	{
+		labelMoney.text = Singleton<SaveData>.Instance.money.ToString();
+		GameObject moneyAni = Instantiate<GameObject>(moneyAniPrefab);
+		moneyAni.transform.parent = labelMoney.transform;
+		moneyAni.GetComponent<MoneyAni>().SetValue(_gap);
+	}
+
+	public void OnClickBtCharge()
+	{
+		Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(Singleton<BaseSingleton>.Instance.popupManager.popupChargeObj);
+	}
+
 	void Start()
 	{
 		mMainStartFlag = true;
+		labelMoney.text = Singleton<SaveData>.Instance.money.ToString();
 		Singleton<BaseSingleton>.Instance.SoundPlay("bgm_main", SettingSoundType.BGM);
 
 		PopupManager_Base popupManager = Singleton<BaseSingleton>.Instance.popupManager;

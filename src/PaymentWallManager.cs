@@ -513,6 +513,7 @@ public class PaymentWallManager : Singleton<PaymentWallManager>
                 {
                     PurchasedData data = new PurchasedData();
                     data.RefId = result.DataList[i].RefId;
+                    data.ProductId = result.DataList[i].ProductId;
                     PurchasedDataList.Add(data);
                 }
             }
