@@ -389,9 +389,9 @@ public class BaseSingleton : Singleton<BaseSingleton>
         AudioItem newAudioItem = new AudioItem();
 
         newAudioItem.Name = audioClip.name;
-        // Items in the "Bgm" category loop on their sub-item; all others keep the default loop
+        // Items in the BGM category loop on their sub-item; all others keep the default loop
         // mode.
-        if ("Bgm".Equals(category.Name))
+        if ("BGM".Equals(category.Name))
         {
             newAudioItem.Loop = AudioItem.LoopMode.LoopSubitem;
         }

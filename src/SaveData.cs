@@ -372,8 +372,8 @@ public class SaveData : Singleton<SaveData>
         AudioController.GetCategory(_type.ToString()).Volume = value;
 
         // Unlike SetSoundVolume, this also applies the value to the audio category. It persists
-        // under a per-type key such as "key_soundVolume_<type>", not the list key that Init loads.
-        SaveDataType.MD5Prefs.mSetFloat(string.Format("{0}_{1}", key_soundVolume, _type), _soundVolume[(int)_type]);
+        // the whole list under key_soundVolume, the key Init loads.
+        SaveDataType.MD5Prefs.mSetList<float>(key_soundVolume, _soundVolume);
     }
     #endregion
 

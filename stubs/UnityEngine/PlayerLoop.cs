@@ -221,9 +221,11 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray())
-                if (go.transform.m_parent is null)
-                    DestroyNow(go);
+            // A teardown may make new objects (a singleton looked up in OnDisable); they go too.
+            for (int round = 0; round < 4 && objects.Count > 0; round++)
+                foreach (GameObject go in objects.ToArray())
+                    if (go.transform.m_parent is null)
+                        DestroyNow(go);
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
