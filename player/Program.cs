@@ -1,6 +1,7 @@
 // The start: does Unity's part for the Base scene. Builds it, points the server settings at the
 // stand-in servers, steps frames and prints what the game logs. Commands come from standard input.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -15,7 +16,8 @@ public static class Program
 		Debug.echo = true;
 		Console.WriteLine("persistentDataPath: " + Application.persistentDataPath);
 
-		Scenes.BuildBase();
+		baseScript = Scenes.BuildBase();
+		Console.WriteLine("start-up: Base scene built");
 		Run(5f);
 		Console.WriteLine(help);
 
@@ -32,6 +34,11 @@ public static class Program
 			{
 				if (!Command(words))
 				{
+					break;
+				}
+				if (Application.quitCalled)
+				{
+					Console.WriteLine("application quit");
 					break;
 				}
 			}
@@ -104,9 +111,42 @@ public static class Program
 		return true;
 	}
 
+	static Base baseScript;
+	static string shown;
+	static readonly HashSet<UIPanel> toasts = new HashSet<UIPanel>();
+
+	// Steps frame by frame and prints what the screen shows whenever it changes.
 	static void Run(float seconds)
 	{
-		PlayerLoop.Run(seconds);
+		float end = Time.time + seconds - 1e-5f;
+		while (Time.time < end)
+		{
+			PlayerLoop.Step();
+			BCScene scene = BCSceneManager.Instance.CurrentScene();
+			string now = GameObject.Find("Base/Intro") != null ? "intro"
+				: baseScript.illustObj != null && baseScript.illustObj.activeSelf ? "illustration"
+				: scene != null ? "scene " + scene.name : "scene change";
+			foreach (BCLayer layer in baseScript.GetComponentsInChildren<BCLayer>())
+			{
+				now += ", popup " + layer.name;
+			}
+			foreach (BCLayer layer in scene != null ? scene.GetComponentsInChildren<BCLayer>() : new BCLayer[0])
+			{
+				now += ", popup " + layer.name;
+			}
+			if (now != shown)
+			{
+				shown = now;
+				Console.WriteLine(string.Format("[{0:0.00}s] showing: {1}", Time.time, now));
+			}
+			foreach (UIPanel toast in Singleton<BaseSingleton>.Instance.popupManager.parentPopupObj.GetComponentsInChildren<UIPanel>())
+			{
+				if (toast.name == "toastMessageObj(Clone)" && toasts.Add(toast))
+				{
+					Console.WriteLine("toast: " + toast.GetComponentInChildren<UILabel>().text);
+				}
+			}
+		}
 	}
 
 	static void Stack()

@@ -102,9 +102,10 @@ public class BCSceneManager : Singleton<BCSceneManager>
 
 	void UnloadTop()
 	{
+		// 내려가는 씬의 OnDisable 에서도 CurrentScene 은 그 씬이다.
 		BCScene top = sceneStack[sceneStack.Count - 1];
-		sceneStack.RemoveAt(sceneStack.Count - 1);
 		top.gameObject.SetActive(false);
+		sceneStack.RemoveAt(sceneStack.Count - 1);
 		Destroy(top.gameObject);
 	}
 

@@ -223,9 +223,11 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray())
-                if (go.transform.m_parent is null)
-                    DestroyNow(go);
+            // Objects made during teardown (a singleton asked for in OnDisable) go in the next pass.
+            for (int pass = 0; pass < 4 && objects.Count > 0; pass++)
+                foreach (GameObject go in objects.ToArray())
+                    if (go.transform.m_parent is null)
+                        DestroyNow(go);
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
