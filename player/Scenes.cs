@@ -32,6 +32,8 @@ public static partial class Scenes
 		{ "lookChangeItemPrefab", typeof(LookChangeItem) },
 		{ "pointPrefab", typeof(PointManager) },
 		{ "partyEnterObj", typeof(PartyEnterManager) },
+		{ "popupIsWatchVideoObj", typeof(PopupIsWatchVideo) },
+		{ "moneyAniPrefab", typeof(MoneyAni) },
 	};
 
 	/// <summary>Array fields get this many elements unless a builder says otherwise.</summary>

@@ -18,14 +18,44 @@ public class Main : BCScene
 	public GameObject popupAttendObj;
 	public GameObject popupReviewObj;
 
+	public UILabel labelMoney;
+	public GameObject moneyAniPrefab;
+
+	void OnEnable()
+	{
+		SaveData.ChangeMoney += ShowChangeMoney;
+	}
+
+	void OnDisable()
+	{
+		SaveData.ChangeMoney -= ShowChangeMoney;
+	}
+
+	// 잔액 표시와 증감 애니메이션
+	void ShowChangeMoney(long _gap)
+	{
+		labelMoney.text = Singleton<SaveData>.Instance.money.ToString();
+		GameObject moneyAni = Instantiate<GameObject>(moneyAniPrefab);
+		moneyAni.transform.parent = labelMoney.transform;
+		moneyAni.GetComponent<MoneyAni>().SetValue(_gap);
+	}
+
+	public void OnClickBtCharge()
+	{
+		Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(Singleton<BaseSingleton>.Instance.popupManager.popupChargeObj);
+	}
+
 	void Start()
 	{
 		mMainStartFlag = true;
+		labelMoney.text = Singleton<SaveData>.Instance.money.ToString();
 		Singleton<BaseSingleton>.Instance.SoundPlay("bgm_main", SettingSoundType.BGM);
 
+		// 세션의 첫 메인이면 번들을 불러오고, 버전이 다르면 (다운로드가 실패했어도) 내려받는다.
 		PopupManager_Base popupManager = Singleton<BaseSingleton>.Instance.popupManager;
-		if (Singleton<SaveData>.Instance.resourceDownlodeVersion != Singleton<SaveData>.Instance.resourceDownloadVersion_Last)
+		if (Singleton<BaseSingleton>.Instance.isFirstMain || Singleton<SaveData>.Instance.resourceDownlodeVersion != Singleton<SaveData>.Instance.resourceDownloadVersion_Last)
 		{
+			Singleton<BaseSingleton>.Instance.isFirstMain = false;
 			popupManager.OpenPopup(popupResourceDownloadObj);
 		}
 

@@ -221,8 +221,8 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            // Objects made while tearing down (a singleton asked for in OnDisable) go too.
-            for (int pass = 0; pass < 3 && objects.Count > 0; pass++)
+            // A teardown may make new objects (a singleton looked up in OnDisable); they go too.
+            for (int round = 0; round < 4 && objects.Count > 0; round++)
                 foreach (GameObject go in objects.ToArray())
                     if (go.transform.m_parent is null)
                         DestroyNow(go);
