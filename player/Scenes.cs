@@ -116,6 +116,11 @@ public static partial class Scenes
 					return found;
 				}
 			}
+			// A scene is never made inside another object.
+			if (typeof(BCScene).IsAssignableFrom(type))
+			{
+				return null;
+			}
 		}
 
 		Type carried;

@@ -12,6 +12,11 @@ public class BCScene : MonoBehaviour
 	private List<BCLayer> listLayer = new List<BCLayer>();
 	private List<BCLayer> listWaitLayer = new List<BCLayer>();
 
+	protected virtual void Awake()
+	{
+		BCSceneManager.Instance.AddScene(this);
+	}
+
 	public void AddLayer(BCLayer layer)
 	{
 		listLayer.Add(layer);

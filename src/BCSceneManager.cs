@@ -79,13 +79,11 @@ public class BCSceneManager : Singleton<BCSceneManager>
 				}
 			}
 
+			// 로드된 씬은 Awake 에서 스택에 올라온다 (AddScene).
 			Application.LoadLevelAdditive(sceneName);
-			GameObject root = GameObject.Find(sceneName);
-			BCScene scene = root != null ? root.GetComponent<BCScene>() : null;
-			if (scene != null)
+			if (CurrentScene() != null && CurrentScene().name == sceneName)
 			{
-				scene.data = data;
-				sceneStack.Add(scene);
+				CurrentScene().data = data;
 			}
 		}
 
@@ -107,6 +105,14 @@ public class BCSceneManager : Singleton<BCSceneManager>
 		top.gameObject.SetActive(false);
 		sceneStack.RemoveAt(sceneStack.Count - 1);
 		Destroy(top.gameObject);
+	}
+
+	/// <summary>
+	/// 로드되는 씬이 자식들보다 먼저 현재 씬이 된다: 자식의 OnEnable 에서 여는 팝업도 이 씬에 쌓인다.
+	/// </summary>
+	public void AddScene(BCScene scene)
+	{
+		sceneStack.Add(scene);
 	}
 
 	public BCScene CurrentScene()

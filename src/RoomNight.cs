@@ -14,8 +14,9 @@ public class RoomNight : BCScene
 	public LookChangeItemManager lookChangeItemManager;
 	public PopupManager_RoomNight popupManager;
 
-	void Awake()
+	protected override void Awake()
 	{
+		base.Awake();
 		who = Singleton<SaveData>.Instance.who;
 		listLookChangeSetData = Singleton<GetXmlData>.Instance.dicLookChangeSetData[who];
 	}

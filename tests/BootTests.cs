@@ -86,6 +86,7 @@ public class BootTests
 		Game.Save.resourceDownlodeVersion = Game.Save.resourceDownloadVersion_Last;
 		Game.Save.isReview = true;
 		Game.BootToMain(folder);
+		Game.CloseCoinOffer();
 		PlayerLoop.Run(2f);
 		PopupManager_Base popups = Game.Popups;
 		List<PopupRespond> responds = new List<PopupRespond>();

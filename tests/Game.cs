@@ -36,6 +36,13 @@ public static class Game
 		return (Main)BCSceneManager.Instance.CurrentScene();
 	}
 
+	/// <summary>Closes the coin offer that Main's premium buttons open on a visit, as a player would.</summary>
+	public static void CloseCoinOffer()
+	{
+		Popups.popupPremiumCoinObj.GetComponent<BCLayer>().EndLayer();
+		PlayerLoop.Run(0.5f);
+	}
+
 	public static PopupManager_Base Popups
 	{
 		get { return Singleton<BaseSingleton>.Instance.popupManager; }

@@ -15,6 +15,7 @@ public class MainTests
 	static Main Registered(string folder = null)
 	{
 		Main main = Game.BootToMain(folder);
+		Game.CloseCoinOffer();
 		PlayerLoop.RunUntil(() => main.popupReviewObj.activeSelf, 5f);
 		main.popupReviewObj.GetComponent<BCLayer>().EndLayer();
 		Select_Phone_Name join = main.GetComponentInChildren<Select_Phone_Name>();
@@ -38,6 +39,7 @@ public class MainTests
 		Game.Boot(folder);
 		Game.Save.attendTime = Singleton<TimeManager>.Instance.Now.AddDays(-1);
 		Main main = Game.BootToMain(folder);
+		Game.CloseCoinOffer();
 		Assert.True(PlayerLoop.RunUntil(() => main.popupAttendObj.activeSelf, 5f));
 		main.popupAttendObj.GetComponent<PopupAttendManager>().OnClickBtOk();
 		PlayerLoop.Run(0.5f);
@@ -142,6 +144,7 @@ public class MainTests
 	{
 		string folder = Game.NewSaveFolder();
 		Main main = Game.BootToMain(folder);
+		Game.CloseCoinOffer();
 		Assert.True(PlayerLoop.RunUntil(() => main.popupReviewObj.activeSelf, 5f));
 		main.popupReviewObj.GetComponent<PopupReviewManager>().OnClickOk();
 		PlayerLoop.Run(3f);
@@ -152,6 +155,7 @@ public class MainTests
 
 		Game.Save.isReview = false;
 		main = Game.BootToMain(folder);
+		Game.CloseCoinOffer();
 		Assert.True(PlayerLoop.RunUntil(() => main.popupReviewObj.activeSelf, 5f));
 		main.popupReviewObj.GetComponent<PopupReviewManager>().OnClickOk();
 		PlayerLoop.Run(3f);
