@@ -30,6 +30,11 @@ public static partial class Scenes
 		{ "toastMessageObj", typeof(UIPanel) },
 		{ "touchPrefab", typeof(TouchObjManager) },
 		{ "lookChangeItemPrefab", typeof(LookChangeItem) },
+		{ "popupSkinshipDescriptionObj", typeof(PopupSkinshipDescription) },
+		{ "popupIsBuyAudioItemObj", typeof(PopupIsBuyAudioItem) },
+		{ "popupIsWatchVideoObj", typeof(PopupIsWatchVideo) },
+		{ "itemDataObj", typeof(ItemData) },
+		{ "PopupIllust", typeof(PopupIllust) },
 	};
 
 	/// <summary>Array fields get this many elements unless a builder says otherwise.</summary>

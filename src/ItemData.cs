@@ -80,6 +80,7 @@ public class ItemData : MonoBehaviour
 		// listAudioData holds BOOK then SONG, while ItemType starts with NONE.
 		audioData = Singleton<GetXmlData>.Instance.listAudioData[(int)itemType - 1][_index];
 		audioId = string.Format("{0}_{1}_{2}", who, itemType, audioData.index);
+		gameObject.name = audioId;
 
 		//클립을 붙이고 길이를 읽는다
 		playTime = 0;

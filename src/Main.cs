@@ -62,4 +62,9 @@ public class Main : BCScene
 			}
 		}, null, true);
 	}
+
+	public void OnClickBtCollection()
+	{
+		BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, SceneList.Collection.ToString(), null);
+	}
 }

@@ -223,9 +223,11 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray())
-                if (go.transform.m_parent is null)
-                    DestroyNow(go);
+            // OnDisable/OnDestroy may ask a destroyed singleton for its instance again; what they make goes too.
+            while (objects.Exists(go => go.transform.m_parent is null))
+                foreach (GameObject go in objects.ToArray())
+                    if (go.transform.m_parent is null)
+                        DestroyNow(go);
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
