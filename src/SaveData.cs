@@ -372,8 +372,8 @@ public class SaveData : Singleton<SaveData>
         AudioController.GetCategory(_type.ToString()).Volume = value;
 
         // Unlike SetSoundVolume, this also applies the value to the audio category. It persists
-        // under a per-type key such as "key_soundVolume_<type>", not the list key that Init loads.
-        SaveDataType.MD5Prefs.mSetFloat(string.Format("{0}_{1}", key_soundVolume, _type), _soundVolume[(int)_type]);
+        // the whole list under key_soundVolume, the key Init loads.
+        SaveDataType.MD5Prefs.mSetList<float>(key_soundVolume, _soundVolume);
     }
     #endregion
 
@@ -547,6 +547,7 @@ public class SaveData : Singleton<SaveData>
         Instance._attendTime = Convert.ToDateTime(SaveDataType.MD5Prefs.mGetString(key_attendTime, Singleton<TimeManager>.Instance.Now.ToString()));
 
         Instance._isReview = SaveDataType.MD5Prefs.mGetBool(key_isReview, false);
+        Instance._dontGetReviewReward = SaveDataType.MD5Prefs.mGetBool(key_DontGetReviewReward, false);
         
         Instance._soundVolume = SaveDataType.MD5Prefs.mGetList<float>(key_soundVolume, new List<float>() { 1, 0.8f, 1 });
 
