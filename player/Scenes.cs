@@ -32,6 +32,10 @@ public static partial class Scenes
 		{ "lookChangeItemPrefab", typeof(LookChangeItem) },
 		{ "popupIsWatchVideoObj", typeof(PopupIsWatchVideo) },
 		{ "moneyAniPrefab", typeof(MoneyAni) },
+		{ "popupSkinshipDescriptionObj", typeof(PopupSkinshipDescription) },
+		{ "popupIsBuyAudioItemObj", typeof(PopupIsBuyAudioItem) },
+		{ "itemDataObj", typeof(ItemData) },
+		{ "PopupIllust", typeof(PopupIllust) },
 	};
 
 	/// <summary>Array fields get this many elements unless a builder says otherwise.</summary>
