@@ -34,6 +34,10 @@ public static partial class Scenes
 		{ "partyEnterObj", typeof(PartyEnterManager) },
 		{ "popupIsWatchVideoObj", typeof(PopupIsWatchVideo) },
 		{ "moneyAniPrefab", typeof(MoneyAni) },
+		{ "popupSkinshipDescriptionObj", typeof(PopupSkinshipDescription) },
+		{ "popupIsBuyAudioItemObj", typeof(PopupIsBuyAudioItem) },
+		{ "itemDataObj", typeof(ItemData) },
+		{ "PopupIllust", typeof(PopupIllust) },
 	};
 
 	/// <summary>Array fields get this many elements unless a builder says otherwise.</summary>
@@ -117,6 +121,11 @@ public static partial class Scenes
 				{
 					return found;
 				}
+			}
+			// A scene is never made inside another object.
+			if (typeof(BCScene).IsAssignableFrom(type))
+			{
+				return null;
 			}
 		}
 
