@@ -24,6 +24,12 @@ public class Main : BCScene
 	void OnEnable()
 	{
 		SaveData.ChangeMoney += ShowChangeMoney;
+
+		// 하루의 첫 방문이면 오늘 그만보기를 초기화한다 (프리미엄 버튼이 켜지기 전에).
+		if (Singleton<SaveData>.Instance.isFirstAttenToday())
+		{
+			Singleton<SaveData>.Instance.ResetIsNViewToday();
+		}
 	}
 
 	void OnDisable()
@@ -59,10 +65,9 @@ public class Main : BCScene
 			popupManager.OpenPopup(popupResourceDownloadObj);
 		}
 
-		// 하루의 첫 방문: 출석 보상, 오늘 그만보기 초기화
+		// 하루의 첫 방문: 출석 보상
 		if (Singleton<SaveData>.Instance.isFirstAttenToday())
 		{
-			Singleton<SaveData>.Instance.ResetIsNViewToday();
 			popupManager.OpenPopup(popupAttendObj, null, null, true);
 		}
 

@@ -105,6 +105,7 @@ public class MoneyTests
 		Assert.Equal("0/5", shop.freeChargeLayoutVideo.labelNumber.text);
 		Assert.True(shop.freeChargeLayoutVideo.btJoin.isEnabled);
 		Assert.False(Game.Save.IsNViewToday(PopupPremiumType.COIN));
+		Assert.True(Game.Popups.popupPremiumCoinObj.activeSelf);
 		Game.NoExceptions();
 	}
 
