@@ -26,23 +26,9 @@ public class AudioObject
         startTime = Time.time;
     }
 
-    public bool IsPlaying()
-    {
-        return playing;
-    }
-
-    // Playback position in seconds; setting it seeks.
+    // Seeks to a playback position in seconds.
     public float audioTime
     {
-        get
-        {
-            float t = Time.time - startTime;
-            if (clipLength <= 0)
-            {
-                return 0;
-            }
-            return Looping ? t % clipLength : Math.Min(t, clipLength);
-        }
         set { startTime = Time.time - value; }
     }
 

@@ -6,11 +6,7 @@ public class BetterList<T>
     public T[] buffer = new T[8];
     public int size = 0;
 
-    public T this[int i]
-    {
-        get { return buffer[i]; }
-        set { buffer[i] = value; }
-    }
+    public T this[int i] => buffer[i];
 
     public void Add(T item)
     {

@@ -29,6 +29,5 @@ public static class NGUIText
         Left,
         Center,
         Right,
-        Justified,
     }
 }

@@ -6,8 +6,6 @@ using UnityEngine;
 public class UIButton : MonoBehaviour
 {
     bool mIsEnabled = true;
-    Color mDefaultColor = new Color(1f, 1f, 1f, 1f);
-    Sprite mNormalSprite2D;
 
     // Run on a click (the OnClick message) while the button is enabled.
     public List<Action> onClick = new List<Action>();
@@ -21,10 +19,8 @@ public class UIButton : MonoBehaviour
     // Like NGUI's tween target, the widget on the button's own object shows the colour and sprite.
     public Color defaultColor
     {
-        get { return mDefaultColor; }
         set
         {
-            mDefaultColor = value;
             UIWidget w = GetComponent<UIWidget>();
             if (w != null) w.color = value;
         }
@@ -32,10 +28,8 @@ public class UIButton : MonoBehaviour
 
     public Sprite normalSprite2D
     {
-        get { return mNormalSprite2D; }
         set
         {
-            mNormalSprite2D = value;
             UI2DSprite s = GetComponent<UI2DSprite>();
             if (s != null) s.sprite2D = value;
         }
@@ -50,12 +44,7 @@ public class UIButton : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-    public float cellWidth = 200f;
-    public float cellHeight = 200f;
-    public int maxPerLine = 0;
-    public int repositioned = 0;
-
-    // Lays the active children out left to right, wrapping after maxPerLine (0: one row).
+    // Lays the active children out left to right in one row, 200 apart (NGUI's default cell width).
     public void Reposition()
     {
         int n = 0;
@@ -63,12 +52,9 @@ public class UIGrid : MonoBehaviour
         {
             Transform child = transform.GetChild(i);
             if (!child.gameObject.activeSelf) continue;
-            int x = maxPerLine > 0 ? n % maxPerLine : n;
-            int y = maxPerLine > 0 ? n / maxPerLine : 0;
-            child.localPosition = new Vector3(x * cellWidth, -y * cellHeight, 0f);
+            child.localPosition = new Vector3(n * 200f, 0f, 0f);
             n++;
         }
-        repositioned++;
     }
 }
 
@@ -90,7 +76,4 @@ public class UISlider : MonoBehaviour
 
 public class TweenAlpha : MonoBehaviour
 {
-    public float from = 1f;
-    public float to = 1f;
-    public float value = 1f;
 }

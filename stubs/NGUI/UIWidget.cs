@@ -25,13 +25,6 @@ public class UIWidget : UIRect
     public Color color = new Color(1f, 1f, 1f, 1f);
     public int width = 100;
     public int height = 100;
-    public int depth;
-
-    public float alpha
-    {
-        get { return color.a; }
-        set { color.a = value; }
-    }
 
     public virtual void MakePixelPerfect() { }
 
@@ -44,7 +37,6 @@ public class UIPanel : UIRect
 {
     public int depth;
     public Vector2 clipOffset;
-    public float alpha = 1f;
 }
 
 public class UILabel : UIWidget

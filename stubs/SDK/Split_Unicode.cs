@@ -6,12 +6,10 @@ namespace Split_Unicode
     // One written character; letter holds the forms it passes through while typed, e.g. ㅎ, 하, 한.
     public class CHARACTER
     {
-        public char cho, jung, jong;
         public List<char> letter = new List<char>();
 
         public CHARACTER(char c)
         {
-            cho = c;
             letter.Add(c);
         }
 
@@ -21,9 +19,6 @@ namespace Split_Unicode
 
         public CHARACTER(char cho, char jung, char jong)
         {
-            this.cho = cho;
-            this.jung = jung;
-            this.jong = jong;
             letter.Add(cho);
             letter.Add(UTF8.Combine_Symbols(cho, jung));
             if (jong != '\0')

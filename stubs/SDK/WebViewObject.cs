@@ -1,18 +1,15 @@
-// Stand-in for unity-webview's WebViewObject: records the callback, URL, margins and visibility instead of showing a page.
+// Stand-in for unity-webview's WebViewObject: records the URL and margins instead of showing a page.
 using UnityEngine;
 
 public class WebViewObject : MonoBehaviour
 {
     public delegate void Callback(string msg);
 
-    public Callback callback;
     public string url;
     public int[] margins = new int[4];
-    public bool visibility;
 
     public void Init(Callback cb)
     {
-        callback = cb;
     }
 
     public void LoadURL(string url)
@@ -27,6 +24,5 @@ public class WebViewObject : MonoBehaviour
 
     public void SetVisibility(bool v)
     {
-        visibility = v;
     }
 }

@@ -5,9 +5,7 @@ namespace TextFx
 {
     public enum TEXTFX_IMPLEMENTATION
     {
-        NATIVE,
         NGUI,
-        UGUI,
     }
 
     public interface TextFxAnimationInterface
@@ -56,25 +54,16 @@ namespace TextFx
             Vector2[] GetLetterExtraUVs(int letterIndex);
         }
 
-        string m_text = "";
         Vector3[] m_baseVerts = new Vector3[0];
         Color[] m_baseCols = new Color[0];
-        GameObject m_gameObject;
-        Transform m_transform;
-        TextFxAnimationInterface m_animationInterface;
 
         public Vector3[] MeshVerts = new Vector3[0];
         public Color[] MeshColours = new Color[0];
-
-        public string Text { get { return m_text; } }
 
         public bool Playing { get { return false; } }
 
         public void SetParentObjectReferences(GameObject gameObject, Transform transform, TextFxAnimationInterface animationInterface)
         {
-            m_gameObject = gameObject;
-            m_transform = transform;
-            m_animationInterface = animationInterface;
         }
 
         public void OnStart()
@@ -98,7 +87,6 @@ namespace TextFx
         // Keeps the text and the letters' default mesh: each letter's extra verts first, then all base verts, as TextFxNGUI caches its UVs.
         public void UpdateText(string text, GuiTextDataHandler textDataHandler, bool forceAllTextUpdate)
         {
-            m_text = text ?? "";
             GuiTextDataHandler h = textDataHandler;
             int letters = h == null || h.NumVertsPerLetter == 0 ? 0 : h.NumVerts / h.NumVertsPerLetter;
             int extra = letters == 0 ? 0 : h.ExtraVertsPerLetter;

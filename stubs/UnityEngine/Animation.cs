@@ -1,5 +1,4 @@
 // Stand-in for Unity's Animation, Animator and colliders (UnityEngine): records what was played, isPlaying for the clip's length.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -17,23 +16,19 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public AnimationClip clip;
-        public bool playAutomatically = true;
-        public string lastPlayed;
         float endTime = -1f;
 
         public bool isPlaying => endTime >= 0f && Time.time < endTime - 1e-5f;
 
         void OnEnable()
         {
-            if (playAutomatically && clip is not null)
+            if (clip is not null)
                 Play();
         }
 
         public bool Play() => Play(PlayMode.StopSameLayer);
 
         public bool Play(PlayMode mode) => clip is not null && Play(clip.name, mode);
-
-        public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
 
         public bool Play(string animation, PlayMode mode)
         {
@@ -43,29 +38,20 @@ namespace UnityEngine
                 Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found!");
                 return false;
             }
-            lastPlayed = animation;
             endTime = Time.time + c.length;
             return true;
         }
-
-        public void Stop() => endTime = -1f;
     }
 
     public class Animator : Behaviour
     {
         public string lastState;
-        public List<string> played = new List<string>();
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            lastState = stateName;
-            played.Add(stateName);
-        }
+        public void Play(string stateName) => lastState = stateName;
     }
 
     public class Collider : Component
     {
-        public bool enabled = true;
     }
 
     public class BoxCollider : Collider
@@ -79,6 +65,5 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
     }
 }

@@ -4,12 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
-    }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> m_components = new List<Component>();
@@ -90,15 +84,6 @@ namespace UnityEngine
             return default;
         }
 
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            foreach (Component c in m_components)
-                if (c is T t)
-                    list.Add(t);
-            return list.ToArray();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             T[] all = GetComponentsInChildren<T>(includeInactive);
@@ -123,11 +108,9 @@ namespace UnityEngine
                 Collect(child, includeInactive, list);
         }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        public void SendMessage(string methodName) => SendMessage(methodName, null);
 
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value)
         {
             if (!activeInHierarchy)
                 return;
@@ -135,7 +118,7 @@ namespace UnityEngine
             foreach (Component c in m_components.ToArray())
                 if (c is MonoBehaviour)
                     received |= Messages.Call(c, methodName, value, true);
-            if (!received && options == SendMessageOptions.RequireReceiver)
+            if (!received)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
@@ -172,17 +155,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() => m_go.GetComponent<T>();
 
-        public T[] GetComponents<T>() => m_go.GetComponents<T>();
-
         public T GetComponentInChildren<T>(bool includeInactive = false) => m_go.GetComponentInChildren<T>(includeInactive);
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_go.GetComponentsInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>() => m_go.GetComponentsInChildren<T>(false);
 
         public void SendMessage(string methodName) => m_go.SendMessage(methodName);
-
-        public void SendMessage(string methodName, object value) => m_go.SendMessage(methodName, value);
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => m_go.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -203,7 +180,5 @@ namespace UnityEngine
                 PlayerLoop.Refresh(this);
             }
         }
-
-        public bool isActiveAndEnabled => m_enabled && m_go is not null && m_go.activeInHierarchy;
     }
 }

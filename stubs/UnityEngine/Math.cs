@@ -15,19 +15,13 @@ namespace UnityEngine
         }
 
         public static Vector2 zero => new Vector2(0f, 0f);
-        public static Vector2 one => new Vector2(1f, 1f);
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
 
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-        public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
         public static bool operator ==(Vector2 a, Vector2 b) => (a - b).magnitude < 1e-5f;
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => string.Format("({0:F1}, {1:F1})", x, y);
     }
 
     public struct Vector3
@@ -43,21 +37,15 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public Vector3(float x, float y) : this(x, y, 0f)
-        {
-        }
-
         public static Vector3 zero => new Vector3(0f, 0f, 0f);
         public static Vector3 one => new Vector3(1f, 1f, 1f);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
@@ -91,8 +79,6 @@ namespace UnityEngine
             return new Quaternion(a.x, a.y, a.z, (float)Math.Cos(h));
         }
 
-        public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
-
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
             return new Quaternion(
@@ -118,25 +104,10 @@ namespace UnityEngine
             this.a = a;
         }
 
-        public static Color white => new Color(1f, 1f, 1f);
         public static Color black => new Color(0f, 0f, 0f);
         public static Color clear => new Color(0f, 0f, 0f, 0f);
-        public static Color red => new Color(1f, 0f, 0f);
-        public static Color green => new Color(0f, 1f, 0f);
-        public static Color blue => new Color(0f, 0f, 1f);
-        public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-
-        public static Color Lerp(Color x, Color y, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-        }
-
-        public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
-        public static Color operator *(Color x, float d) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);
         public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
         public static bool operator !=(Color x, Color y) => !(x == y);
-        public override string ToString() => string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
     }
 
     public struct Rect
@@ -153,11 +124,6 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
-
-        public float xMin => x;
-        public float yMin => y;
-        public float xMax => x + width;
-        public float yMax => y + height;
     }
 
     public struct Bounds
@@ -181,25 +147,14 @@ namespace UnityEngine
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180f;
 
-        public static float Abs(float v) => Math.Abs(v);
-        public static float Min(float a, float b) => a < b ? a : b;
-        public static int Min(int a, int b) => a < b ? a : b;
-        public static float Max(float a, float b) => a > b ? a : b;
-        public static int Max(int a, int b) => a > b ? a : b;
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0f, 1f);
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static int RoundToInt(float v) => (int)Math.Round(v);
-        public static int FloorToInt(float v) => (int)Math.Floor(v);
-        public static int CeilToInt(float v) => (int)Math.Ceiling(v);
     }
 
     public static class Random
     {
-        static System.Random rng = new System.Random();
-
-        public static void InitState(int seed) => rng = new System.Random(seed);
+        static readonly System.Random rng = new System.Random();
 
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 

@@ -9,8 +9,6 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
@@ -45,7 +43,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
@@ -53,14 +50,11 @@ namespace UnityEngine
     {
         static readonly bool[] held = new bool[3];
         static readonly bool[] down = new bool[3];
-        static readonly bool[] up = new bool[3];
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; set; }
 
-        public static bool GetMouseButton(int button) => held[button];
         public static bool GetMouseButtonDown(int button) => down[button];
-        public static bool GetMouseButtonUp(int button) => up[button];
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 
         // Test/player setter: a Down or Up lasts for the next Step.
@@ -68,8 +62,6 @@ namespace UnityEngine
         {
             if (pressed && !held[button])
                 down[button] = true;
-            if (!pressed && held[button])
-                up[button] = true;
             held[button] = pressed;
         }
 
@@ -78,7 +70,6 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             Array.Clear(down);
-            Array.Clear(up);
             keysDown.Clear();
         }
 
@@ -92,8 +83,6 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
         Android = 11,
         LinuxPlayer = 13
     }
@@ -101,17 +90,12 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
     }
 
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English,
-        Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian,
-        Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
-        Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified,
-        ChineseTraditional, Unknown
+        Chinese, English, Japanese, Korean, ChineseSimplified, ChineseTraditional
     }
 
     public enum TextAlignment
@@ -126,7 +110,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Func<GameObject>> builders = new Dictionary<string, Func<GameObject>>();
 
         public static void Register(string sceneName, Func<GameObject> build) => builders[sceneName] = build;
-        public static void Clear() => builders.Clear();
         internal static bool TryGet(string name, out Func<GameObject> build) => builders.TryGetValue(name, out build);
     }
 
@@ -136,8 +119,8 @@ namespace UnityEngine
 
         public static bool isPlaying => true;
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-        public static string bundleIdentifier { get; set; } = "com.example.game";
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static string bundleIdentifier { get; } = "com.example.game";
+        public static NetworkReachability internetReachability { get; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static string lastOpenedUrl { get; set; }
@@ -181,14 +164,12 @@ namespace UnityEngine
 
     public sealed class AsyncOperation : YieldInstruction
     {
-        public bool isDone => true;
-        public float progress => 1f;
     }
 
     public static class Screen
     {
-        public static int width { get; set; } = 720;
-        public static int height { get; set; } = 1280;
+        public static int width { get; } = 720;
+        public static int height { get; } = 1280;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
@@ -258,7 +239,7 @@ namespace UnityEngine
 
     public static class GUILayout
     {
-        public static bool Button(string text, params GUILayoutOption[] options) => false;
+        public static bool Button(string text) => false;
         public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) => value;
 
         public static void Label(string text, params GUILayoutOption[] options)
@@ -284,7 +265,7 @@ namespace UnityEngine
         public static readonly List<string> calls = new List<string>();
         readonly string className;
 
-        public AndroidJavaObject(string className, params object[] args) => this.className = className;
+        public AndroidJavaObject(string className) => this.className = className;
 
         public void Call(string methodName, params object[] args) => calls.Add(className + "." + methodName + "(" + string.Join(",", args) + ")");
 
@@ -297,8 +278,6 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-
-    public delegate void UnityAction<T0>(T0 arg0);
 }
 
 namespace UnityEngine.UI

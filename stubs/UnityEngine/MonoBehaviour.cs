@@ -23,39 +23,15 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine(string methodName, object value = null)
+        public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo m = Messages.Find(GetType(), methodName, value is null ? 0 : 1) ?? Messages.Find(GetType(), methodName, 1);
+            MethodInfo m = Messages.Find(GetType(), methodName, 0);
             if (m is null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            IEnumerator e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            Coroutine c = StartCoroutine(e);
-            if (c is not null)
-                c.methodName = methodName;
-            return c;
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in PlayerLoop.coroutines)
-                if (c.owner == this && c.root == routine)
-                    c.done = true;
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine is not null && routine.owner == this)
-                routine.done = true;
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in PlayerLoop.coroutines)
-                if (c.owner == this && c.methodName == methodName)
-                    c.done = true;
+            return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
 
         public void StopAllCoroutines()
@@ -69,13 +45,7 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
 
-        public void CancelInvoke() => PlayerLoop.invokes.RemoveAll(i => i.owner == this);
-
         public void CancelInvoke(string methodName) => PlayerLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-
-        public bool IsInvoking() => PlayerLoop.invokes.Exists(i => i.owner == this);
-
-        public bool IsInvoking(string methodName) => PlayerLoop.invokes.Exists(i => i.owner == this && i.method == methodName);
     }
 
     public class YieldInstruction
@@ -96,8 +66,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator root;
-        internal string methodName;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         int frame;
@@ -109,7 +77,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            root = routine;
             stack.Push(routine);
         }
 

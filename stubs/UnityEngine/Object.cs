@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -39,8 +38,6 @@ namespace UnityEngine
             return other is Object o && this == o;
         }
 
-        public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
-
         internal object ShallowCopy() => MemberwiseClone();
 
         public override string ToString() => name + " (" + GetType().FullName + ")";
@@ -55,8 +52,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null);
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent);
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T clone = (T)Cloner.Clone(original, null);
@@ -64,14 +59,10 @@ namespace UnityEngine
             if (t is not null)
             {
                 t.position = position;
-                t.rotation = rotation;
+                t.localRotation = rotation;
             }
             return clone;
         }
-
-        public static Object Instantiate(Object original) => Cloner.Clone(original, null);
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate<Object>(original, position, rotation);
 
         public static Object FindObjectOfType(Type type)
         {
@@ -82,8 +73,6 @@ namespace UnityEngine
                             return c;
             return null;
         }
-
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
     }
 
     // Copies a GameObject tree as Unity's Instantiate does: fields Unity would serialize are copied,

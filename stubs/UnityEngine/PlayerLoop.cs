@@ -14,7 +14,7 @@ namespace UnityEngine
             public float rate;
         }
 
-        public static float frameTime = 1f / 30f;
+        const float frameTime = 1f / 30f;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
@@ -138,10 +138,8 @@ namespace UnityEngine
         public static void Step()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = frameTime;
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += frameTime;
             Time.realtimeSinceStartup += frameTime;
 
             Behaviour[] all = behaviours.ToArray();
@@ -211,12 +209,12 @@ namespace UnityEngine
             return true;
         }
 
-        // Sends a message (e.g. OnApplicationPause with true) to every awoken behaviour.
-        public static void Broadcast(string methodName, object value = null)
+        // Sends a message (OnApplicationQuit) to every awoken behaviour.
+        public static void Broadcast(string methodName)
         {
             foreach (Behaviour b in behaviours.ToArray())
                 if (!b.m_destroyed)
-                    Messages.Call(b, methodName, value, value is not null);
+                    Messages.Call(b, methodName, null, false);
         }
 
         public static void Reset()
@@ -231,7 +229,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             pendingDestroy.Clear();
-            Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.unscaledTime = Time.realtimeSinceStartup = 0f;
+            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
             Input.Clear();

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        // key -> [type ("i", "f" or "s"), value]
+        // key -> [type ("i" or "s"), value]
         static Dictionary<string, string[]> cache;
 
         static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
@@ -38,19 +38,12 @@ namespace UnityEngine
         static string Get(string key, string type) => Prefs.TryGetValue(key, out string[] v) && v[0] == type ? v[1] : null;
 
         public static void SetInt(string key, int value) => Set(key, "i", value.ToString(CultureInfo.InvariantCulture));
-        public static void SetFloat(string key, float value) => Set(key, "f", value.ToString("R", CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, "s", value ?? "");
 
         public static int GetInt(string key, int defaultValue = 0)
         {
             string v = Get(key, "i");
             return v is null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            string v = Get(key, "f");
-            return v is null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
         }
 
         public static string GetString(string key, string defaultValue = "") => Get(key, "s") ?? defaultValue;

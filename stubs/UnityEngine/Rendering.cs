@@ -8,11 +8,8 @@ namespace UnityEngine
 {
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        ARGB4444 = 2,
         RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5
+        RGBA32 = 4
     }
 
     public class Texture : Object
@@ -30,13 +27,11 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public static RenderTexture active { get; set; }
-        public int depth;
 
         public RenderTexture(int width, int height, int depth)
         {
             m_width = width;
             m_height = height;
-            this.depth = depth;
         }
     }
 
@@ -55,15 +50,11 @@ namespace UnityEngine
             this.format = format;
         }
 
-        public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, m_height - 1) * m_width + Mathf.Clamp(x, 0, m_width - 1)];
-
         public void SetPixel(int x, int y, Color color)
         {
             if (x >= 0 && y >= 0 && x < m_width && y < m_height)
                 pixels[y * m_width + x] = color;
         }
-
-        public Color[] GetPixels() => (Color[])pixels.Clone();
 
         public void Apply()
         {
@@ -153,7 +144,6 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
@@ -161,7 +151,6 @@ namespace UnityEngine
             {
                 texture = texture,
                 rect = rect,
-                pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height),
                 m_name = texture is null ? "" : texture.m_name
             };
         }

@@ -10,10 +10,6 @@ namespace UnityEngine
     {
         readonly byte[] m_bytes;
 
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? ""))
-        {
-        }
-
         internal TextAsset(byte[] data) => m_bytes = data;
 
         public byte[] bytes => m_bytes;

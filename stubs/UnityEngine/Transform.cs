@@ -42,19 +42,11 @@ namespace UnityEngine
             set { m_localRotation = value; }
         }
 
-        public Quaternion rotation
-        {
-            get { return m_parent is null ? m_localRotation : m_parent.rotation * m_localRotation; }
-            set { m_localRotation = m_parent is null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
-        }
-
         public Vector3 localScale
         {
             get { return m_localScale; }
             set { m_localScale = value; }
         }
-
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {

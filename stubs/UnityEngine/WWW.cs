@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Text;
 
 namespace UnityEngine
@@ -12,19 +11,7 @@ namespace UnityEngine
         public readonly Dictionary<string, string> fields = new Dictionary<string, string>();
 
         public void AddField(string fieldName, string value) => fields[fieldName] = value;
-        public void AddField(string fieldName, int i) => fields[fieldName] = i.ToString();
         public string Field(string fieldName) => fields.TryGetValue(fieldName, out string v) ? v : null;
-
-        public byte[] data
-        {
-            get
-            {
-                List<string> parts = new List<string>();
-                foreach (KeyValuePair<string, string> f in fields)
-                    parts.Add(WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value));
-                return Encoding.UTF8.GetBytes(string.Join("&", parts));
-            }
-        }
     }
 
     public sealed class WWW : IDisposable
@@ -35,7 +22,6 @@ namespace UnityEngine
 
         public string url { get; }
         public WWWForm form { get; }
-        public byte[] postData { get; }
         public string error { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
         public AssetBundle assetBundle { get; private set; }
@@ -48,29 +34,18 @@ namespace UnityEngine
 
         public static void RegisterBundleServer(string urlPrefix, Func<WWW, AssetBundle> answer) => bundleServers.Add(new KeyValuePair<string, Func<WWW, AssetBundle>>(urlPrefix, answer));
 
-        public static void ClearServers()
-        {
-            servers.Clear();
-            bundleServers.Clear();
-        }
-
-        public WWW(string url) : this(url, null, null, false)
+        public WWW(string url) : this(url, null, false)
         {
         }
 
-        public WWW(string url, WWWForm form) : this(url, form, form?.data, false)
+        public WWW(string url, WWWForm form) : this(url, form, false)
         {
         }
 
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, null, postData, false)
-        {
-        }
-
-        WWW(string url, WWWForm form, byte[] postData, bool bundleFirst)
+        WWW(string url, WWWForm form, bool bundleFirst)
         {
             this.url = url;
             this.form = form;
-            this.postData = postData;
             requests.Add(url);
             try
             {
@@ -130,7 +105,7 @@ namespace UnityEngine
                 error = "Could not resolve host";
         }
 
-        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url, null, null, true);
+        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url, null, true);
 
         public void Dispose()
         {
@@ -150,8 +125,6 @@ namespace UnityEngine
                 return o;
             return Resources.Placeholder(type, Path.GetFileNameWithoutExtension(name), null, null);
         }
-
-        public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
 
         public void Unload(bool unloadAllLoadedObjects)
         {

@@ -19,11 +19,6 @@ namespace MelviRia
             return new JSONObject();
         }
 
-        public static JSONObject Create(string json)
-        {
-            return new JSONObject(json);
-        }
-
         // Adds a string, making this node an array.
         public void Add(string value)
         {
