@@ -1,5 +1,6 @@
 // The Main scene's phone as the scene file lays it out: three views (SELECT, LOGIN, NAME), one underline
-// per language, the character icons in the select view and the name entry in the name view.
+// per language, the character icons in the select view and the name entry in the name view; the
+// download popup's voice buttons.
 using System;
 using UnityEngine;
 
@@ -24,6 +25,12 @@ public static partial class Scenes
 			iconSelect.who = (CharacterList)i;
 		}
 		Add<Select_Phone_Name>(Child(phone.SelectObjs[2].transform, "Join"));
+
+		// The download popup's voice buttons, one per character, to listen to while it downloads.
+		for (int i = 1; i <= 5; i++)
+		{
+			Add<DownBtLayout>(Child(scene.popupResourceDownloadObj.transform, "down" + (CharacterList)i)).who = (CharacterList)i;
+		}
 	}
 
 	static GameObject[] Trim(GameObject[] objects, int length)
