@@ -1,7 +1,6 @@
 // The Main scene's phone as the scene file lays it out: three views (SELECT, LOGIN, NAME), one underline
 // per language, the character icons in the select view and the name entry in the name view; the
 // download popup's voice buttons.
-using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -31,15 +30,5 @@ public static partial class Scenes
 		{
 			Add<DownBtLayout>(Child(scene.popupResourceDownloadObj.transform, "down" + (CharacterList)i)).who = (CharacterList)i;
 		}
-	}
-
-	static GameObject[] Trim(GameObject[] objects, int length)
-	{
-		for (int i = length; i < objects.Length; i++)
-		{
-			UnityEngine.Object.DestroyImmediate(objects[i]);
-		}
-		Array.Resize(ref objects, length);
-		return objects;
 	}
 }

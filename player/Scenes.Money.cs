@@ -11,13 +11,13 @@ public static partial class Scenes
 
 		PopupManager_Base popups = baseScript.GetComponentInChildren<BaseSingleton>(true).popupManager;
 		PopupCharge charge = popups.popupChargeObj.GetComponent<PopupCharge>();
-		charge.chargeInAppLayouts = Rows(charge.chargeInAppLayouts, Enum.GetValues(typeof(ChargeInAppType)).Length);
+		charge.chargeInAppLayouts = Trim(charge.chargeInAppLayouts, Enum.GetValues(typeof(ChargeInAppType)).Length);
 		foreach (ChargeInAppLayout row in charge.chargeInAppLayouts)
 		{
 			row.chargeInAppType = (ChargeInAppType)Array.IndexOf(charge.chargeInAppLayouts, row);
 			row.BtBuy.onClick.Add(() => charge.OnClickBtBuy(row));
 		}
-		charge.chargeEventLayouts = Rows(charge.chargeEventLayouts, Enum.GetValues(typeof(ChargeEventType)).Length);
+		charge.chargeEventLayouts = Trim(charge.chargeEventLayouts, Enum.GetValues(typeof(ChargeEventType)).Length);
 		foreach (ChargeEventLayout row in charge.chargeEventLayouts)
 		{
 			row.btJoin.onClick.Add(() => charge.OnClickBtJoinEvent(row));
@@ -30,16 +30,6 @@ public static partial class Scenes
 		PremiumButton(popups.popupPremiumCoinObj, PremiumType.BIGCOIN);
 		PremiumButton(popups.popupPremiumCoinObj, PremiumType.SMALLCOIN);
 		PremiumButton(popups.popupPremiumPajamaObj, PremiumType.PAJAMA);
-	}
-
-	static T[] Rows<T>(T[] made, int count) where T : Component
-	{
-		for (int i = count; i < made.Length; i++)
-		{
-			UnityEngine.Object.Destroy(made[i].gameObject);
-		}
-		Array.Resize(ref made, count);
-		return made;
 	}
 
 	static void PremiumButton(GameObject popup, PremiumType type)

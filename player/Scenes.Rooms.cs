@@ -21,7 +21,7 @@ public static partial class Scenes
 	static partial void FinishSelEnding(SelEnding scene)
 	{
 		EndingType[] endings = { EndingType.SAD, EndingType.HAPPY, EndingType.NORMAL };
-		scene.btEndingLayouts = new BtEndingLayout[] { scene.btEndingLayouts[0], scene.btEndingLayouts[1], scene.btEndingLayouts[2] };
+		scene.btEndingLayouts = Trim(scene.btEndingLayouts, endings.Length);
 		for (int i = 0; i < endings.Length; i++)
 		{
 			BtEndingLayout layout = scene.btEndingLayouts[i];

@@ -1,7 +1,6 @@
 // The Story scene as the scene file lays it out: three character slots, the dialogue box (under its
 // object) with a two-slot gift layout and a three-slot layout, the cuts on the box's manager, hidden
 // alarm and cuts, clips for the fades, and the party-entry cinematic as a prefab.
-using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -10,11 +9,7 @@ public static partial class Scenes
 	{
 		StoryManager sm = scene.storyManager;
 		sm.popupManager.currentScene = scene;
-		for (int i = 3; i < sm.characterPos.Length; i++)
-		{
-			UnityEngine.Object.DestroyImmediate(sm.characterPos[i].gameObject);
-		}
-		Array.Resize(ref sm.characterPos, 3);
+		sm.characterPos = Trim(sm.characterPos, 3);
 		sm.bgFIOAni.clip = new AnimationClip { name = "BgFIO", length = 0.6f };
 
 		StoryBoxManager box = sm.storyboxManager;

@@ -35,12 +35,7 @@ public static partial class Scenes
 		Add<DV_VoiceSubTitle>(Child(scene, "subTitle"));
 		VoiceBoxManager box = Add<VoiceBoxManager>(Child(scene, "box"));
 		// boxViewObj by BoxState: the box (BOOK, SONG buttons) and the list view with its tabs.
-		GameObject[] views = { box.boxViewObj[0], box.boxViewObj[1] };
-		for (int i = 2; i < box.boxViewObj.Length; i++)
-		{
-			UnityEngine.Object.DestroyImmediate(box.boxViewObj[i]);
-		}
-		box.boxViewObj = views;
+		GameObject[] views = box.boxViewObj = Trim(box.boxViewObj, 2);
 		VoiceViewTabManager tabs = box.voiceViewTabManager;
 		tabs.transform.parent = views[(int)BoxState.VOICEVIEW].transform;
 		// Lists by VoiceTabView (BOOK, SONG), hidden until their tab is chosen.

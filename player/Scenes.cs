@@ -95,6 +95,17 @@ public static partial class Scenes
 		}
 	}
 
+	/// <summary>Keeps the first length wired elements of an array field; the extra objects go.</summary>
+	public static T[] Trim<T>(T[] array, int length) where T : UnityEngine.Object
+	{
+		for (int i = length; i < array.Length; i++)
+		{
+			UnityEngine.Object.DestroyImmediate(array[i] is Component ? (array[i] as Component).gameObject : array[i]);
+		}
+		Array.Resize(ref array, length);
+		return array;
+	}
+
 	static bool Makeable(Type type, string fieldName, int depth)
 	{
 		if (type == typeof(GameObject) || type == typeof(Transform))
