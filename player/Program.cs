@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string help = "commands: run <seconds> | call <object path> <method> [int|text] | type <input path> <text> | key escape | click <x> <y> | stack | labels [path] | money | quit";
+	const string help = "commands: run <seconds> | call <object path> <method> [int|text] | type <input path> <text> | slide <slider path> <value> | key escape | click <x> <y> | stack | labels [path] | money | volume | quit";
 
 	public static void Main(string[] args)
 	{
@@ -78,6 +78,9 @@ public static class Program
 		case "type":
 			GameObject.Find(words[1]).GetComponent<UIInput>().value = words.Length > 2 ? words[2] : "";
 			break;
+		case "slide":
+			GameObject.Find(words[1]).GetComponent<UISlider>().value = float.Parse(words[2]);
+			break;
 		case "key":
 			Input.PressKey(KeyCode.Escape);
 			Run(0.5f);
@@ -104,6 +107,12 @@ public static class Program
 			break;
 		case "money":
 			Console.WriteLine("money: " + Singleton<SaveData>.Instance.money);
+			break;
+		case "volume":
+			foreach (SettingSoundType type in Enum.GetValues(typeof(SettingSoundType)))
+			{
+				Console.WriteLine("volume " + type + ": " + AudioController.GetCategory(type.ToString()).Volume);
+			}
 			break;
 		case "quit":
 			return false;

@@ -1,6 +1,7 @@
 // The Main scene's phone as the scene file lays it out: three views (SELECT, LOGIN, NAME), one underline
 // per language, the character icons in the select view and the name entry in the name view; the
-// download popup's voice buttons.
+// download popup's voice buttons; the settings popup's volume sliders.
+using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -29,6 +30,14 @@ public static partial class Scenes
 		for (int i = 1; i <= 5; i++)
 		{
 			Add<DownBtLayout>(Child(scene.popupResourceDownloadObj.transform, "down" + (CharacterList)i)).who = (CharacterList)i;
+		}
+
+		// The settings popup: one volume slider per sound category, its change hooked to the layout.
+		foreach (SettingSoundType type in Enum.GetValues(typeof(SettingSoundType)))
+		{
+			PopupSettingSliderLayout layout = Add<PopupSettingSliderLayout>(Child(scene.popupManager.PopupSettingObj.transform, type.ToString()));
+			layout.settingSoundType = type;
+			layout.slider.onChange.Add(layout.ChangeSliderValue);
 		}
 	}
 }

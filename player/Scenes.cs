@@ -38,6 +38,7 @@ public static partial class Scenes
 		{ "popupIsBuyAudioItemObj", typeof(PopupIsBuyAudioItem) },
 		{ "itemDataObj", typeof(ItemData) },
 		{ "PopupIllust", typeof(PopupIllust) },
+		{ "PopupSettingObj", typeof(BCLayer) },
 	};
 
 	/// <summary>Array fields get this many elements unless a builder says otherwise.</summary>

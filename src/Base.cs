@@ -59,6 +59,11 @@ public class Base : MonoBehaviour
         // money or characterdata.
         Singleton<PaymentWallManager>.Instance.Init();
         Singleton<SaveData>.Instance.Init();
+        // The saved volumes go into their audio categories, so they are heard before the settings popup is opened.
+        foreach (SettingSoundType type in Enum.GetValues(typeof(SettingSoundType)))
+        {
+            AudioController.GetCategory(type.ToString()).Volume = Singleton<SaveData>.Instance.GetSoundVolume(type);
+        }
         Singleton<GetXmlData>.Instance.GetData();
         Singleton<TimeManager>.Instance.startGetServerTime();
 

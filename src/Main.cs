@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 
 /// <summary>
 /// 메인 씬: 폰(이름, 캐릭터 선택)과 프리미엄 버튼, 출석, 리소스 다운로드, 리뷰 팝업.
@@ -13,6 +14,7 @@ public class Main : BCScene
 
 	public Select_Phone selectPhone;
 	public PremiumManager premiumManager;
+	public PopupManager_Main popupManager;
 
 	public GameObject popupResourceDownloadObj;
 	public GameObject popupAttendObj;
@@ -72,6 +74,25 @@ public class Main : BCScene
 		}
 
 		OpenReview(popupReviewObj, GetRewardReview);
+
+		// 프롤로그를 안 봤으면 (새 저장, 엔딩 뒤) 프롤로그로 간다.
+		if (!Singleton<SaveData>.Instance.isWatchedPrologue)
+		{
+			StartCoroutine(ToPrologue());
+		}
+	}
+
+	/// <summary>
+	/// 스토리의 배경과 음악은 번들에서 오므로 다운로드 팝업이 닫힌 뒤에 간다. 메인은 스택에 남아
+	/// (Choice 의 Next 가 돌아온다) 출석과 리뷰 팝업은 메인에서 기다린다.
+	/// </summary>
+	IEnumerator ToPrologue()
+	{
+		while (popupResourceDownloadObj.activeSelf)
+		{
+			yield return null;
+		}
+		BCSceneManager.Instance.Action(BCSceneManager.ACTION.ACTION_PUSH, SceneList.Story.ToString(), null);
 	}
 
 	/// <summary>
@@ -96,6 +117,11 @@ public class Main : BCScene
 				}
 			}
 		}, null, true);
+	}
+
+	public void OnClickBtSetting()
+	{
+		popupManager.OpenPopup(popupManager.PopupSettingObj);
 	}
 
 	public void OnClickBtCollection()

@@ -26,14 +26,48 @@ public static class Game
 		return baseScript;
 	}
 
-	/// <summary>Boots and enters Main through the illustration, as a player does.</summary>
+	/// <summary>Boots and enters Main through the illustration, as a player does; a save that has not
+	/// watched the prologue plays it first and comes back to Main.</summary>
 	public static Main BootToMain(string saveFolder = null)
 	{
 		Base baseScript = Boot(saveFolder);
 		PlayerLoop.Run(3f);
 		baseScript.OnClickIllust();
 		PlayerLoop.Run(1f);
+		if (!Save.isWatchedPrologue)
+		{
+			PassPrologue();
+		}
 		return (Main)BCSceneManager.Instance.CurrentScene();
+	}
+
+	/// <summary>Plays the prologue that Main enters as a player does: taps its lines (and the message
+	/// alarm), closes Choice's review popup and presses Next, back to Main.</summary>
+	public static void PassPrologue()
+	{
+		PlayerLoop.RunUntil(() => BCSceneManager.Instance.CurrentScene() is Story, 10f);
+		PlayerLoop.Run(2f);
+		StoryManager story = ((Story)BCSceneManager.Instance.CurrentScene()).storyManager;
+		for (int i = 0; i < 10 && BCSceneManager.Instance.CurrentScene() is Story; i++)
+		{
+			if (story.arrivalAlarm.alarmObj.activeSelf)
+			{
+				story.arrivalAlarm.OnClick();
+			}
+			else
+			{
+				story.storyboxManager.OnClickStoryBox();
+			}
+			PlayerLoop.Run(1f);
+		}
+		ChoiceScene choice = (ChoiceScene)BCSceneManager.Instance.CurrentScene();
+		if (choice.popupReviewObj.activeSelf)
+		{
+			choice.popupReviewObj.GetComponent<BCLayer>().EndLayer();
+		}
+		PlayerLoop.Run(0.5f);
+		choice.OnClickBtNext();
+		PlayerLoop.Run(1f);
 	}
 
 	/// <summary>Closes the coin offer that Main's premium buttons open on a visit, as a player would.</summary>

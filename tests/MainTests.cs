@@ -164,7 +164,7 @@ public class MainTests
 	}
 
 	[Fact]
-	public void TheBundlesDownloadOnceAndAFailedDownloadClosesAndRetries()
+	public void TheBundlesDownloadOnceShowingProgressAndAFailedDownloadClosesAndRetries()
 	{
 		string folder = Game.NewSaveFolder();
 		Base baseScript = Game.Boot(folder);
@@ -174,9 +174,13 @@ public class MainTests
 		Main main = (Main)BCSceneManager.Instance.CurrentScene();
 		Assert.False(main.popupResourceDownloadObj.activeSelf);
 		Assert.Equal(0, Game.Save.resourceDownlodeVersion);
+		Game.PassPrologue();
 
 		main = Game.BootToMain(folder);
-		Assert.True(main.popupResourceDownloadObj.activeSelf);
+		PopupResourceDownload download = main.popupResourceDownloadObj.GetComponent<PopupResourceDownload>();
+		Assert.True(download.gameObject.activeSelf);
+		Assert.InRange(download.slider.value, 0.01f, 0.99f);
+		Assert.Matches(@"\][1-7]\[-\]\[394F8EFF\] / 8\)", download.labelNumber.text);
 		PlayerLoop.Run(2f);
 		Assert.False(main.popupResourceDownloadObj.activeSelf);
 		Assert.Equal(Game.Save.resourceDownloadVersion_Last, Game.Save.resourceDownlodeVersion);

@@ -64,24 +64,22 @@ public class SoundTests
 	}
 
 	[Fact]
-	public void VolumeSliderSetsCategoryAndKeepsValueAfterRestart()
+	public void SettingsPopupFromMainMovesTheBgmVolumeHeardAfterARestart()
 	{
 		string folder = Game.NewSaveFolder();
-		Game.Boot(folder);
-		PopupSettingSliderLayout voice = Make<PopupSettingSliderLayout>();
-		voice.settingSoundType = SettingSoundType.VOICE;
-		voice.gameObject.SetActive(true);
-		Assert.Equal(1f, voice.slider.value);
-		voice.slider.value = 0.4f;
-		voice.ChangeSliderValue();
-		Assert.Equal(0.4f, Volume(SettingSoundType.VOICE));
+		Main main = Game.BootToMain(folder);
+		main.OnClickBtSetting();
+		GameObject popup = main.popupManager.PopupSettingObj;
+		PopupSettingSliderLayout bgm = System.Array.Find(popup.GetComponentsInChildren<PopupSettingSliderLayout>(), layout => layout.settingSoundType == SettingSoundType.BGM);
+		Assert.Equal(1f, bgm.slider.value);
+		bgm.slider.value = 0.4f;
+		Assert.Equal(0.4f, Volume(SettingSoundType.BGM));
+		Input.PressKey(KeyCode.Escape);
+		PlayerLoop.Run(0.5f);
+		Assert.False(popup.activeSelf);
 
 		Game.Boot(folder);
-		voice = Make<PopupSettingSliderLayout>();
-		voice.settingSoundType = SettingSoundType.VOICE;
-		voice.gameObject.SetActive(true);
-		Assert.Equal(0.4f, voice.slider.value);
-		Assert.Equal(0.8f, Game.Save.GetSoundVolumeValue(SettingSoundType.EFFECT));
+		Assert.Equal(0.4f, Volume(SettingSoundType.BGM));
 		Game.NoExceptions();
 	}
 

@@ -190,6 +190,37 @@ public class StoryTests
 		Game.NoExceptions();
 	}
 
+	[Fact]
+	public void MainEntersThePrologueForANewSaveAndAgainAfterAnEnding()
+	{
+		string folder = Game.NewSaveFolder();
+		Base baseScript = Game.Boot(folder);
+		PlayerLoop.Run(3f);
+		baseScript.OnClickIllust();
+		Assert.True(PlayerLoop.RunUntil(() => BCSceneManager.Instance.CurrentScene() is Story, 10f));
+		PlayerLoop.Run(2f);
+		story = (Story)BCSceneManager.Instance.CurrentScene();
+		Assert.Equal("深夜，我又睡不着了。", Box.labelMent.text);
+		Game.PassPrologue();
+		Assert.Equal("Main", Current);
+		Assert.False(BCSceneManager.Instance.IsContainsScene("Choice"));
+
+		Game.BootToMain(folder);
+		PlayerLoop.Run(5f);
+		Assert.Equal("Main", Current);
+
+		Game.Save.who = CharacterList.BOY1;
+		Enter(15, EndingType.SAD);
+		Tap(0.2f);
+		Tap();
+		Assert.Equal("Main", Current);
+		Assert.True(PlayerLoop.RunUntil(() => BCSceneManager.Instance.CurrentScene() is Story, 10f));
+		PlayerLoop.Run(2f);
+		story = (Story)BCSceneManager.Instance.CurrentScene();
+		Assert.Equal("深夜，我又睡不着了。", Box.labelMent.text);
+		Game.NoExceptions();
+	}
+
 	static PartyEnterManager PartyEntry()
 	{
 		Enter(11);

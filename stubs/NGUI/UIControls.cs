@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIButton, UIGrid, UIInput, UISlider and TweenAlpha: they keep their values.
+// Stand-in for NGUI's UIButton, UIGrid, UIInput, UISlider and TweenAlpha: they keep their values; a slider runs its onChange when its value changes.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -67,10 +67,19 @@ public class UISlider : MonoBehaviour
 {
     float mValue;
 
+    // Run when the value changes (NGUI's onChange, hooked in the scene file).
+    public List<Action> onChange = new List<Action>();
+
     public float value
     {
         get { return mValue; }
-        set { mValue = value < 0f ? 0f : value > 1f ? 1f : value; }
+        set
+        {
+            float v = value < 0f ? 0f : value > 1f ? 1f : value;
+            if (v == mValue) return;
+            mValue = v;
+            foreach (Action a in onChange.ToArray()) a();
+        }
     }
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's WWW, WWWForm and AssetBundle (UnityEngine): no sockets; in-process servers registered by URL prefix, file:// reads files.
+// Stand-in for Unity's WWW, WWWForm and AssetBundle (UnityEngine): no sockets; in-process servers registered by URL prefix (bundles take a few frames), file:// reads files.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,8 +25,11 @@ namespace UnityEngine
         public string error { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
         public AssetBundle assetBundle { get; private set; }
-        public bool isDone => true;
-        public float progress => 1f;
+        // A bundle from the CDN stand-in arrives over a few frames, its progress rising to 1; other answers are done at once.
+        const int bundleFrames = 3;
+        int doneFrame;
+        public bool isDone => Time.frameCount >= doneFrame;
+        public float progress => isDone ? 1f : 1f - (doneFrame - Time.frameCount) / (float)bundleFrames;
 
         public string text => Encoding.UTF8.GetString(bytes);
 
@@ -88,6 +91,7 @@ namespace UnityEngine
             if (answer is null)
                 return false;
             assetBundle = answer(this);
+            doneFrame = Time.frameCount + bundleFrames;
             return true;
         }
 
