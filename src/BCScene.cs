@@ -52,6 +52,19 @@ public class BCScene : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 꺼진 이 씬 위에 아직 보이는 팝업(Base 의 팝업)을 다음 씬으로 옮긴다: 백키가 거기서 닫는다.
+	/// </summary>
+	public void MoveShownLayers(BCScene next)
+	{
+		foreach (BCLayer layer in listLayer.FindAll(shown => shown.gameObject.activeInHierarchy))
+		{
+			listLayer.Remove(layer);
+			next.listLayer.Add(layer);
+			layer.parentScene = next;
+		}
+	}
+
+	/// <summary>
 	/// 맨 위 팝업을 닫고, 팝업이 없으면 씬을 나간다.
 	/// </summary>
 	public virtual void BackPressed()

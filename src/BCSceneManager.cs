@@ -51,6 +51,7 @@ public class BCSceneManager : Singleton<BCSceneManager>
 		yield return new WaitForSeconds(sceneChageStartDelay);
 
 		BCScene current = CurrentScene();
+		BCScene previous = current;
 		if (action == ACTION.ACTION_POPFORNAME)
 		{
 			// 이름의 씬이 맨 위에 올 때까지 위의 씬들을 내린다.
@@ -85,6 +86,11 @@ public class BCSceneManager : Singleton<BCSceneManager>
 			{
 				CurrentScene().data = data;
 			}
+		}
+
+		if (previous != null && CurrentScene() != null && CurrentScene() != previous)
+		{
+			previous.MoveShownLayers(CurrentScene());
 		}
 
 		if (resourceAutoUnLoad)

@@ -316,9 +316,10 @@ public class BaseSingleton : Singleton<BaseSingleton>
         {
             float mainBgmVolume = SingletonMonoBehaviour<AudioController>.Instance._GetCategory(SettingSoundType.BGM.ToString()).Volume;
 
-            // If a second voice starts while the first is still playing, this stores the already
-            // lowered volume, so the later restore stays at 0.3.
-            tempBgmVolume = mainBgmVolume;
+            // The starting voice is already counted: only a voice with none before it stores the volume,
+            // a later one would store the lowered 0.3.
+            if (AudioController.GetPlayingAudioObjectsInCategory(SettingSoundType.VOICE.ToString()).Count <= 1)
+                tempBgmVolume = mainBgmVolume;
 
             if (mainBgmVolume > tempDownVolume)
             {

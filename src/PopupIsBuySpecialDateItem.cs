@@ -126,8 +126,6 @@ public class PopupIsBuySpecialDateItem : BCLayer {
 
 			Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(Singleton<BaseSingleton>.Instance.popupManager.popupBuyLookChangeItem, BuyItem, _SendObject, false, null);
 
-		}else{
-			Singleton<BaseSingleton>.Instance.popupManager.OpenPopup(Singleton<BaseSingleton>.Instance.popupManager.popupLeakMoneyObj, null, null, false, null);
 		}
 	}
 

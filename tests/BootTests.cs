@@ -42,6 +42,7 @@ public class BootTests
 	public void ScenesPushPopForNameReplaceAndExit()
 	{
 		Game.BootToMain();
+		Game.CloseCoinOffer();
 		BCSceneManager manager = BCSceneManager.Instance;
 		List<string> events = new List<string>();
 		manager.SceneChageStart += name => events.Add("start " + name);

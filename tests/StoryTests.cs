@@ -254,6 +254,44 @@ public class StoryTests
 		Game.NoExceptions();
 	}
 
+	static void Back()
+	{
+		Input.PressKey(KeyCode.Escape);
+		PlayerLoop.Run(0.5f);
+	}
+
+	[Fact]
+	public void OutfitBuyWithoutMoneyOpensOneLeakPopupAndTheBackKeyGoesOn()
+	{
+		Boot(true);
+		Enter(13);
+		Tap();
+		PopupIsBuySpecialDateItem popup = Game.Popups.popupIsBuySpecialItemObj.GetComponent<PopupIsBuySpecialDateItem>();
+		popup.OnClickOk();
+		popup.OnClickBtYes();
+		Back();
+		Assert.False(Game.Popups.popupLeakMoneyObj.activeSelf);
+		Back();
+		Assert.False(popup.gameObject.activeSelf);
+		Assert.DoesNotContain(Debug.lines, line => line.Contains("couldn't be started"));
+	}
+
+	[Fact]
+	public void LevelUpOpenedByAnEndingsLastLineIsClosedByTheBackKeyOnMain()
+	{
+		Game.BootToMain();
+		Game.Save.membershipPoint += 15;
+		Enter(15, EndingType.SAD);
+		Tap(0.2f);
+		Tap();
+		Assert.Equal("Main", Current);
+		Assert.Equal(MembershipGrade.BLUE, Game.Save.membershipGrade);
+		Assert.True(Game.Popups.popupLevelUpMembership.activeSelf);
+		Back();
+		Assert.False(Game.Popups.popupLevelUpMembership.activeSelf);
+		Assert.False(Application.quitCalled);
+	}
+
 	[Fact]
 	public void EndingRecordsItselfAndGoesToMain()
 	{

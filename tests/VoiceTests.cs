@@ -61,6 +61,22 @@ public class VoiceTests
 	}
 
 	[Fact]
+	public void SkinshipVoicePressedTwiceGivesTheBgmItsVolumeBackWhenBothEnd()
+	{
+		Skinship scene = Open<Skinship>("Skinship", boy1 => boy1.AddListMetDay(1, StoryType.COMMON, EndingType.NONE, "BOY1_1", CharacterList.BOY1, false, false));
+		float bgm = AudioController.GetCategory("BGM").Volume;
+		scene.btSkinshipLayout[0].OnClickBtSkinship();
+		PlayerLoop.Run(2.1f);
+		scene.OnClickBtVoice();
+		PlayerLoop.Run(0.2f);
+		scene.OnClickBtVoice();
+		Assert.Equal(2, AudioController.GetPlayingAudioObjectsInCategory("VOICE").Count);
+		PlayerLoop.Run(5f);
+		Assert.Empty(AudioController.GetPlayingAudioObjectsInCategory("VOICE"));
+		Assert.Equal(bgm, AudioController.GetCategory("BGM").Volume);
+	}
+
+	[Fact]
 	public void VoiceBoxOpensTheChosenTabList()
 	{
 		Voice scene = Open<Voice>("Voice");
