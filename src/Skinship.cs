@@ -192,8 +192,8 @@ public class Skinship : BCScene {
 	int GetSkinshipNumberOfStart (SkinshipType _skinshipType) {
 		int _returnValue = 0;
 
-		// Seven types use two entries each (0 to 13), then HUG takes 15 to 17 and BIRDKISS 18 to
-		// 19; entry 14 is never picked.
+		// Six types use two entries each (0 to 11), then TOUCHHAND takes 12 to 14, HUG 15 to 17 and
+		// BIRDKISS 18 to 19.
 		switch (_skinshipType) {
 		/// <summary>머리쓰다듬기</summary>
 		case SkinshipType.TOUCHHEAD:

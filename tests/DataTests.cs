@@ -48,6 +48,10 @@ public class DataTests
 	{
 		Game.Boot();
 		GetXmlData xml = Singleton<GetXmlData>.Instance;
+		// The story files StoryManager names over a whole run of each character.
+		for (CharacterList who = CharacterList.BOY1; who <= CharacterList.BOY5; who++)
+			foreach (string day in "0 1 2 3 4 4YES 4NO 5 6YES 6NO 7 8 8YES 8NO 9 10 11 11YES 11NO 12 13 13YES 13NO 14 15HAPPY 15NORMAL 15SAD".Split(' '))
+				Assert.NotEmpty(XmlParser.Read<StoryData>($"{Singleton<Strings>.Instance.baseXmlPath}/{who}_{day}", false));
 		Assert.DoesNotContain(Debug.lines, line => line.Contains("XmlParser"));
 		int grades = Enum.GetValues(typeof(MembershipGrade)).Length;
 		Rows(xml.listLookDefaultData, 7, row => (int)row.character);

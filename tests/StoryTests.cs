@@ -47,7 +47,7 @@ public class StoryTests
 		Assert.Equal("第一天，他出现在屏幕另一边。", Box.labelMent.text);
 		Assert.Equal("AlphaEffect_FIO", Sm.alphaEffect.lastState);
 		Assert.Equal("你好，今晚由我陪你。", Tap());
-		Assert.Equal("BOY1", Box.labelName.text);
+		Assert.Equal("昌旭", Box.labelName.text);
 		Assert.True(Sm.characterPos[(int)CharacterPos.CENTER].gameObject.activeSelf);
 		Assert.Equal("以后请多关照。", Tap());
 		Assert.Equal("CENTER_CH_APPEAR", Sm.characterPos[(int)CharacterPos.CENTER].ani.lastState);
