@@ -319,7 +319,9 @@ public class BaseSingleton : Singleton<BaseSingleton>
             // The starting voice is already counted: only a voice with none before it stores the volume,
             // a later one would store the lowered 0.3.
             if (AudioController.GetPlayingAudioObjectsInCategory(SettingSoundType.VOICE.ToString()).Count <= 1)
+            {
                 tempBgmVolume = mainBgmVolume;
+            }
 
             if (mainBgmVolume > tempDownVolume)
             {

@@ -308,14 +308,15 @@ public class StoryTests
 	}
 
 	[Fact]
-	public void LevelUpOpenedByAnEndingsLastLineIsClosedByTheBackKeyOnMain()
+	public void LevelUpOpenedByAnEndingsLastLineIsClosedByTheBackKeyOnTheScenesThatFollow()
 	{
 		Game.BootToMain();
 		Game.Save.membershipPoint += 15;
 		Enter(15, EndingType.SAD);
 		Tap(0.2f);
 		Tap();
-		Assert.Equal("Main", Current);
+		// Main, then the prologue that Main enters again after an ending.
+		Assert.True(PlayerLoop.RunUntil(() => BCSceneManager.Instance.CurrentScene() is Story, 10f));
 		Assert.Equal(MembershipGrade.BLUE, Game.Save.membershipGrade);
 		Assert.True(Game.Popups.popupLevelUpMembership.activeSelf);
 		Back();
