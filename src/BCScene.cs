@@ -42,13 +42,25 @@ public class BCScene : MonoBehaviour
 	public void RemoveLayer(BCLayer layer)
 	{
 		listLayer.Remove(layer);
+		StartWaitLayer();
+	}
 
+	/// <summary>
+	/// 위에 팝업이 없으면 기다리던 팝업을 시작한다 (씬이 다시 현재 씬이 될 때도).
+	/// </summary>
+	public void StartWaitLayer()
+	{
 		if (listLayer.Count == 0 && listWaitLayer.Count > 0)
 		{
 			BCLayer next = listWaitLayer[0];
 			listWaitLayer.RemoveAt(0);
 			AddLayer(next);
 		}
+	}
+
+	public void RemoveWaitLayer(BCLayer layer)
+	{
+		listWaitLayer.Remove(layer);
 	}
 
 	/// <summary>

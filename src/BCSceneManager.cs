@@ -91,6 +91,7 @@ public class BCSceneManager : Singleton<BCSceneManager>
 		if (previous != null && CurrentScene() != null && CurrentScene() != previous)
 		{
 			previous.MoveShownLayers(CurrentScene());
+			CurrentScene().StartWaitLayer();
 		}
 
 		if (resourceAutoUnLoad)

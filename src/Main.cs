@@ -32,6 +32,12 @@ public class Main : BCScene
 		{
 			Singleton<SaveData>.Instance.ResetIsNViewToday();
 		}
+
+		// 다른 씬(프롤로그의 Choice)에서 리뷰를 했으면 기다리던 리뷰 팝업은 열지 않는다.
+		if (Singleton<SaveData>.Instance.isReview)
+		{
+			RemoveWaitLayer(popupReviewObj.GetComponent<BCLayer>());
+		}
 	}
 
 	void OnDisable()
@@ -84,7 +90,8 @@ public class Main : BCScene
 
 	/// <summary>
 	/// 스토리의 배경과 음악은 번들에서 오므로 다운로드 팝업이 닫힌 뒤에 간다. 메인은 스택에 남아
-	/// (Choice 의 Next 가 돌아온다) 출석과 리뷰 팝업은 메인에서 기다린다.
+	/// (Choice 의 Next 가 돌아온다) 출석과 리뷰 팝업은 메인에서 기다리다가, 메인으로 돌아오면 곧
+	/// 차례로 열린다. 그 사이에 리뷰를 했으면 리뷰 팝업은 빠진다 (OnEnable).
 	/// </summary>
 	IEnumerator ToPrologue()
 	{

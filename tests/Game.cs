@@ -42,8 +42,8 @@ public static class Game
 	}
 
 	/// <summary>Plays the prologue that Main enters as a player does: taps its lines (and the message
-	/// alarm), closes Choice's review popup and presses Next, back to Main.</summary>
-	public static void PassPrologue()
+	/// alarm), closes (or accepts) Choice's review popup and presses Next, back to Main.</summary>
+	public static void PassPrologue(bool acceptReview = false)
 	{
 		PlayerLoop.RunUntil(() => BCSceneManager.Instance.CurrentScene() is Story, 10f);
 		PlayerLoop.Run(2f);
@@ -63,7 +63,7 @@ public static class Game
 		ChoiceScene choice = (ChoiceScene)BCSceneManager.Instance.CurrentScene();
 		if (choice.popupReviewObj.activeSelf)
 		{
-			choice.popupReviewObj.GetComponent<BCLayer>().EndLayer();
+			choice.popupReviewObj.GetComponent<BCLayer>().EndLayer(acceptReview ? PopupRespond.YES : PopupRespond.CANCEL);
 		}
 		PlayerLoop.Run(0.5f);
 		choice.OnClickBtNext();

@@ -163,6 +163,50 @@ public class MainTests
 		Game.NoExceptions();
 	}
 
+	/// <summary>A save with the prologue unwatched enters Main; the coin offer is closed once the prologue
+	/// shows, so what Main queued behind it waits on Main through the prologue.</summary>
+	static Main ThroughPrologue(string folder, bool acceptReview)
+	{
+		Base baseScript = Game.Boot(folder);
+		PlayerLoop.Run(3f);
+		baseScript.OnClickIllust();
+		PlayerLoop.RunUntil(() => BCSceneManager.Instance.CurrentScene() is Story, 10f);
+		Game.CloseCoinOffer();
+		Game.PassPrologue(acceptReview);
+		return (Main)BCSceneManager.Instance.CurrentScene();
+	}
+
+	[Fact]
+	public void AttendanceQueuedBeforeThePrologueOpensAtOnceBackOnMain()
+	{
+		string folder = Game.NewSaveFolder();
+		Game.Boot(folder);
+		Game.Save.attendTime = Singleton<TimeManager>.Instance.Now.AddDays(-1);
+		Main main = ThroughPrologue(folder, false);
+		Assert.True(main.popupAttendObj.activeSelf);
+		main.popupAttendObj.GetComponent<PopupAttendManager>().OnClickBtOk();
+		PlayerLoop.Run(0.5f);
+		Assert.Equal(300, Game.Save.money);
+		Assert.True(main.popupReviewObj.activeSelf);
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void AReviewGivenOnTheProloguesChoiceIsNotAskedAgainOnMain()
+	{
+		Main main = ThroughPrologue(Game.NewSaveFolder(), true);
+		Assert.True(Game.Save.isReview);
+		Application.lastOpenedUrl = null;
+		PlayerLoop.Run(1f);
+		main.OnClickBtSetting();
+		main.popupManager.PopupSettingObj.GetComponent<BCLayer>().EndLayer();
+		PlayerLoop.Run(3f);
+		Assert.False(main.popupReviewObj.activeSelf);
+		Assert.Null(Application.lastOpenedUrl);
+		Assert.Equal(BaseSingleton.reviewReward, Game.Save.money);
+		Game.NoExceptions();
+	}
+
 	[Fact]
 	public void TheBundlesDownloadOnceShowingProgressAndAFailedDownloadClosesAndRetries()
 	{
