@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
+using System.Globalization;
 
 /// <summary>
 /// Holds the player's saved progress in memory and writes every change straight through to
@@ -155,11 +156,11 @@ public class SaveData : Singleton<SaveData>
         set
         {
             // Values of 5 or more are ignored. A real change marks a membership reward as pending
-            // and raises ChangeMembership before the save.
+            // (saved) and raises ChangeMembership before the save.
             if(_membershipGrade != value && (int)value < 5)
             {
                 _membershipGrade = value;
-                _isDontGetMembershipReward = true;
+                isDontGetMembershipReward = true;
 
                 ChangeMembership(_membershipGrade);
 
@@ -530,6 +531,7 @@ public class SaveData : Singleton<SaveData>
 
         Instance._membershipPoint = long.Parse(SaveDataType.MD5Prefs.mGetString(key_MembershipPoint, 0.ToString()));
         Instance._membershipGrade = (MembershipGrade)Enum.Parse(typeof(MembershipGrade), SaveDataType.MD5Prefs.mGetString(key_membershipGrade, 0.ToString())); 
+        Instance._isDontGetMembershipReward = SaveDataType.MD5Prefs.mGetBool(key_isDontGetMembership, false);
 
         Instance._userId = SaveDataType.MD5Prefs.mGetString(key_userId, null);
 
@@ -542,9 +544,9 @@ public class SaveData : Singleton<SaveData>
         Instance._waitChangeCharacterAfterEnding = SaveDataType.MD5Prefs.mGetBool(key_waitChangeCharacterAfterEnding, false);
         Instance._listIsJoinEvent = SaveDataType.MD5Prefs.mGetList<int>(key_listIsJoinEvent, new List<int>());
         // With no saved value, this uses the current time, so the first day is not treated as a
-        // new day. The date is written with ToString and read with Convert.ToDateTime, and both
-        // use the current culture.
-        Instance._attendTime = Convert.ToDateTime(SaveDataType.MD5Prefs.mGetString(key_attendTime, Singleton<TimeManager>.Instance.Now.ToString()));
+        // new day. The date is written and read in the invariant culture, so a change of the
+        // device's locale still reads it.
+        Instance._attendTime = Convert.ToDateTime(SaveDataType.MD5Prefs.mGetString(key_attendTime, Singleton<TimeManager>.Instance.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 
         Instance._isReview = SaveDataType.MD5Prefs.mGetBool(key_isReview, false);
         Instance._dontGetReviewReward = SaveDataType.MD5Prefs.mGetBool(key_DontGetReviewReward, false);
@@ -598,14 +600,14 @@ public class SaveData : Singleton<SaveData>
             if (!SaveDataType.MD5Prefs.mHasKey(key_attendTime))
             {
                 _attendTime = Singleton<TimeManager>.Instance.Now;
-                SaveDataType.MD5Prefs.mSetString(key_attendTime, _attendTime.ToString());
+                SaveDataType.MD5Prefs.mSetString(key_attendTime, _attendTime.ToString(CultureInfo.InvariantCulture));
             }
             return _attendTime;
         }
         set
         {
             _attendTime = value;
-            SaveDataType.MD5Prefs.mSetString(key_attendTime, _attendTime.ToString());
+            SaveDataType.MD5Prefs.mSetString(key_attendTime, _attendTime.ToString(CultureInfo.InvariantCulture));
         }
     }
 

@@ -110,6 +110,7 @@ public class DataTests
 		boy.ChangeItemData(3);
 		boy.SetCurrentStoredStory("BOY2_4", 4, 1, 12, "bgm_love", "bg_2");
 		string code = save.GetUserName().codeNumber;
+		save.dontGetReviewReward = true;
 		PlayerLoop.Run(0.5f);
 		string prefs = File.ReadAllText(Path.Combine(folder, "PlayerPrefs.txt"));
 		Assert.DoesNotContain("Money", prefs);
@@ -121,6 +122,7 @@ public class DataTests
 		Assert.Equal(1234, save.money);
 		Assert.Equal(40, save.membershipPoint);
 		Assert.Equal(MembershipGrade.BLUE, save.membershipGrade);
+		Assert.True(save.isDontGetMembershipReward && save.dontGetReviewReward);
 		Assert.Equal("张三", save.GetUserName().GetFullName());
 		Assert.Equal(code, save.GetUserName().codeNumber);
 		Assert.Equal(17, boy.happyPoint);
@@ -160,5 +162,44 @@ public class DataTests
 		Assert.Equal(new[] { MembershipGrade.BLUE }, changes);
 		Assert.True(save.isDontGetMembershipReward);
 		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void SavedTypesReadBackWhatWasKept()
+	{
+		Game.Boot();
+		SaveDataType.boolMatrix cells = new SaveDataType.boolMatrix("cells", 2, 13);
+		cells[1, 1] = true;
+		cells[1, 11] = true;
+		cells[1, 12] = true;
+		cells[1, 1] = false;
+		SaveDataType.stringSingleList names = new SaveDataType.stringSingleList("names");
+		names.addItem("a");
+		names.addItem("b");
+		names.RemoveItem("a");
+		new SaveDataType.mClass<NameType>().setClass(new NameType { firstName = null, secondName = "三" }, "name");
+		SaveDataType.MD5Prefs.mSetDictionary("pairs", new Dictionary<string, string> { { "a", "" }, { "b", "2" } });
+		SaveDataType.mFloat size = new SaveDataType.mFloat("size");
+		size.data = 0.5f;
+
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			cells.load();
+			names.load();
+			SaveDataType.mClass<NameType> name = new SaveDataType.mClass<NameType>();
+			name.load("name");
+			size.load();
+			Assert.True(cells[1, 11] && cells[1, 12] && !cells[1, 1]);
+			Assert.False(names.ContainsItem("a"));
+			Assert.Equal("三", name.getClass().secondName);
+			Assert.Equal(new Dictionary<string, string> { { "a", "" }, { "b", "2" } }, SaveDataType.MD5Prefs.mGetDictionary("pairs", new Dictionary<string, string>()));
+			Assert.Equal(0.5f, size.data);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
 	}
 }

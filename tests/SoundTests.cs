@@ -78,7 +78,17 @@ public class SoundTests
 		PlayerLoop.Run(0.5f);
 		Assert.False(popup.activeSelf);
 
-		Game.Boot(folder);
+		// The phone's locale changes (decimal comma, other date order) before the restart.
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			Game.Boot(folder);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
 		Assert.Equal(0.4f, Volume(SettingSoundType.BGM));
 		Game.NoExceptions();
 	}

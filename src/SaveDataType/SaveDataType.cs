@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Security.Cryptography;
+using System.Globalization;
 using UnityEngine;
 
 namespace SaveDataType
@@ -196,16 +197,11 @@ namespace SaveDataType
 			sb.Append ("#s1#");
 			sb.Append (col);
 			Debug.Log (sb.ToString ());
-			// Removes the pair together with its neighbouring separator so the list stays well
-			// formed. The match is plain text, so "1#s1#2" also matches inside "11#s1#2" or
-			// "1#s1#23".
-			if (trueList.Contains ("#s2#" + sb.ToString ())) {
-				trueList = trueList.Replace ("#s2#" + sb.ToString (), string.Empty);
-			} else if (trueList.Contains (sb.ToString () + "#s2#")) {
-				trueList = trueList.Replace (sb.ToString () + "#s2#", string.Empty);
-			} else {
-				trueList = trueList.Replace (sb.ToString (), string.Empty);
-			}
+			// Removes only the pair that matches whole, so "1#s1#2" leaves "11#s1#2" and "1#s1#23"
+			// standing, and the separators stay well formed.
+			List<string> pairs = new List<string> (Regex.Split (trueList, "#s2#"));
+			pairs.Remove (sb.ToString ());
+			trueList = string.Join ("#s2#", pairs.ToArray ());
 		}
 
 		private void save()
@@ -481,10 +477,9 @@ namespace SaveDataType
 
 		public void RemoveItem(string item)
 		{
-			// Removal only changes memory; it is persisted only by the next addItem that saves the
-			// list.
 			if (ContainsItem (item)) {
 				_data.Remove (item);
+				saveList ();
 			}
 		}
 
@@ -558,7 +553,7 @@ namespace SaveDataType
 		
 	/// <summary>
 	/// Saves all public fields of T as "name#s1#value" pairs joined by "#s2#". A field whose value
-	/// is null throws at ToString when saving.
+	/// is null is saved as an empty value.
 	/// </summary>
 	public class mClass<T> where T : class, new() 
 	{
@@ -594,7 +589,7 @@ namespace SaveDataType
 					sb.Append ("#s2#");
 				sb.Append (_field[i].Name);
 				sb.Append ("#s1#");
-				sb.Append ( _field[i].GetValue(_data).ToString());
+				sb.Append ( Convert.ToString(_field[i].GetValue(_data)));
 			}
 
 			string _string = sb.ToString ();
@@ -712,7 +707,7 @@ namespace SaveDataType
 						sbCon.Append ("#s2#");
 					sbCon.Append (_field [i].Name);
 					sbCon.Append ("#s1#");
-					sbCon.Append (_field[i].GetValue(_data[key]).ToString());
+					sbCon.Append (Convert.ToString(_field[i].GetValue(_data[key])));
 				}
 			}
 
@@ -845,7 +840,7 @@ namespace SaveDataType
 		public static void mSetFloat( string key , float value )
 		{
 			string md5Key = MD5HashFunc (key);
-			string encryptValue = AES256Cipher.AES_encrypt (value.ToString ());
+			string encryptValue = AES256Cipher.AES_encrypt (value.ToString (CultureInfo.InvariantCulture));
 			PlayerPrefs.SetString (md5Key, encryptValue);
 		}
 
@@ -856,9 +851,9 @@ namespace SaveDataType
 
 			if (mHasKey(key)) {
 				string value = PlayerPrefs.GetString (md5Key);
-				// Parsing uses the current culture, as does the ToString in mSetFloat; a save read
-				// under a culture with a different decimal separator may parse wrongly or throw.
-				resultValue = float.Parse(AES256Cipher.AES_decrypt (value));
+				// Read in the invariant culture, as mSetFloat writes it, so a change of the device's
+				// decimal separator still reads it.
+				resultValue = float.Parse(AES256Cipher.AES_decrypt (value), CultureInfo.InvariantCulture);
 			} else {
 				resultValue = defaultValue;
 			}
@@ -894,8 +889,9 @@ namespace SaveDataType
 			StringBuilder sBuilder = new StringBuilder ();
 			foreach (T data in value) {
 				// Every item is followed by a comma, so [1,2] is stored as "1,2,"; mGetList
-				// therefore drops the last split piece. Items containing commas would split apart.
-				sBuilder.Append (data).Append (',');
+				// therefore drops the last split piece. Items containing commas would split apart;
+				// numbers are written in the invariant culture, so a decimal comma never appears.
+				sBuilder.Append (Convert.ToString (data, CultureInfo.InvariantCulture)).Append (',');
 			}
 
 			string encryptValue = AES256Cipher.AES_encrypt (sBuilder.ToString());
@@ -911,7 +907,7 @@ namespace SaveDataType
 				string value = AES256Cipher.AES_decrypt (PlayerPrefs.GetString (md5Key));
 				string[] data = value.Split (',');
 				for( int i = 0; i < data.Length -1 ; i++ ) {
-					resultValue.Add( (T)Convert.ChangeType( data[i], typeof(T) ));
+					resultValue.Add( (T)Convert.ChangeType( data[i], typeof(T), CultureInfo.InvariantCulture ));
 				}
 			} else {
 				resultValue = defaultValue;
@@ -939,10 +935,10 @@ namespace SaveDataType
 
 			if (mHasKey (key)) {
 				string values = AES256Cipher.AES_decrypt (PlayerPrefs.GetString (md5Key));
-				// Splitting on both ':' and ',' with empty pieces dropped turns "a:1,b:2" into
-				// a,1,b,2, which are then read in pairs; keys or values containing those
+				// Splitting on both ':' and ',' turns "a:1,b:2" into a,1,b,2, which are then read in
+				// pairs; an empty value keeps its place, and keys or values containing those
 				// characters break the pairing.
-				string[] data = values.Split ( new char[]{ ':' , ',' },StringSplitOptions.RemoveEmptyEntries );
+				string[] data = values == string.Empty ? new string[0] : values.Split ( new char[]{ ':' , ',' } );
 				for( int i = 0; i < data.Length ; i = i + 2 ) {
 					T _key = (T)Convert.ChangeType( data[i], typeof(T));
 					G _value = (G)Convert.ChangeType( data[i+1], typeof(G));

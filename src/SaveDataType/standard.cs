@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Reflection;
+using System.Globalization;
 using SaveDataType;
 
 namespace SaveDataType
@@ -301,7 +302,7 @@ namespace SaveDataType
 
         #region 내부 함수
 
-        void setIsSave(bool isSave)
+        public void setIsSave(bool isSave)
         {
             _isSave = isSave;
         }
@@ -358,9 +359,9 @@ namespace SaveDataType
 
         void save()
         {
-            // Stored as text using the current culture's number format, and parsed back the same
-            // way. A save made under a different decimal separator may fail to parse in load.
-            MD5Prefs.mSetString(_key, _data.ToString());
+            // Stored as text in the invariant culture's number format, and parsed back the same
+            // way, so a change of the device's decimal separator still loads it.
+            MD5Prefs.mSetString(_key, _data.ToString(CultureInfo.InvariantCulture));
         }
 
         public void load(float defaultValue = -1f)
@@ -368,7 +369,7 @@ namespace SaveDataType
             _defaultValue = defaultValue;
             if (MD5Prefs.mHasKey(_key))
             {
-                _data = float.Parse(MD5Prefs.mGetString(_key, string.Empty));
+                _data = float.Parse(MD5Prefs.mGetString(_key, string.Empty), CultureInfo.InvariantCulture);
             }
             else
             {
