@@ -131,7 +131,7 @@ public class BecomeSNS : MonoBehaviour
         {
             // The sprite's whole texture is used, not just its rect, so a sprite from an atlas
             // sends the full atlas.
-            Texture2D Texture = Image.texture;
+            Texture2D Texture = Instantiate(Image.texture);
             Texture.Apply();
             CheckBlockPost(message, Texture);
 

@@ -28,11 +28,9 @@ public class Choice1Layout : ChoiceLayout {
 				isActive = false;
 			}
 		}
-		// The price label only changes when the visibility changes, so a new price on an already
-		// shown option is not shown.
 		if (ChargeChoiceObj.activeSelf != isActive) {
 			ChargeChoiceObj.SetActive (isActive);
-			labelPrice.text = price.ToString ();
 		}
+		labelPrice.text = price.ToString ();
 	}
 }

@@ -68,6 +68,7 @@ public class CouponID : Singleton<CouponID>
     {        
         //기존 프로세스 제거
         StopAllCoroutines();
+        getUserIDRetry = 0;
         //프로세스 시작
         StartCoroutine(getUserID_process(callback));
     }
@@ -87,9 +88,9 @@ public class CouponID : Singleton<CouponID>
             Debug.Log(json);
 			#endif
             
-            JSONObject jsonObject = JSONObject.Create(www.text);
-            string ID = jsonObject["id"].str;
-            switch (jsonObject["state"].str)
+            JSONObject jsonObject = JSONObject.Create(json);
+            string ID = jsonObject["id"]?.str;
+            switch (jsonObject["state"]?.str)
             {
                 case "0": //성공
                     if (string.IsNullOrEmpty(ID) == false)
@@ -126,7 +127,7 @@ public class CouponID : Singleton<CouponID>
             if (getUserIDRetry < retryTime)
             {
                 getUserIDRetry++;
-                StartCoroutine(getUserID_process());
+                StartCoroutine(getUserID_process(SuccessCallback));
             }
             else //재시도 했지만 최종 실패...
             {

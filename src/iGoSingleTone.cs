@@ -26,10 +26,12 @@ public class iGoSingleTone<T> : MonoBehaviour where T : MonoBehaviour
 	/// Only Awake assigns the instance, so re-enabling after this leaves Instance null.
 	/// </summary>
 	protected virtual void OnDisable(){
-		s_instance = null;
+		if(s_instance == this)
+			s_instance = null;
 	}
 	
 	protected virtual void OnDestroy(){
-		s_instance = null;
+		if(s_instance == this)
+			s_instance = null;
 	}
 }  

@@ -5,12 +5,14 @@ using System;
 /// </summary>
 public sealed class iRandom
 {
+	static readonly Random s_random = new Random((int)DateTime.Now.Ticks);
+
 	/// <summary>
 	/// 랜덤한 값을 가져옴
 	/// </summary>
 	public static Random Random()
 	{
-		return new Random((int)DateTime.Now.Ticks);
+		return s_random;
 	}
 
 	/// <summary>
@@ -20,7 +22,7 @@ public sealed class iRandom
 	/// <param name="end">End.</param>
 	public static int Range(int start, int end)
 	{
-		// Each call seeds a new generator from clock ticks; end is exclusive.
+		// Every call draws from the one generator, seeded once from clock ticks; end is exclusive.
 		return Random().Next(start, end);
 	}
 }

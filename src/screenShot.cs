@@ -57,6 +57,7 @@ public class screenShot : MonoBehaviour
         RenderTexture.active = tRenderTexture;
         //ppu 단위
         tTexture2D.ReadPixels(new Rect(0, 0, resWidth, resHeight), 0, 0);
+        tTexture2D.Apply();
 
         camera.targetTexture = null;
         RenderTexture.active = null;

@@ -156,6 +156,16 @@ public class BootTests
 		PlayerLoop.Run(1f);
 		Assert.Equal(id, Singleton<CouponID>.Instance.UserID);
 		Assert.Empty(WWW.requests.FindAll(url => url.EndsWith("idcreate")));
+
+		// A request that fails is retried, and the caller still hears of the id.
+		int calls = 0;
+		WWW.RegisterServer("http://flaky-coupon.standin.local/", www => ++calls < 2 ? throw new Exception("timeout") : "{\"id\":\"retried\",\"state\":\"0\"}");
+		BecomeSDK.HttpConnect.baseUrl = "http://flaky-coupon.standin.local/";
+		bool done = false;
+		Singleton<CouponID>.Instance.getUserID(() => done = true);
+		PlayerLoop.Run(0.5f);
+		Assert.True(done);
+		Assert.Equal("retried", Singleton<CouponID>.Instance.UserID);
 		Game.NoExceptions();
 	}
 }

@@ -13,6 +13,10 @@ public class ComponentTests
 		public override void OnRelease(GameObject gui) { got.Add("release " + gui.name); }
 	}
 
+	class Solo : iGoSingleTone<Solo>
+	{
+	}
+
 	[Fact]
 	public void HteTypesHangulJamoByJamoAtItsDelayAndStep()
 	{
@@ -88,5 +92,26 @@ public class ComponentTests
 		qa.SendMessage("DonDown_Clicked");
 		Assert.Equal(money - 3000, Game.Save.money);
 		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void SecondSingletonCopyGoesAndTheFirstStaysInstance()
+	{
+		PlayerLoop.Reset();
+		Solo first = new GameObject("first").AddComponent<Solo>();
+		new GameObject("second").AddComponent<Solo>();
+		PlayerLoop.Step();
+		Assert.Same(first, Solo.Instance);
+	}
+
+	[Fact]
+	public void GetLayerShowsTheObjectsLayerOnTheCamera()
+	{
+		PlayerLoop.Reset();
+		DV_GetLayer getLayer = new GameObject("camera").AddComponent<DV_GetLayer>();
+		getLayer.m_Camera = getLayer.gameObject.AddComponent<Camera>();
+		getLayer.m_Obj = new GameObject("ui") { layer = 5 };
+		PlayerLoop.Step();
+		Assert.Equal(1 << 5, getLayer.m_Camera.cullingMask);
 	}
 }

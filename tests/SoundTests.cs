@@ -115,6 +115,7 @@ public class SoundTests
 		shot.gameObject.SetActive(true);
 		Sprite sprite = shot.takeScreenShotFile();
 		Assert.Equal(new Rect(0, 0, 64, 32), sprite.rect);
+		Assert.All(sprite.texture.uploadedPixels, c => Assert.Equal(shot.GetComponent<Camera>().backgroundColor, c));
 		string file = Assert.Single(Directory.GetFiles(Application.persistentDataPath, "screen_64x32_*.png"));
 		byte[] png = File.ReadAllBytes(file);
 		Assert.Equal(64, png[19]);

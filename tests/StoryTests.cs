@@ -117,6 +117,9 @@ public class StoryTests
 		Assert.Equal("这是给我的？谢谢！", Box.labelMent.text);
 		Assert.True(Boy.IsMetDay("BOY1_4"));
 		Assert.Equal("BOY1_4YES", Boy.GetCurrentStoredStory().fileName);
+		// The gift option, still on, shown again with another price.
+		two.ActiveChargeChoice(true, 20, Boy, "BOY1_8");
+		Assert.Equal("20", two.labelPrice.text);
 		Game.NoExceptions();
 	}
 

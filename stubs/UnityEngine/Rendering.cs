@@ -38,6 +38,8 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public TextureFormat format { get; }
+        // What the GPU holds, so what a sprite of this texture shows: the pixels of the last Apply (none before it).
+        public Color[] uploadedPixels { get; private set; }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
         {
@@ -58,6 +60,7 @@ namespace UnityEngine
 
         public void Apply()
         {
+            uploadedPixels = (Color[])pixels.Clone();
         }
 
         // Copies from RenderTexture.active (the screen reads as black).
