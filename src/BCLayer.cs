@@ -21,6 +21,12 @@ public class BCLayer : MonoBehaviour
 	
 	public virtual void StartLayer()
 	{
+		// An inactive object plays no animation, so it is shown first.
+		if (!this.gameObject.activeSelf)
+		{
+			this.gameObject.SetActive(true);
+		}
+
 		if (aniStart != null)
 		{
 			ani.clip = aniStart;
@@ -28,11 +34,6 @@ public class BCLayer : MonoBehaviour
 		}
 
 		Singleton<BaseSingleton>.Instance.SoundPlay("popup", SettingSoundType.EFFECT, false);
-
-		if (!this.gameObject.activeSelf)
-		{
-			this.gameObject.SetActive(true);
-		}
 	}
 	
 	/// <summary>

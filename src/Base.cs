@@ -48,10 +48,7 @@ public class Base : MonoBehaviour
         QualitySettings.vSyncCount = 0;
         Application.targetFrameRate = 45;
 
-        // These handlers are added again in OnEnable, so while the object stays enabled each scene
-        // change calls them twice.
-        BCSceneManager.Instance.SceneChageStart += SceneChangeStart;
-        BCSceneManager.Instance.SceneChageEnd += SceneChangeEnd;
+        // SceneChageStart and SceneChageEnd are added in OnEnable.
         BCSceneManager.Instance.Exit += Exit;
         BCSceneManager.Instance.resourceAutoUnLoad = true;
 

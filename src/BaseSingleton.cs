@@ -415,6 +415,12 @@ public class BaseSingleton : Singleton<BaseSingleton>
     /// <param name="isAttach"></param>
     public void ControlAttachAudioItem(string _audioID, string _category, bool isAttach)
     {
+        // A name with no audio item has nothing to attach to.
+        if (AudioController.GetAudioItem(_audioID) == null)
+        {
+            return;
+        }
+
         if (isAttach)
         {
             AudioClip clip = null;

@@ -28,7 +28,7 @@ public class PartyEnterChoice : MonoBehaviour {
 	public void SetValue (string[] values) {
 		// Stops a running play so the choice animation restarts from the beginning.
 		if (choiceAni.isPlaying)
-			choiceAni.Play (PlayMode.StopAll);
+			choiceAni.Stop ();
 		choiceAni.Play ();
 
 		// Runs over the labels, so choiceObjs needs at least as many items; values beyond the

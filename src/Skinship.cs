@@ -267,8 +267,6 @@ public class Skinship : BCScene {
 	public override void BackPressed () {
 		if (viewType == SkinshipViewType.SELECT) {
 			OnClickSelectBtBack ();
-            // Together with OnClickSelectBtBack the button sound plays twice.
-            Singleton<BaseSingleton>.Instance.SoundPlay("button");
         }
 		else
 			base.BackPressed ();

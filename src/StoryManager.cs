@@ -323,7 +323,8 @@ public class StoryManager : MonoBehaviour
 	/// <summary>
 	/// Compares against the sprite object's name, not bgImgName. When the change fades, the swap
 	/// and character update wait half the fade clip so they happen while the screen is covered. No
-	/// fade on the very first line of the first file, or when the line has its own FI/FO.
+	/// fade on the very first line of the first file, or when the line has its own FI/FO. A blank
+	/// name keeps the background.
 	/// </summary>
 	private void SetBgImg(string _name)
 	{
@@ -332,7 +333,7 @@ public class StoryManager : MonoBehaviour
 		if (text != null)
 		{
 			text = text.Trim();
-			if (bgImg.name != text)
+			if (text != string.Empty && bgImg.name != text)
 			{
 				bgImgName = text;
 				if (IsDontHaveAction(currentData.action1, currentData.action2, StoryAction.FI) && IsDontHaveAction(currentData.action1, currentData.action2, StoryAction.FO) && (storyIdx > 1 || isNotFirstStoryFile))
@@ -606,7 +607,7 @@ public class StoryManager : MonoBehaviour
 		}
 		// The final line of a file gets cut state 1, others 0; e.g. with 10 lines, the entry read
 		// as index 9 leaves storyIdx at 10 and yields 1.
-		CutState cutState = (CutState)((storyIdx < storyData.Count - 1) ? 0 : 1);
+		CutState cutState = (CutState)((storyIdx < storyData.Count) ? 0 : 1);
 		CutManager component = _cutObj.GetComponent<CutManager>();
 		if (component.currentImageName != _imageName || component.cutState != cutState)
 		{

@@ -61,6 +61,21 @@ public class ComponentTests
 	}
 
 	[Fact]
+	public void TextFxLabelDrawsANewTextAfterTheSameTextWasSetAgain()
+	{
+		PlayerLoop.Reset();
+		TextFx.TextFxNGUI label = new GameObject("fx").AddComponent<TextFx.TextFxNGUI>();
+		label.SetText("ab");
+		PlayerLoop.Step();
+		label.SetText("ab");
+		PlayerLoop.Step();
+		label.SetText("abc");
+		PlayerLoop.Step();
+		Assert.Equal(12, label.NumMeshVerts);
+		Game.NoExceptions();
+	}
+
+	[Fact]
 	public void ClickEventReceiverForwardsToGuiReceiver()
 	{
 		PlayerLoop.Reset();

@@ -37,6 +37,8 @@ public class SoundTests
 		PlayerLoop.Run(1f);
 		Assert.False(AudioController.IsPlaying("bgm_main"));
 		Assert.True(AudioController.IsPlaying("bgm_sleep"));
+		// A name with no audio item plays nothing.
+		sound.SoundPlay("no_such_sound", SettingSoundType.EFFECT);
 
 		sound.SoundPlay("BOY1_INTRODUCE", SettingSoundType.VOICE);
 		Assert.True(AudioController.IsPlaying("BOY1_INTRODUCE"));

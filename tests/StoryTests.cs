@@ -86,7 +86,8 @@ public class StoryTests
 		Assert.True(Box.btStoryBox.isEnabled);
 		Assert.Null(Box.pointParentObj.GetComponentInChildren<PointManager>());
 		StoreDialogueDataType saved = Boy.GetCurrentStoredStory();
-		Assert.Equal(("BOY1_1", 1, 3), (saved.fileName, saved.day, saved.storyIdx));
+		// The line's blank background keeps bg_room.
+		Assert.Equal(("BOY1_1", 1, 3, "bg_room"), (saved.fileName, saved.day, saved.storyIdx, saved.bgImg));
 		Assert.Equal("通话结束了。", Tap());
 		Assert.False(Sm.itemcutObj.activeSelf);
 		Tap();

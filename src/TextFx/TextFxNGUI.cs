@@ -319,6 +319,9 @@ namespace TextFx
 			// and rebuilds the letter data.
 			m_markChangedCallMade = true;
 			m_textFxAnimDrawCall = false;
+			// An unchanged text marks nothing in the setter, so the fill that clears the flag is
+			// asked for here.
+			base.MarkAsChanged();
 
 			// rebuild data necessary on next call to OnFill
 			m_animation_manager.SetDataRebuildCallFrame();

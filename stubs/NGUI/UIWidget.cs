@@ -28,9 +28,19 @@ public class UIWidget : UIRect
 
     public virtual void MakePixelPerfect() { }
 
-    public virtual void MarkAsChanged() { }
+    bool mChanged;
+
+    public virtual void MarkAsChanged() { mChanged = true; }
 
     public virtual void OnFill(BetterList<Vector3> verts, BetterList<Vector2> uvs, BetterList<Color> cols) { }
+
+    // As the panel does late in the frame: a widget marked as changed fills its geometry again.
+    void LateUpdate()
+    {
+        if (!mChanged) return;
+        mChanged = false;
+        OnFill(new BetterList<Vector3>(), new BetterList<Vector2>(), new BetterList<Color>());
+    }
 }
 
 public class UIPanel : UIRect

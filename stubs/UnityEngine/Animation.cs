@@ -28,6 +28,8 @@ namespace UnityEngine
 
         public bool Play() => Play(PlayMode.StopSameLayer);
 
+        public void Stop() => endTime = -1f;
+
         public bool Play(PlayMode mode) => clip is not null && Play(clip.name, mode);
 
         public bool Play(string animation, PlayMode mode)
