@@ -48,7 +48,12 @@ public class Base : MonoBehaviour
         QualitySettings.vSyncCount = 0;
         Application.targetFrameRate = 45;
 
-        // SceneChageStart and SceneChageEnd are added in OnEnable.
+        // OnEnable has added these handlers already; they are taken off first, so each scene change
+        // calls them once.
+        BCSceneManager.Instance.SceneChageStart -= SceneChangeStart;
+        BCSceneManager.Instance.SceneChageEnd -= SceneChangeEnd;
+        BCSceneManager.Instance.SceneChageStart += SceneChangeStart;
+        BCSceneManager.Instance.SceneChageEnd += SceneChangeEnd;
         BCSceneManager.Instance.Exit += Exit;
         BCSceneManager.Instance.resourceAutoUnLoad = true;
 

@@ -267,6 +267,8 @@ public class Skinship : BCScene {
 	public override void BackPressed () {
 		if (viewType == SkinshipViewType.SELECT) {
 			OnClickSelectBtBack ();
+            // Together with OnClickSelectBtBack the button sound plays twice.
+            Singleton<BaseSingleton>.Instance.SoundPlay("button");
         }
 		else
 			base.BackPressed ();
