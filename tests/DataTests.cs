@@ -182,9 +182,7 @@ public class DataTests
 		SaveDataType.mFloat size = new SaveDataType.mFloat("size");
 		size.data = 0.5f;
 
-		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
-		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-		try
+		Game.InCulture("de-DE", () =>
 		{
 			cells.load();
 			names.load();
@@ -196,10 +194,6 @@ public class DataTests
 			Assert.Equal("三", name.getClass().secondName);
 			Assert.Equal(new Dictionary<string, string> { { "a", "" }, { "b", "2" } }, SaveDataType.MD5Prefs.mGetDictionary("pairs", new Dictionary<string, string>()));
 			Assert.Equal(0.5f, size.data);
-		}
-		finally
-		{
-			System.Globalization.CultureInfo.CurrentCulture = culture;
-		}
+		});
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -85,6 +86,22 @@ public static class Game
 	public static SaveData Save
 	{
 		get { return Singleton<SaveData>.Instance; }
+	}
+
+	/// <summary>Runs the steps as on a phone whose locale has changed to the given one (de-DE: decimal
+	/// comma, day before month), then puts the test's own locale back.</summary>
+	public static void InCulture(string name, Action steps)
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo(name);
+		try
+		{
+			steps();
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	public static void NoExceptions()

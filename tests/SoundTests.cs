@@ -81,16 +81,7 @@ public class SoundTests
 		Assert.False(popup.activeSelf);
 
 		// The phone's locale changes (decimal comma, other date order) before the restart.
-		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
-		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-		try
-		{
-			Game.Boot(folder);
-		}
-		finally
-		{
-			System.Globalization.CultureInfo.CurrentCulture = culture;
-		}
+		Game.InCulture("de-DE", () => Game.Boot(folder));
 		Assert.Equal(0.4f, Volume(SettingSoundType.BGM));
 		Game.NoExceptions();
 	}
