@@ -242,12 +242,12 @@ public class StoryBoxManager : MonoBehaviour
 		{
 			return;
 		}
-		GameObject obj = UnityEngine.Object.Instantiate(pointPrefab);
-		Transform tr = obj.transform;
+		GameObject pointObj = UnityEngine.Object.Instantiate(pointPrefab);
+		Transform tr = pointObj.transform;
 		tr.parent = pointParentObj.transform;
 		tr.localScale = Vector3.one;
 		tr.localPosition = Vector3.zero;
-		PointManager pointManager = obj.GetComponent<PointManager>();
+		PointManager pointManager = pointObj.GetComponent<PointManager>();
 		pointManager.SetValue(point, isSadPoint);
 		// 하트 자신의 코루틴이라 박스가 꺼져도 사라진다
 		pointManager.StartCoroutine(RemovePoint(pointManager));

@@ -156,15 +156,14 @@ public class StoryManager : MonoBehaviour
 			}
 		}
 		storyboxManager.Init(who);
-		// Any non-zero ending type switches the header to the ending label instead of the day
+		// Any ending type but NONE switches the header to the ending label instead of the day
 		// counter.
-		if (endingType != 0)
+		if (endingType != EndingType.NONE)
 		{
 			InitEndingUI();
 			return;
 		}
-		string text = string.Format("{0}DAY", day);
-		LabelDay.text = text;
+		LabelDay.text = string.Format("{0}DAY", day);
 		dayObj.SetActive(true);
 		TopbarObj.SetActive(true);
 		EndingObj.SetActive(false);
@@ -175,22 +174,22 @@ public class StoryManager : MonoBehaviour
 		dayObj.SetActive(false);
 		TopbarObj.SetActive(false);
 		EndingObj.SetActive(true);
-		string empty = string.Empty;
+		string endingText = string.Empty;
 		switch (endingType)
 		{
 		case EndingType.SAD:
-			empty = Localization.Get("text268");
+			endingText = Localization.Get("text268");
 			break;
 		case EndingType.HAPPY:
-			empty = Localization.Get("text269");
+			endingText = Localization.Get("text269");
 			break;
 		case EndingType.NORMAL:
-			empty = Localization.Get("text270");
+			endingText = Localization.Get("text270");
 			break;
 		}
 		// Builds "name + ending-type text + suffix" from localized strings, indexed by the
 		// character's enum value.
-		LabelWhoEnding.text = string.Format("{0} {1}" + Localization.Get("text267"), Singleton<Strings>.Instance.BoyNames[(int)who], empty);
+		LabelWhoEnding.text = string.Format("{0} {1}" + Localization.Get("text267"), Singleton<Strings>.Instance.BoyNames[(int)who], endingText);
 	}
 
 	public void OnClickStoryBox()
@@ -328,25 +327,25 @@ public class StoryManager : MonoBehaviour
 	/// </summary>
 	private void SetBgImg(string _name)
 	{
-		string text = _name;
-		float num = 0f;
-		if (text != null)
+		string bgName = _name;
+		float waitTime = 0f;
+		if (bgName != null)
 		{
-			text = text.Trim();
-			if (text != string.Empty && bgImg.name != text)
+			bgName = bgName.Trim();
+			if (bgName != string.Empty && bgImg.name != bgName)
 			{
-				bgImgName = text;
+				bgImgName = bgName;
 				if (IsDontHaveAction(currentData.action1, currentData.action2, StoryAction.FI) && IsDontHaveAction(currentData.action1, currentData.action2, StoryAction.FO) && (storyIdx > 1 || isNotFirstStoryFile))
 				{
 					bgFIOAni.Play();
-					num = bgFIOAni.clip.length / 2f;
+					waitTime = bgFIOAni.clip.length / 2f;
 				}
-				StartCoroutine(WaitSetBg(num, text));
+				StartCoroutine(WaitSetBg(waitTime, bgName));
 			}
 		}
 		// Characters are always refreshed, even with no background change, delayed by the same
 		// wait.
-		StartCoroutine(WaitSetCharacter(num));
+		StartCoroutine(WaitSetCharacter(waitTime));
 	}
 
 	private IEnumerator WaitSetBg(float _waitTime, string _bgImg)
@@ -472,8 +471,7 @@ public class StoryManager : MonoBehaviour
 			{
 				break;
 			}
-			string text3 = $"{currentChPos}_CH_APPEAR";
-			characterPos[(int)currentChPos].ani.Play(text3);
+			characterPos[(int)currentChPos].ani.Play($"{currentChPos}_CH_APPEAR");
 			break;
 		}
 		case StoryAction.CH_MOVE:
@@ -483,14 +481,12 @@ public class StoryManager : MonoBehaviour
 				Debug.LogError("포지션 값이 안 들어옴");
 				break;
 			}
-			string text2 = $"{currentChPos}_CH_MOVE";
-			characterPos[(int)currentChPos].ani.Play(text2);
+			characterPos[(int)currentChPos].ani.Play($"{currentChPos}_CH_MOVE");
 			break;
 		}
 		case StoryAction.SHAKE:
 		{
-			float shake = 0.6f;
-			cameraShake.shake = shake;
+			cameraShake.shake = 0.6f;
 			break;
 		}
 		case StoryAction.EYETWINKLE:
@@ -528,12 +524,12 @@ public class StoryManager : MonoBehaviour
 		case StoryAction.PARTYENTER:
 		{
 			ActiveStoryBox(false, true);
-			GameObject gameObject = UnityEngine.Object.Instantiate(partyEnterObj);
-			Transform transform = gameObject.transform;
-			transform.parent = prefabParentObj.transform;
-			transform.localScale = Vector3.one;
-			transform.localPosition = Vector3.zero;
-			gameObject.GetComponent<PartyEnterManager>().SetValue(who, CallbackPartyEnter);
+			GameObject partyEnterInstance = UnityEngine.Object.Instantiate(partyEnterObj);
+			Transform tr = partyEnterInstance.transform;
+			tr.parent = prefabParentObj.transform;
+			tr.localScale = Vector3.one;
+			tr.localPosition = Vector3.zero;
+			partyEnterInstance.GetComponent<PartyEnterManager>().SetValue(who, CallbackPartyEnter);
 			break;
 		}
 		// Branches on outfit 3: owned goes straight to the YES file; otherwise a purchase popup
@@ -605,11 +601,11 @@ public class StoryManager : MonoBehaviour
 			ActiveStoryBox(false, true);
 			_cutObj.SetActive(true);
 		}
-		// The final line of a file gets cut state 1, others 0; e.g. with 10 lines, the entry read
-		// as index 9 leaves storyIdx at 10 and yields 1.
-		CutState cutState = (CutState)((storyIdx < storyData.Count) ? 0 : 1);
-		CutManager component = _cutObj.GetComponent<CutManager>();
-		if (component.currentImageName != _imageName || component.cutState != cutState)
+		// The final line of a file gets cut state FULL, others NORMAL; e.g. with 10 lines, the entry read
+		// as index 9 leaves storyIdx at 10 and yields FULL.
+		CutState cutState = (storyIdx < storyData.Count) ? CutState.NORMAL : CutState.FULL;
+		CutManager cutManager = _cutObj.GetComponent<CutManager>();
+		if (cutManager.currentImageName != _imageName || cutManager.cutState != cutState)
 		{
 			_cutObj.GetComponent<CutManager>().SetValue(_action, _imageName, cutState);
 		}
@@ -631,8 +627,7 @@ public class StoryManager : MonoBehaviour
 		}
 		if (storyIdx >= storyData.Count)
 		{
-			bool flag = IsExistNextStory();
-			if (flag)
+			if (IsExistNextStory())
 			{
 				InitData(true, choiceType);
 				isNotFirstStoryFile = true;
@@ -700,11 +695,11 @@ public class StoryManager : MonoBehaviour
 
 	private void SetFilePath(StoryChoiceType choiceType = StoryChoiceType.CHOICE01, bool isNext = false)
 	{
-		string empty = string.Empty;
+		string newFileName = string.Empty;
 		// Names: prologue is fixed; otherwise "<who>_0" for introduce, else "<who>_<day>" plus a
 		// suffix, and branches add YES or NO to the current name.
-		empty = ((storyType == StoryType.PROLOGUE) ? "prologue" : (isNext ? GetNextFileName(choiceType) : GetFileName()));
-		SetFilePath(empty);
+		newFileName = ((storyType == StoryType.PROLOGUE) ? "prologue" : (isNext ? GetNextFileName(choiceType) : GetFileName()));
+		SetFilePath(newFileName);
 	}
 
 	private void SetFilePath(string _fileName)
@@ -753,13 +748,12 @@ public class StoryManager : MonoBehaviour
 
 	public string GetNextFileName(StoryChoiceType _choiceType)
 	{
-		string text = fileName;
-		string text2 = "NO";
+		string suffix = "NO";
 		if (_choiceType == StoryChoiceType.CHOICE01)
 		{
-			text2 = "YES";
+			suffix = "YES";
 		}
-		return $"{text}{text2}";
+		return $"{fileName}{suffix}";
 	}
 
 	private SceneList GetNextScene_Story()
@@ -798,23 +792,23 @@ public class StoryManager : MonoBehaviour
 	public void FastFoward()
 	{
 		ActiveStoryBox(false, true);
-		string value = bgm;
-		string value2 = bgImgName;
+		string lastBgm = bgm;
+		string lastBgImg = bgImgName;
 		currentData = storyData[storyIdx];
-		value = SetValueOfSkip(currentData.bgm, value);
-		value2 = SetValueOfSkip(currentData.bgImg, value2);
+		lastBgm = SetValueOfSkip(currentData.bgm, lastBgm);
+		lastBgImg = SetValueOfSkip(currentData.bgImg, lastBgImg);
 		if (CheckSkipCondition(true))
 		{
 			do
 			{
 				currentData = storyData[++storyIdx];
-				value = SetValueOfSkip(currentData.bgm, value);
-				value2 = SetValueOfSkip(currentData.bgImg, value2);
+				lastBgm = SetValueOfSkip(currentData.bgm, lastBgm);
+				lastBgImg = SetValueOfSkip(currentData.bgImg, lastBgImg);
 			}
 			while (CheckSkipCondition(true));
 		}
-		SetBgm(value);
-		SetBgImg(value2);
+		SetBgm(lastBgm);
+		SetBgImg(lastBgImg);
 		ActiveStoryBox(true);
 		GetData();
 	}
