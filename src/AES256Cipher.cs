@@ -27,8 +27,7 @@ public class AES256Cipher {
 			}
 			xBuff = ms.ToArray ();
 		}
-		String Output= Convert.ToBase64String (xBuff);
-		return Output;
+		return Convert.ToBase64String (xBuff);
 	}
 	
 	public static string AES_decrypt (String Input) {
@@ -51,8 +50,7 @@ public class AES256Cipher {
 			}
 			xBuff = ms.ToArray ();
 		}
-		String Output = Encoding.UTF8.GetString (xBuff);
-		return Output;
+		return Encoding.UTF8.GetString (xBuff);
 	}
 	
 }

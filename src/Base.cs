@@ -131,11 +131,9 @@ public class Base : MonoBehaviour
 	void Update ()
     {
         // Fires once per press of the primary button or touch, not every frame while it is held.
-        bool mouseDown = Input.GetMouseButtonDown(0);
-        if (mouseDown)
+        if (Input.GetMouseButtonDown(0))
 	    {
-            Vector2 mousePos = Input.mousePosition;
-            CreateTouchParticle(mousePos);
+            CreateTouchParticle(Input.mousePosition);
 	    }
 	}
     
@@ -148,9 +146,9 @@ public class Base : MonoBehaviour
     /// </summary>
     private void CreateTouchParticle(Vector2 pos)
     {
-        GameObject obj = Instantiate(touchPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
-        obj.transform.parent = touchPrefabParent;
-        obj.transform.position = Camera.main.ScreenToWorldPoint(pos);
+        GameObject touchParticle = Instantiate(touchPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        touchParticle.transform.parent = touchPrefabParent;
+        touchParticle.transform.position = Camera.main.ScreenToWorldPoint(pos);
     }
 
     #endregion
@@ -198,7 +196,6 @@ public class Base : MonoBehaviour
             for (int i = 1; i < 6; ++i)
             {
                 CharacterList characterList = (CharacterList)i;
-                CharacterType characterType = Singleton<SaveData>.Instance.characterdata[characterList];
                 Singleton<SaveData>.Instance.characterdata[characterList].buffPoint += Singleton<GetXmlData>.Instance.dicMembershipGradeData[characterList][(int)grade].buffPoint;
             }
 
@@ -350,10 +347,10 @@ public class Base : MonoBehaviour
     /// <summary>
     /// The 0.3 s wait keeps the toast from appearing under the purchase UI while it is closing.
     /// </summary>
-    IEnumerator ShowInappMessage(string _value)
+    IEnumerator ShowInappMessage(string _message)
     { 
         yield return new WaitForSeconds(0.3f);
-        Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage(_value, 3.0f);
+        Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage(_message, 3.0f);
     }
 
     #endregion
@@ -384,7 +381,7 @@ public class Base : MonoBehaviour
         {
             case VideoType.GETCOIN:
 
-                Singleton<SaveData>.Instance.money += 300;
+                Singleton<SaveData>.Instance.money += BaseSingleton.videoReward;
                 Singleton<SaveData>.Instance.PlusNumberOfVideo();
 
                 if (Base.ChangeNumberOfVideoOfGetCoin != null)
@@ -392,7 +389,7 @@ public class Base : MonoBehaviour
                     Base.ChangeNumberOfVideoOfGetCoin();
                 }
 
-                StartCoroutine(ShowGetReward(money: 300));
+                StartCoroutine(ShowGetReward(money: BaseSingleton.videoReward));
                 break;
 
             case VideoType.VOICEPREVIEW:
@@ -432,8 +429,7 @@ public class Base : MonoBehaviour
 
         if (message != string.Empty)
         {
-            string newMessage = string.Format(Localization.Get("text278"), message);
-            Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage(newMessage, 3.0f);
+            Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage(string.Format(Localization.Get("text278"), message), 3.0f);
         }
     }
     
@@ -460,7 +456,7 @@ public class Base : MonoBehaviour
     private IEnumerator waitAndGetUrlEventReward(ChargeEventType _type)
     {
         yield return new WaitForSeconds(1.5f);
-        int reward = 300;
+        int reward = BaseSingleton.urlEventReward;
         Singleton<SaveData>.Instance.money += reward;
         Singleton<SaveData>.Instance.SetIsJoinEvent(_type);
         Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage(string.Format(Localization.Get("text88"), reward), 3.0f);

@@ -188,16 +188,16 @@ public class BaseSingleton : Singleton<BaseSingleton>
     {
         List<EndingType> returnList = new List<EndingType>();
         
-        CharacterType player = Singleton<SaveData>.Instance.characterdata[who];
+        CharacterType characterData = Singleton<SaveData>.Instance.characterdata[who];
         
         #region [엔딩의 구분]
         returnList.Add(EndingType.NORMAL);
 
-        if (player.sadPoint >= 15 && !player.IsHasEndingSaveData(EndingType.SAD))
+        if (characterData.sadPoint >= 15 && !characterData.IsHasEndingSaveData(EndingType.SAD))
         {
             returnList.Add(EndingType.SAD);
         }
-        if (player.GetHappyAndBuffPoint() >= Singleton<GetXmlData>.Instance.listHappyEndingLimitData[(int)who].limitPoint)
+        if (characterData.GetHappyAndBuffPoint() >= Singleton<GetXmlData>.Instance.listHappyEndingLimitData[(int)who].limitPoint)
         {
             returnList.Add(EndingType.HAPPY);
         }
@@ -508,17 +508,12 @@ public class BaseSingleton : Singleton<BaseSingleton>
         // Input is trimmed first, so an id made only of whitespace returns null instead of being
         // looked up.
         _imageName = _imageName.Trim();
-        if (_imageName == string.Empty || 
-            _imageName == string.Empty || 
-            _imageName == string.Empty)
+        if (_imageName == string.Empty)
         {
             return null;
         }
 
-        Sprite sprite;
-        sprite = Singleton<AssetBundleManager>.Instance.getObject(_imageName, typeof(Sprite)) as Sprite;
-
-        return sprite;
+        return Singleton<AssetBundleManager>.Instance.getObject(_imageName, typeof(Sprite)) as Sprite;
     }
 
     /// <summary>
@@ -528,10 +523,7 @@ public class BaseSingleton : Singleton<BaseSingleton>
     /// <returns></returns>
     public AudioClip findAudioClip(string audioClipName)
     {
-        AudioClip audioClip;
-        audioClip = Singleton<AssetBundleManager>.Instance.getObject(audioClipName, typeof(AudioClip)) as AudioClip;
-
-        return audioClip;
+        return Singleton<AssetBundleManager>.Instance.getObject(audioClipName, typeof(AudioClip)) as AudioClip;
     }
 
     /// <summary>

@@ -63,8 +63,7 @@ public class BtSkinshipLayout : MonoBehaviour {
 	};
 
 	public virtual void SetValue () {
-		var _type = type;
-		Debug.Log (_type);
+		Debug.Log (type);
 
 
 		// BIRDKISS keeps its scene-set position and lock state; the tables have no column for it.

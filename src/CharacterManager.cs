@@ -68,7 +68,7 @@ public class CharacterManager : MonoBehaviour {
 
         for (int index = 0; index < spriteLook.Length; index++) {
 
-            if (index == 3) {
+            if (index == (int)LookChangeItemType.BODY) {
                 Debug.Log(string.Format("LookChange/SIL/{0}", who));
                 Sprite spr = Singleton<BaseSingleton>.Instance.GetImageFromBundle(who.ToString());
                 if (spr != null) {
@@ -86,7 +86,7 @@ public class CharacterManager : MonoBehaviour {
         for (int i = 0; i < spriteLook.Length; i++) {
             LookChangeItemType _itemType = (LookChangeItemType)i;
 
-            if (i == 3) {
+            if (_itemType == LookChangeItemType.BODY) {
                 spriteLook[i].transform.localPosition = charBodyPos;
             }
 
@@ -109,11 +109,9 @@ public class CharacterManager : MonoBehaviour {
 
     protected virtual void SetLook(LookChangeItemType _itemType, int _id) {
 
-        int _id1 = _id;
-
         LookChangeData data = new LookChangeData();
-        if (_id1 >= 0) {
-            data = Singleton<GetXmlData>.Instance.dicLookChangeData[_itemType][_id1];
+        if (_id >= 0) {
+            data = Singleton<GetXmlData>.Instance.dicLookChangeData[_itemType][_id];
         }
         ReFreshLook(_itemType, data);
     }
@@ -123,7 +121,6 @@ public class CharacterManager : MonoBehaviour {
             if (data.id >= 0) {
                 Sprite spr = GetImage(_itemType, data.imageName);
                 if (spr != null) {
-                    spriteLook[(int)_itemType].sprite2D = spr;
                     spriteLook[(int)_itemType].sprite2D = spr;
                     spriteLook[(int)_itemType].MakePixelPerfect();
 

@@ -31,7 +31,7 @@ public abstract class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     /// </summary>
     public virtual void OnApplicationQuit()
     {
-        Singleton<T>._instance = (T)null;
+        Singleton<T>._instance = null;
     }
 
     /// <summary>
