@@ -49,7 +49,7 @@ public class SaveData : Singleton<SaveData>
     private MembershipGrade _membershipGrade;
     private bool _isDontGetMembershipReward;
     private string _userId;
-    private int _resourceDownloaeVersion;
+    private int _resourceDownloadVersion;
     private bool _isWatchedPrologue;
     private bool _isMetPrologue;
     private bool _isFrontAd;
@@ -288,9 +288,7 @@ public class SaveData : Singleton<SaveData>
         {
             if (i == 1)
             {
-                int num = UnityEngine.Random.Range(0, 26);
-                char nameC = (char)('A' + num);
-                sb.Append(nameC);
+                sb.Append((char)('A' + UnityEngine.Random.Range(0, 26)));
             }
             else
             {
@@ -402,12 +400,12 @@ public class SaveData : Singleton<SaveData>
     {
         get
         {
-            return _resourceDownloaeVersion;
+            return _resourceDownloadVersion;
         }
         set
         {
-            _resourceDownloaeVersion = value;
-            SaveDataType.MD5Prefs.mSetInt(key_isDownload, _resourceDownloaeVersion);
+            _resourceDownloadVersion = value;
+            SaveDataType.MD5Prefs.mSetInt(key_isDownload, _resourceDownloadVersion);
         }
     }
 
@@ -488,14 +486,14 @@ public class SaveData : Singleton<SaveData>
     /// </summary>
     public bool IsCanShowVideo()
     {
-        bool value = false;
+        bool canShow = false;
 
         if (numberOfVideo < 5)
         {
-            value = true;
+            canShow = true;
         }
 
-        return value;
+        return canShow;
     }
 
     public void PlusNumberOfVideo()
@@ -535,7 +533,7 @@ public class SaveData : Singleton<SaveData>
 
         Instance._userId = SaveDataType.MD5Prefs.mGetString(key_userId, null);
 
-        Instance._resourceDownloaeVersion = SaveDataType.MD5Prefs.mGetInt(key_isDownload, 0);
+        Instance._resourceDownloadVersion = SaveDataType.MD5Prefs.mGetInt(key_isDownload, 0);
 
         Instance._isWatchedPrologue = SaveDataType.MD5Prefs.mGetBool(key_IsWatchedPrologue, false);
         Instance._isMetPrologue = SaveDataType.MD5Prefs.mGetBool(key_IsMetPrologue, false);
@@ -663,7 +661,7 @@ public class SaveData : Singleton<SaveData>
 
     public bool IsShareImage(string name)
     {
-        return _isShareImage.Contains(name); ;
+        return _isShareImage.Contains(name);
     }
 
     /// <summary>

@@ -66,9 +66,7 @@ namespace SaveDataType
 				sb.Append (trueList[i].ToString());
 			}
 
-			string _string = sb.ToString ();
-
-			MD5Prefs.mSetString (_key, _string);
+			MD5Prefs.mSetString (_key, sb.ToString ());
 		}
 
 		/// <summary>
@@ -206,8 +204,7 @@ namespace SaveDataType
 
 		private void save()
 		{
-			string _string = trueList;
-			MD5Prefs.mSetString (_key, _string);
+			MD5Prefs.mSetString (_key, trueList);
 		}
 
 		public void load()
@@ -290,9 +287,7 @@ namespace SaveDataType
 				sb.Append (_data[i]);
 			}
 
-			string _string = sb.ToString ();
-
-			MD5Prefs.mSetString (_key, _string);
+			MD5Prefs.mSetString (_key, sb.ToString ());
 		}
 
 		public void load( int[] defaultValue = null )
@@ -316,7 +311,7 @@ namespace SaveDataType
 						if ( arr[i] != "#null#") {
 							_data [i] = int.Parse (arr [i]);
 						} else {
-							_data [i] = (int)0;
+							_data [i] = 0;
 						}
 					}
 				}
@@ -393,9 +388,7 @@ namespace SaveDataType
 				}
 			}
 
-			string _string = sb.ToString ();
-
-			MD5Prefs.mSetString (_key, _string);
+			MD5Prefs.mSetString (_key, sb.ToString ());
 		}
 
 		public void load( string[] defaultValue = null )
@@ -592,9 +585,7 @@ namespace SaveDataType
 				sb.Append ( Convert.ToString(_field[i].GetValue(_data)));
 			}
 
-			string _string = sb.ToString ();
-
-			MD5Prefs.mSetString (_key, _string);
+			MD5Prefs.mSetString (_key, sb.ToString ());
 		}
 			
 		/// <summary>
@@ -954,9 +945,7 @@ namespace SaveDataType
 		public static bool mHasKey( string key )
 		{
 			string md5Key = MD5HashFunc (key);
-			bool value = PlayerPrefs.HasKey (md5Key);
-
-			return value;
+			return PlayerPrefs.HasKey (md5Key);
 		}
 
 
