@@ -79,8 +79,7 @@ public class LookChangeItemManager : MonoBehaviour
 	private void SetItemView()
 	{
 		btImage.spriteName = imageName[(int)lookChangeItemViewState];
-		string name = aniName[(int)lookChangeItemViewState];
-		ani.Play(name);
+		ani.Play(aniName[(int)lookChangeItemViewState]);
 	}
 
 	public void OnClickBtOpen()
@@ -104,11 +103,11 @@ public class LookChangeItemManager : MonoBehaviour
 		// Starts at 1, so set 0 gets no list entry.
 		for (int i = 1; i < roomNight.listLookChangeSetData.Count; i++)
 		{
-			GameObject gameObject = Object.Instantiate(lookChangeItemPrefab);
-			gameObject.transform.parent = parentOfItems;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.GetComponent<LookChangeItem>().Init(i, roomNight);
+			GameObject itemObj = Object.Instantiate(lookChangeItemPrefab);
+			itemObj.transform.parent = parentOfItems;
+			itemObj.transform.localPosition = Vector3.zero;
+			itemObj.transform.localScale = Vector3.one;
+			itemObj.GetComponent<LookChangeItem>().Init(i, roomNight);
 		}
 		grid.Reposition();
 	}
@@ -117,14 +116,14 @@ public class LookChangeItemManager : MonoBehaviour
 	{
 		// Only the items for the old and new worn outfit are refreshed; the others keep their
 		// display.
-		int num = wearItemIndex;
+		int oldWearItemIndex = wearItemIndex;
 		wearItemIndex = Singleton<SaveData>.Instance.characterdata[roomNight.who].wearItemData;
 		for (int i = 0; i < parentOfItems.childCount; i++)
 		{
-			LookChangeItem component = parentOfItems.GetChild(i).GetComponent<LookChangeItem>();
-			if (component.index == num || component.index == wearItemIndex)
+			LookChangeItem item = parentOfItems.GetChild(i).GetComponent<LookChangeItem>();
+			if (item.index == oldWearItemIndex || item.index == wearItemIndex)
 			{
-				component.SetValue();
+				item.SetValue();
 			}
 		}
 	}

@@ -66,17 +66,17 @@ public class Main : BCScene
 		Singleton<BaseSingleton>.Instance.SoundPlay("bgm_main", SettingSoundType.BGM);
 
 		// 세션의 첫 메인이면 번들을 불러오고, 버전이 다르면 (다운로드가 실패했어도) 내려받는다.
-		PopupManager_Base popupManager = Singleton<BaseSingleton>.Instance.popupManager;
+		PopupManager_Base basePopupManager = Singleton<BaseSingleton>.Instance.popupManager;
 		if (Singleton<BaseSingleton>.Instance.isFirstMain || Singleton<SaveData>.Instance.resourceDownlodeVersion != Singleton<SaveData>.Instance.resourceDownloadVersion_Last)
 		{
 			Singleton<BaseSingleton>.Instance.isFirstMain = false;
-			popupManager.OpenPopup(popupResourceDownloadObj);
+			basePopupManager.OpenPopup(popupResourceDownloadObj);
 		}
 
 		// 하루의 첫 방문: 출석 보상
 		if (Singleton<SaveData>.Instance.isFirstAttenToday())
 		{
-			popupManager.OpenPopup(popupAttendObj, null, null, true);
+			basePopupManager.OpenPopup(popupAttendObj, null, null, true);
 		}
 
 		OpenReview(popupReviewObj, GetRewardReview);

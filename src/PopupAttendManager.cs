@@ -11,10 +11,9 @@ public class PopupAttendManager : BCLayer {
 	}
 
 	public override void EndLayer (PopupRespond respond = PopupRespond.CANCEL) {
-		// The 300 here must match the 300 shown in the toast below.
-		Singleton<SaveData>.Instance.money += 300;
+		Singleton<SaveData>.Instance.money += BaseSingleton.attendReward;
 		Singleton<SaveData>.Instance.attendTime = Singleton<TimeManager>.Instance.Now;
-		Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage (string.Format (Localization.Get ("text91"), 300), 3f);
+		Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage (string.Format (Localization.Get ("text91"), BaseSingleton.attendReward), 3f);
 		base.EndLayer (respond);
 	}
 }

@@ -32,21 +32,21 @@ public class PopupChangeName : BCLayer
 
 	private void CallBack_Name(SaveData.NameRespond respond)
 	{
-		// Any non-zero response is a rejection; for a code other than NULL or NUMBER the toast
+		// Any response but OK is a rejection; for a code other than NULL or NUMBER the toast
 		// text stays empty.
-		if (respond != 0)
+		if (respond != SaveData.NameRespond.OK)
 		{
-			string text = string.Empty;
+			string toastText = string.Empty;
 			switch (respond)
 			{
 			case SaveData.NameRespond.NULL:
-				text = Localization.Get("text99");
+				toastText = Localization.Get("text99");
 				break;
 			case SaveData.NameRespond.NUMBER:
-				text = Localization.Get("text100");
+				toastText = Localization.Get("text100");
 				break;
 			}
-			Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage(text, 3f);
+			Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage(toastText, 3f);
 		}
 		else
 		{

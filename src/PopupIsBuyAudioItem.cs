@@ -13,10 +13,10 @@ public class PopupIsBuyAudioItem : BCLayer {
 		
 		base.StartLayer();
 
-		VoiceItem_SendObject vi_so = (VoiceItem_SendObject)data;
+		VoiceItem_SendObject sendObj = (VoiceItem_SendObject)data;
 
-		voiceData = vi_so.audioData;
-		who = vi_so.who;
+		voiceData = sendObj.audioData;
+		who = sendObj.who;
 
 		SetUI();
 	}

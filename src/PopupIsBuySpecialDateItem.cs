@@ -31,10 +31,10 @@ public class PopupIsBuySpecialDateItem : BCLayer {
 		base.StartLayer();
 
 		// The opener must pass a LookChangeItem_SendObject as data, or this cast throws.
-		LookChangeItem_SendObject lcisp = (LookChangeItem_SendObject)data;
+		LookChangeItem_SendObject sendObj = (LookChangeItem_SendObject)data;
 
-		lookChangeSetData = lcisp.lookChangeSetData;
-		who = lcisp.who;
+		lookChangeSetData = sendObj.lookChangeSetData;
+		who = sendObj.who;
 
 		SetUI();
 

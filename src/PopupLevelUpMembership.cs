@@ -73,10 +73,10 @@ public class PopupLevelUpMembership : BCLayer {
 		MembershipGrade membershipGrade = Singleton<SaveData>.Instance.membershipGrade;
 		labelMembershipGrade.text = string.Format (Localization.Get ("text265"), Singleton<GetXmlData>.Instance.listMembershipGradeLimitData [(int)membershipGrade].gradeName);
 
-		long missionPoint = Singleton<SaveData>.Instance.membershipPoint;
+		long membershipPoint = Singleton<SaveData>.Instance.membershipPoint;
 		long limitPoint = 0;
 		long lastGradePoint = 0;
-		if (Singleton<GetXmlData>.Instance.listMembershipGradeLimitData [Singleton<GetXmlData>.Instance.listMembershipGradeLimitData.Count - 1].limitPoint <= missionPoint) {
+		if (Singleton<GetXmlData>.Instance.listMembershipGradeLimitData [Singleton<GetXmlData>.Instance.listMembershipGradeLimitData.Count - 1].limitPoint <= membershipPoint) {
 			limitPoint = Singleton<GetXmlData>.Instance.listMembershipGradeLimitData [Singleton<GetXmlData>.Instance.listMembershipGradeLimitData.Count - 1].limitPoint;
 		} else {
 			lastGradePoint = Singleton<GetXmlData>.Instance.listMembershipGradeLimitData [(int)membershipGrade].limitPoint;
@@ -87,11 +87,11 @@ public class PopupLevelUpMembership : BCLayer {
 
 		// Example: last 100, next 300, points 200 gives 0.5. Negative results are clamped to 0
 		// below.
-		float getSliderValue = (float)(Singleton<SaveData>.Instance.membershipPoint - lastGradePoint) / (float)(limitPoint - lastGradePoint);
-		if (getSliderValue <= 0) {
+		float sliderValue = (float)(Singleton<SaveData>.Instance.membershipPoint - lastGradePoint) / (float)(limitPoint - lastGradePoint);
+		if (sliderValue <= 0) {
 			sliderMembership.value = 0;
 		} else {
-			sliderMembership.value = getSliderValue;
+			sliderMembership.value = sliderValue;
 		}
 	}
 
@@ -132,9 +132,9 @@ public class PopupLevelUpMembership : BCLayer {
 	public void OnClickBtShare () {
 		Singleton<BaseSingleton>.Instance.currentShareType = SnsShareType.MEMBERSHIP;
 		string googleMarketText = Localization.Get ("text221");
-		string playWithBotImage = string.Empty;
-		playWithBotImage = string.Format (Localization.Get ("text266") + " " + Localization.Get ("googleUrl") + " " + Localization.Get ("text221"), Singleton<SaveData>.Instance.membershipGrade);
-		Debug.Log(playWithBotImage);
+		string shareText = string.Empty;
+		shareText = string.Format (Localization.Get ("text266") + " " + Localization.Get ("googleUrl") + " " + Localization.Get ("text221"), Singleton<SaveData>.Instance.membershipGrade);
+		Debug.Log(shareText);
 
 		Singleton<BaseSingleton>.Instance.SoundPlay ("button", SettingSoundType.EFFECT);
 		StartCoroutine (BlockBtShare ());

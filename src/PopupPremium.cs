@@ -12,8 +12,7 @@ public class PopupPremium : BCLayer
 
 	void SetViewCheck()
 	{
-		bool isView = Singleton<SaveData>.Instance.IsNViewToday(popupPremiumType);
-		checkObj.SetActive(isView);
+		checkObj.SetActive(Singleton<SaveData>.Instance.IsNViewToday(popupPremiumType));
 	}
 
 	/// <summary>

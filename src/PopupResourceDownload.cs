@@ -102,9 +102,9 @@ public class PopupResourceDownload : BCLayer
 	/// index is 1-based, so index 1 shows downMent[0]. It must stay within 1 to 8 to match the
 	/// eight entries.
 	/// </summary>
-	private void onDownLoadProgress(float f, int index, int totalSize)
+	private void onDownLoadProgress(float progress, int index, int totalSize)
 	{
-		slider.value = f;
+		slider.value = progress;
 		labelNumber.text =  string.Format("[394F8EFF]([-][519EE0FF]{0}[-][394F8EFF] / {1})[-]", index, totalSize);
 		
 		currentIndex = index;

@@ -66,11 +66,11 @@ public class PopupSelect : BCLayer {
 	void SelectOK()
 	{
 		Singleton<SaveData>.Instance.who = who;
-		string name = GetNextScene().ToString();
+		string sceneName = GetNextScene().ToString();
 		Dictionary<string, object> sendData = new Dictionary<string, object>();
 
 		// Story entry marks the last scene flag; other destinations mark the second one.
-		if (name == SceneList.Story.ToString()) {
+		if (sceneName == SceneList.Story.ToString()) {
 			sendData = Singleton<BaseSingleton>.Instance.GetStorySendData (who, Singleton<SaveData>.Instance.characterdata[who].GetSceneData().day, EndingType.NONE);
 			Singleton<SaveData>.Instance.characterdata [who].ChangeSceneData (false, false, false, true);
 		} else {
@@ -78,10 +78,10 @@ public class PopupSelect : BCLayer {
 		}
 
 		// If the scene is already on the stack, pop back to it instead of creating a new one.
-		if (BCSceneManager.Instance.IsContainsScene (name))
-			BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_POPFORNAME, name, sendData);
+		if (BCSceneManager.Instance.IsContainsScene (sceneName))
+			BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_POPFORNAME, sceneName, sendData);
 		else
-			BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_REPLACE, name, sendData);
+			BCSceneManager.Instance.Action (BCSceneManager.ACTION.ACTION_REPLACE, sceneName, sendData);
 
 		Singleton<BaseSingleton>.Instance.SoundPlay("button", SettingSoundType.EFFECT);
 	}
@@ -92,51 +92,51 @@ public class PopupSelect : BCLayer {
 	/// </summary>
 	SceneList GetNextScene()
 	{
-		SceneList name = SceneList.RoomNight;
-		SceneData day = Singleton<SaveData>.Instance.characterdata[who].GetSceneData();
-		StoryType stroyType = Singleton<BaseSingleton>.Instance.GetStoryType(Singleton<SaveData>.Instance.characterdata[who].GetSceneData().day, who);
+		SceneList nextScene = SceneList.RoomNight;
+		SceneData sceneData = Singleton<SaveData>.Instance.characterdata[who].GetSceneData();
+		StoryType storyType = Singleton<BaseSingleton>.Instance.GetStoryType(Singleton<SaveData>.Instance.characterdata[who].GetSceneData().day, who);
 
 		if (!Singleton<SaveData>.Instance.characterdata[who].isIntroduce)
 		{
-			name = SceneList.Story;
+			nextScene = SceneList.Story;
 		}
 
-		if(day != null)
+		if(sceneData != null)
 		{
 
-			if (day.isDoSleep)
+			if (sceneData.isDoSleep)
 			{
-				switch(stroyType)
+				switch(storyType)
 				{
 				case StoryType.COMMON:
-					name = SceneList.RoomNight;
+					nextScene = SceneList.RoomNight;
 					break;
 
 				case StoryType.DATE1:
 				case StoryType.DATE2:
 				case StoryType.SPECIALDATE:
-					name = SceneList.RoomDate;
+					nextScene = SceneList.RoomDate;
 					break;
 
 				case StoryType.PARTY1:
 				case StoryType.PARTY2:
-					name = SceneList.RoomParty;
+					nextScene = SceneList.RoomParty;
 					break;
 
 				case StoryType.ENDING:
-					name = SceneList.SelEnding;
+					nextScene = SceneList.SelEnding;
 					break;
 				}
 			}
 
 			// Once the story was entered, every destination except RoomNight becomes Story.
-			if (day.isDoEnterStory && name != SceneList.RoomNight)
+			if (sceneData.isDoEnterStory && nextScene != SceneList.RoomNight)
 			{
-				name = SceneList.Story;
+				nextScene = SceneList.Story;
 			}
 		}
 
-		return name;
+		return nextScene;
 	}
 		
 

@@ -142,36 +142,36 @@ public class RoomDate : BCScene
 	private void SetDay()
 	{
 		DateMessage dateMessage = Singleton<GetXmlData>.Instance.listDateMessage[(int)who];
-		string text = string.Empty;
-		string text2 = string.Empty;
-		string text3 = string.Empty;
-		string text4 = string.Empty;
+		string timeText = string.Empty;
+		string amPmText = string.Empty;
+		string dateText = string.Empty;
+		string mentText = string.Empty;
 		// Any other story type leaves all four labels empty.
 		switch (storyType)
 		{
 		case StoryType.DATE1:
-			text = dateMessage.time1;
-			text2 = dateMessage.AmPm1;
-			text3 = string.Format(Localization.Get("text282"), dateMessage.month1, dateMessage.day1, dateMessage.dayOfWeek1);
-			text4 = dateMessage.ment1;
+			timeText = dateMessage.time1;
+			amPmText = dateMessage.AmPm1;
+			dateText = string.Format(Localization.Get("text282"), dateMessage.month1, dateMessage.day1, dateMessage.dayOfWeek1);
+			mentText = dateMessage.ment1;
 			break;
 		case StoryType.DATE2:
-			text = dateMessage.time2;
-			text2 = dateMessage.AmPm2;
-			text3 = string.Format(Localization.Get("text282"), dateMessage.month2, dateMessage.day2, dateMessage.dayOfWeek2);
-			text4 = dateMessage.ment2;
+			timeText = dateMessage.time2;
+			amPmText = dateMessage.AmPm2;
+			dateText = string.Format(Localization.Get("text282"), dateMessage.month2, dateMessage.day2, dateMessage.dayOfWeek2);
+			mentText = dateMessage.ment2;
 			break;
 		case StoryType.SPECIALDATE:
-			text = dateMessage.time3;
-			text2 = dateMessage.AmPm3;
-			text3 = string.Format(Localization.Get("text282"), dateMessage.month3, dateMessage.day3, dateMessage.dayOfWeek3);
-			text4 = dateMessage.ment3;
+			timeText = dateMessage.time3;
+			amPmText = dateMessage.AmPm3;
+			dateText = string.Format(Localization.Get("text282"), dateMessage.month3, dateMessage.day3, dateMessage.dayOfWeek3);
+			mentText = dateMessage.ment3;
 			break;
 		}
-		labelTime.text = text;
-		labelAmPm.text = text2;
-		labelDay.text = text3;
-		labelMent.text = text4;
+		labelTime.text = timeText;
+		labelAmPm.text = amPmText;
+		labelDay.text = dateText;
+		labelMent.text = mentText;
 		labelDescription.text = string.Format(Localization.Get("text141"), Singleton<Strings>.Instance.BoyNames[(int)who], Singleton<Strings>.Instance.BoyNamesAndString[(int)who]);
 		labelName.text = Singleton<Strings>.Instance.BoyNames[(int)who];
 		// Icon path uses the character index after a zero, e.g. index 2 gives img_c_02.

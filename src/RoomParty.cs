@@ -183,8 +183,8 @@ public class RoomParty : BCScene
 	void OpenPopupPajamaClotes()
 	{
 		LookChangeSetData looksetdata = Singleton<GetXmlData>.Instance.dicLookChangeSetData [who][1];
-		string text = string.Format (Localization.Get ("text105"), looksetdata.name);
-		Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage (text, 5.0f);
+		string message = string.Format (Localization.Get ("text105"), looksetdata.name);
+		Singleton<BaseSingleton>.Instance.popupManager.CreateToastMessage (message, 5.0f);
 	}
 
 	/// <summary>
@@ -268,7 +268,7 @@ public class RoomParty : BCScene
 	void CreateParticleOnCover()
 	{
 		// particlePrefab is indexed by partyType, like the cover arrays.
-		GameObject particle = Instantiate (particlePrefab [(int)partyType])as GameObject;
+		GameObject particle = Instantiate (particlePrefab [(int)partyType]);
 		particle.transform.parent = coverObj.transform;
 		particle.transform.localScale = new Vector2 (500, 570);
 		particle.transform.localPosition = new Vector2 (-9.0f, 28.0f);
