@@ -7,9 +7,8 @@ public class DV_GetLayer : MonoBehaviour {
     // Use this for initialization
     void Start () {
 	    // Sets the camera's culling mask from m_Obj's layer and logs the result.
-	    string layer = LayerMask.LayerToName(m_Obj.layer);
-        int mask = LayerMask.NameToLayer( layer );
-        m_Camera.cullingMask = 1 << mask;
-        Debug.Log( mask + " 카메라 레이어 : " + m_Camera.cullingMask);
+        int layerIndex = LayerMask.NameToLayer( LayerMask.LayerToName(m_Obj.layer) );
+        m_Camera.cullingMask = 1 << layerIndex;
+        Debug.Log( layerIndex + " 카메라 레이어 : " + m_Camera.cullingMask);
     }
 }

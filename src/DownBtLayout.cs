@@ -11,7 +11,7 @@ public class DownBtLayout : MonoBehaviour {
 
 	public GameObject pauseObj;
 
-	private DownButtonState DBS;
+	private DownButtonState buttonState;
 
 	// Use this for initialization
 	void Start () {
@@ -25,7 +25,7 @@ public class DownBtLayout : MonoBehaviour {
 	}
 
 	public void OnClickButton () {
-		if (DBS == DownButtonState.Play) {
+		if (buttonState == DownButtonState.Play) {
 			SetState (DownButtonState.NPlay);
 		} else {
 			// Other voices are stopped before playing so two voices do not overlap.
@@ -46,9 +46,9 @@ public class DownBtLayout : MonoBehaviour {
 	}
 
 	void SetState (DownButtonState _changeState) {
-		DBS = _changeState;
+		buttonState = _changeState;
 
-		switch (DBS) {
+		switch (buttonState) {
 		case DownButtonState.NPlay:
 			if (AudioController.IsPlaying (GetFullAudioId ())) {
 				AudioController.Stop (GetFullAudioId ());

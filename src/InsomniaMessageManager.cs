@@ -11,15 +11,15 @@ public class InsomniaMessageManager : MonoBehaviour
 	
 	void SetInsomniaMessage()
 	{
-		// A who of 0 means no character, so day 1 is used. Days above 15 reuse entry 15.
+		// A who of NONE means no character, so day 1 is used. Days above 15 reuse entry 15.
 		int day = 1;
-		if(Singleton<SaveData>.Instance.who != 0) day = Singleton<SaveData>.Instance.characterdata[Singleton<SaveData>.Instance.who].GetSceneData().day;
+		if(Singleton<SaveData>.Instance.who != CharacterList.NONE) day = Singleton<SaveData>.Instance.characterdata[Singleton<SaveData>.Instance.who].GetSceneData().day;
 		if(day > 15) day = 15;
 		
 		// The list is indexed by day directly, so it needs entries 1 through 15.
 		int percent = Singleton<GetXmlData>.Instance.listInsomniaMessage[day].percent;
-		string str = Singleton<GetXmlData>.Instance.listInsomniaMessage[day].message;
-		labelInsomniaMessage.text = string.Format("[5F65A7FF]{2} {0}% : [-][353B78FF]{1}", percent, str, Localization.Get("text112"));
+		string message = Singleton<GetXmlData>.Instance.listInsomniaMessage[day].message;
+		labelInsomniaMessage.text = string.Format("[5F65A7FF]{2} {0}% : [-][353B78FF]{1}", percent, message, Localization.Get("text112"));
 		
 		image.sprite2D = Resources.Load<Sprite>(string.Format("Image/Common/InsomniaIcon/{0}",Singleton<GetXmlData>.Instance.listInsomniaMessage[day].iconName));
 	}

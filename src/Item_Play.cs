@@ -62,11 +62,11 @@ public class Item_Play : MonoBehaviour {
 
 	public void OnClickBtReplay(){
 		
-		bool _ReplayUI = !itemData.isRePlay;
-		itemData.isRePlay = _ReplayUI;
+		bool isRePlay = !itemData.isRePlay;
+		itemData.isRePlay = isRePlay;
 		
 		// Looping off dims the button to alpha 100/255; on makes it fully opaque.
-		if(!_ReplayUI){
+		if(!isRePlay){
 			btReplay.defaultColor = new Color(1,1,1, 100f / 255);
 		}else{
 			btReplay.defaultColor = new Color(1,1,1, 255f / 255);

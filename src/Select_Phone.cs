@@ -33,7 +33,7 @@ public class Select_Phone : MonoBehaviour {
         }
         else
         {
-            selectType = SelectType.LOGIN; ;
+            selectType = SelectType.LOGIN;
         }
         ChangeView(selectType);
 	}
@@ -51,18 +51,18 @@ public class Select_Phone : MonoBehaviour {
         }
         
         // Unlisted languages fall back to index 0, the Korean underline.
-        int el = 0;
+        int langIndex = 0;
 		switch (Singleton<BaseSingleton>.Instance.mLang)
         {
-		case SystemLanguage.Korean: el = 0; break;
-		case SystemLanguage.ChineseSimplified: el = 1; break;
-		case SystemLanguage.ChineseTraditional: case SystemLanguage.Chinese: el = 2; break;
-		case SystemLanguage.Japanese: el = 3; break;
-		case SystemLanguage.English: el = 4; break;
+		case SystemLanguage.Korean: langIndex = 0; break;
+		case SystemLanguage.ChineseSimplified: langIndex = 1; break;
+		case SystemLanguage.ChineseTraditional: case SystemLanguage.Chinese: langIndex = 2; break;
+		case SystemLanguage.Japanese: langIndex = 3; break;
+		case SystemLanguage.English: langIndex = 4; break;
 		}
 
-		underLineObjs [el].SetActive (true);
-        m_UnderLineObjs_Select[el].SetActive(true);
+		underLineObjs [langIndex].SetActive (true);
+        m_UnderLineObjs_Select[langIndex].SetActive(true);
     }
 
     public void ChangeView(SelectType changeType)

@@ -145,7 +145,7 @@ public class Skinship : BCScene {
 	/// </summary>
 	void SetValueOfSkinshipData () {
 		//대입받는 숫자
-		int _data = 0;
+		int _index = 0;
 
 		//대입변수 최소값
 		int _start = GetSkinshipNumberOfStart (skinshipType);
@@ -154,9 +154,9 @@ public class Skinship : BCScene {
 		int _end = _start + GetSkinshipNumberOfLength (skinshipType);
 
 		// Random.Range with ints excludes _end; for LEAN it picks 2 or 3.
-		_data = Random.Range (_start, _end);
+		_index = Random.Range (_start, _end);
 		// listSkinshipData must hold at least _end entries in this order or this throws.
-		currentSkinshipData = listSkinshipData [_data];
+		currentSkinshipData = listSkinshipData [_index];
 
 		ActionDescriptionObj.gameObject.SetActive (true);
 		labelAction.GetComponent<TextFx.TextFxNGUI> ().SetText (currentSkinshipData.actionDescription);
@@ -172,7 +172,7 @@ public class Skinship : BCScene {
 			ActionDescriptionObj.gameObject.SetActive (false);
 
 			//캐릭터 객체에 값대입
-            character.ChangeFace((FaceType)currentSkinshipData.face);
+            character.ChangeFace(currentSkinshipData.face);
 
             //메세지창 값대입
             labelMent.text = currentSkinshipData.ment;
@@ -236,11 +236,10 @@ public class Skinship : BCScene {
 	}
 
 	int GetSkinshipNumberOfLength (SkinshipType _skinshipType) {
-		int _int = (int)_skinshipType;
 		int _returnValue = 0;
 
-		// Types numbered below 7 get two entries; the rest get three.
-		if (_int < 7)
+		// Types before TOUCHHAND get two entries; the rest get three.
+		if (_skinshipType < SkinshipType.TOUCHHAND)
 			_returnValue = 2;
 		else
 			_returnValue = 3;

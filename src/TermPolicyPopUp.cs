@@ -35,7 +35,7 @@ public class TermPolicyPopUp : BCLayer
 	    wView.Init(OnWebviewInitCallBack);
 
 		Vector2 posCenter = texture.transform.position;
-		Vector2 sRect = new Vector2((float)texture.width, (float)texture.height);
+		Vector2 sRect = new Vector2(texture.width, texture.height);
 
 		Bounds bound = NGUIMath.CalculateAbsoluteWidgetBounds(texture.transform);
 		

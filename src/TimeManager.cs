@@ -39,8 +39,7 @@ public class TimeManager : Singleton<TimeManager>
 		{
 			// Server time plus local time elapsed since the sync. Before any sync both fields are
 			// DateTime.MinValue, so this returns local time.
-			System.TimeSpan getTime = System.DateTime.Now.Subtract(mLocalTime);
-			return mServerTime.Add(getTime);
+			return mServerTime.Add(System.DateTime.Now.Subtract(mLocalTime));
 		}
 	}
 

@@ -117,26 +117,22 @@ public class Util : MonoBehaviour
 	{
 		// Seconds counted from DateTime tick zero in local time, not the Unix epoch. Convert
 		// rounds to the nearest second rather than truncating.
-		System.TimeSpan t = new System.TimeSpan(System.DateTime.Now.Ticks);
-		return System.Convert.ToInt64(t.TotalSeconds);
+		return System.Convert.ToInt64(new System.TimeSpan(System.DateTime.Now.Ticks).TotalSeconds);
 	}
 
 	public static void SetX(ref Transform transform, float x)
 	{
-		Vector3 v3 = new Vector3(x, transform.position.y, transform.position.z);
-		transform.position = v3;
+		transform.position = new Vector3(x, transform.position.y, transform.position.z);
 	}
 
 	public static void SetY(ref Transform transform, float y)
 	{
-		Vector3 v3 = new Vector3(transform.position.x, y, transform.position.z);
-		transform.position = v3;
+		transform.position = new Vector3(transform.position.x, y, transform.position.z);
 	}
 
 	public static void SetZ(ref Transform transform, float z)
 	{
-		Vector3 v3 = new Vector3(transform.position.x, transform.position.y, z);
-		transform.position = v3;
+		transform.position = new Vector3(transform.position.x, transform.position.y, z);
 	}
 
 	public static T GetSafeComponent<T>(GameObject obj) where T : MonoBehaviour

@@ -141,8 +141,7 @@ public class VoiceCharacterManager : MonoBehaviour {
 		yield return new WaitForSeconds(0.11f);
 		
 		//다음 깜빡거림 까지 기다리는 시간
-		float waitTime = GetRandomSeconds();
-		yield return new WaitForSeconds(waitTime);
+		yield return new WaitForSeconds(GetRandomSeconds());
 
 		
 		StartAni();

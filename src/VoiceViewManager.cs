@@ -47,7 +47,7 @@ public class VoiceViewManager : MonoBehaviour {
 	public void CreateItems(int _index)
 	{
 		//data 복사
-		GameObject _item = ( GameObject )Instantiate( itemDataObj );
+		GameObject _item = Instantiate( itemDataObj );
 		//하이어라키 부모 연결
 		_item.transform.localPosition = Vector3.zero;
 		_item.transform.parent = itemsParentObj.transform;

@@ -56,9 +56,9 @@ public class collectionViewLayout : MonoBehaviour {
 		CharacterType characterdata = Singleton<SaveData>.Instance.characterdata [who];
 
 		for (int i = 1; i < System.Enum.GetValues(typeof(EndingType)).Length; i++) {
-			int ii = i - 1;
+			int buttonIndex = i - 1;
 			bool isUnlock = characterdata.IsHasEndingSaveData ((EndingType)i);
-			btEndingStoryLayouts [ii].SetActive (isUnlock);
+			btEndingStoryLayouts [buttonIndex].SetActive (isUnlock);
 		}
 	}
 
@@ -67,20 +67,20 @@ public class collectionViewLayout : MonoBehaviour {
 
 		// Same offset as endings: cut type 0 is skipped and button i-1 maps to cut i.
 		for (int i = 1; i < System.Enum.GetValues(typeof(CutSaveType)).Length; i++) {
-			int ii = i - 1;
+			int buttonIndex = i - 1;
 			string path = GetPathOfImageCut ((CutSaveType)i, who, true);
 
 			if (!characterdata.IsHasCutData ((CutSaveType)i)) {
 				// Locked cuts load the same path with a "_lock" suffix.
 				path = string.Format ("{0}_lock", path);
-				btCollectionImageLayouts [ii].isActive = false;
-				btCollectionImageLayouts [ii].lockObj.SetActive (true);
+				btCollectionImageLayouts [buttonIndex].isActive = false;
+				btCollectionImageLayouts [buttonIndex].lockObj.SetActive (true);
 			} else {
-				btCollectionImageLayouts [ii].isActive = true;
-				btCollectionImageLayouts [ii].lockObj.SetActive (false);
+				btCollectionImageLayouts [buttonIndex].isActive = true;
+				btCollectionImageLayouts [buttonIndex].lockObj.SetActive (false);
 			}
 
-			btCollectionImageLayouts [ii].button.normalSprite2D = Resources.Load<Sprite> (path);
+			btCollectionImageLayouts [buttonIndex].button.normalSprite2D = Resources.Load<Sprite> (path);
 		}
 	}
 

@@ -10,14 +10,12 @@ public class followPaneloffset : MonoBehaviour
 
 	private void Update()
 	{
-		Vector3 position = targetPanel.transform.position;
-		targetPanel.clipOffset = -base.transform.InverseTransformPoint(position);
+		targetPanel.clipOffset = -base.transform.InverseTransformPoint(targetPanel.transform.position);
 	}
 
 	private void OnEnable()
 	{
-		Vector3 position = targetPanel.transform.position;
-		targetPanel.clipOffset = -base.transform.InverseTransformPoint(position);
+		targetPanel.clipOffset = -base.transform.InverseTransformPoint(targetPanel.transform.position);
 		targetPanel.gameObject.SetActive(true);
 	}
 

@@ -27,16 +27,14 @@ public class screenShot : MonoBehaviour
         string filename = ScreenShotName(resWidth, resHeight);
         File.WriteAllBytes(filename, bytes);
 
-        Sprite rim = Sprite.Create(rimImage, new Rect(0, 0, resWidth, resHeight), new Vector2(0.5f, 0.5f));
-        return rim;
+        return Sprite.Create(rimImage, new Rect(0, 0, resWidth, resHeight), new Vector2(0.5f, 0.5f));
     }
 
     public Sprite takeScreenShotSprite()
     {
         Texture2D rimImage = takeScreenShotTexture();
 
-        Sprite rim = Sprite.Create(rimImage, new Rect(0, 0, resWidth, resHeight), new Vector2(0.5f, 0.5f));
-        return rim;
+        return Sprite.Create(rimImage, new Rect(0, 0, resWidth, resHeight), new Vector2(0.5f, 0.5f));
     }
 
     public Texture2D takeScreenShotTexture()
