@@ -20,11 +20,11 @@ public static partial class Scenes
 		}
 		for (int i = 1; i <= 5; i++)
 		{
-			GameObject icon = Child(phone.SelectObjs[0].transform, ((CharacterList)i).ToString());
+			GameObject icon = Child(phone.SelectObjs[(int)SelectType.SELECT].transform, ((CharacterList)i).ToString());
 			IconSelect iconSelect = i < 5 ? Add<IconSelect>(icon) : Add<IconSelect_Boy5>(icon);
 			iconSelect.who = (CharacterList)i;
 		}
-		Add<Select_Phone_Name>(Child(phone.SelectObjs[2].transform, "Join"));
+		Add<Select_Phone_Name>(Child(phone.SelectObjs[(int)SelectType.NAME].transform, "Join"));
 
 		// The download popup's voice buttons, one per character, to listen to while it downloads.
 		for (int i = 1; i <= 5; i++)

@@ -83,7 +83,7 @@ public class DataTests
 	public void LocalizationHasATextForEveryKey()
 	{
 		Game.Boot();
-		// The keys of GAPS.md §8: text1..text282 where the code asks for them, and googleUrl.
+		// The keys the code asks for: those of text1..text282 it uses, and googleUrl.
 		List<string> all = new List<string> { "googleUrl" };
 		foreach (string range in "1 2 18-23 32 38-42 85 88 91-95 99 100 104-106 112 121-124 141-143 150 186 188-201 211 215 220-246 252-259 265-270 276-282".Split(' '))
 		{

@@ -7,7 +7,7 @@ public class RoomTests
 	static CharacterType boy;
 
 	/// <summary>Boots with BOY1 introduced and on the given day, then opens the scene; Story is a bare
-	/// scene here (its classes are another issue's), so the scene change and its data can be read.</summary>
+	/// scene here, so the scene change and its data can be read.</summary>
 	static T Open<T>(string scene, int day, long money = 1000) where T : BCScene
 	{
 		Game.Boot();
