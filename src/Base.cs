@@ -146,7 +146,7 @@ public class Base : MonoBehaviour
     /// </summary>
     private void CreateTouchParticle(Vector2 pos)
     {
-        GameObject touchParticle = Instantiate(touchPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        GameObject touchParticle = Instantiate(touchPrefab, new Vector3(0, 0, 0), Quaternion.identity);
         touchParticle.transform.parent = touchPrefabParent;
         touchParticle.transform.position = Camera.main.ScreenToWorldPoint(pos);
     }
