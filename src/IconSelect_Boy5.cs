@@ -16,7 +16,7 @@ public class IconSelect_Boy5 : IconSelect {
 
 	void CheckActive()
 	{
-		bool isActive = true;
+		bool value = true;
 
 		//맴버쉽이 아닐 경우 딱 한번만 체크해준다.
 		if (Singleton<SaveData>.Instance.membershipGrade != MembershipGrade.BLACK) {
@@ -24,12 +24,12 @@ public class IconSelect_Boy5 : IconSelect {
 			// lock.
 			for (int i = 1; i < 5; i++) {
 				if (!Singleton<SaveData>.Instance.characterdata [(CharacterList)i].IsHasEndingSaveData (EndingType.HAPPY)) {
-					isActive = false;
+					value = false;
 				}
 			}
 		}
 
-		SetActive (isActive);
+		SetActive (value);
 	}
 
 	public override void OnClickIcon ()
