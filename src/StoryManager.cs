@@ -607,7 +607,7 @@ public class StoryManager : MonoBehaviour
 		CutManager cutManager = _cutObj.GetComponent<CutManager>();
 		if (cutManager.currentImageName != _imageName || cutManager.cutState != cutState)
 		{
-			_cutObj.GetComponent<CutManager>().SetValue(_action, _imageName, cutState);
+			cutManager.SetValue(_action, _imageName, cutState);
 		}
 	}
 
